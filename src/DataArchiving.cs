@@ -1,0 +1,143 @@
+using System;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+using Newtonsoft.Json;
+using UnityEngine;
+/// <summary>
+/// 数据存档接口
+/// </summary>
+public interface ICache
+{
+    object Read<T>(string path);
+
+    void Save<T>(T obj, string path);
+}
+/// <summary>
+/// 二进制存档
+/// </summary>
+public class BinaryCache : ICache
+{
+    /// <summary>
+    /// 读取二进制存储数据
+    /// </summary>
+    /// <typeparam name="T"></typeparam>
+    /// <param name="path"></param>
+    /// <returns></returns>
+    public object Read<T>(string path)
+    {
+        if (File.Exists(path))
+        {
+            BinaryFormatter formatter = new BinaryFormatter();
+            FileStream file = File.Open(path, FileMode.Open);
+            T obj = (T)formatter.Deserialize(file);
+            file.Dispose();
+            file.Close();
+            return obj;
+        }
+        else
+        {
+            MyDebug.Log("存档文件不存在");
+        }
+        return default;
+    }
+    /// <summary>
+    /// 写入二进制保存文件数据
+    /// </summary>
+    /// <typeparam name="T"></typeparam>
+    /// <param name="obj"></param>
+    /// <param name="path"></param>
+    public void Save<T>(T obj, string path)
+    {
+        FileStream file = null;
+        try
+        {
+            if (File.Exists(path))
+            {
+                File.Delete(path);
+            }
+            BinaryFormatter formatter = new BinaryFormatter();
+            file = new FileStream(path, FileMode.Create);
+            formatter.Serialize(file, obj);
+        }
+        catch (Exception e)
+        {
+            MyDebug.LogError(path + "保存失败/n" + e.ToString());
+        }
+        finally
+        {
+            if (file != null)
+            {
+                file.Dispose();
+                file.Close();
+            }
+        }
+    }
+}
+/// <summary>
+/// Json存储数据
+/// </summary>
+public class JsonCache : ICache
+{
+    /// <summary>
+    /// 读取Json数据
+    /// </summary>
+    /// <typeparam name="T"></typeparam>
+    /// <param name="path"></param>
+    /// <returns></returns>
+    public object Read<T>(string path)
+    {
+        if (File.Exists(path))
+        {
+            //读取本地保存的数据
+            try
+            {
+                using (FileStream file = File.Open(path, FileMode.Open))
+                {
+                    using (StreamReader sr = new StreamReader(file))
+                    {
+                        return JsonConvert.DeserializeObject<T>(sr.ReadToEnd());
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                File.Delete(path);
+                MyDebug.LogError(e);
+            }
+            return default;
+        }
+        else
+        {
+            return default;
+        }
+    }
+
+    public void Save<T>(T obj, string path)
+    {
+        if (!File.Exists(path))
+        {
+            using (FileStream fs = new FileStream(path, FileMode.Create))
+            {
+            }
+        }
+        using (StreamWriter writer = new StreamWriter(path, false))
+        {
+            writer.Write(JsonConvert.SerializeObject(obj, Formatting.Indented));
+        }
+    }
+}
+/// <summary>
+/// PlayerPref存储数据
+/// </summary>
+public class PlayerPrefCache : ICache
+{
+    public object Read<T>(string path)
+    {
+        throw new System.NotSupportedException();
+    }
+
+    public void Save<T>(T obj, string path)
+    {
+        throw new System.NotSupportedException();
+    }
+}

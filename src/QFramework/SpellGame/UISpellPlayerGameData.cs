@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+
+namespace QFramework.SpellGame
+{
+	public class UISpellPlayerGameData : UIPanelData
+	{
+		public List<SpellObject> ObjList;
+		public ILevel CurLevelCache;
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class UIRotationZ : MonoBehaviour
+{
+    [SerializeField]
+    private float mSpeed = 100f;
+
+    private RectTransform selfRect;
+
+    private void Awake()
+    {
+        selfRect = GetComponent<RectTransform>();
+    }
+
+    private void Update()
+    {
+        RectTransform rectTransform = selfRect;
+        rectTransform.localEulerAngles += new Vector3(0f, 0f, mSpeed * Time.unscaledDeltaTime);
+    }
+}
