@@ -29,7 +29,7 @@ public class CacheMgr
         ICache current = Cache;
         string path=Path + fileName;
 
-        return current.Read<T>(path);
+        return (T)current.Read<T>(path);
     }
 
     public static void Save<T>(T obj,string fileName)

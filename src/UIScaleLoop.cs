@@ -43,7 +43,7 @@ public class UIScaleLoop : MonoBehaviour
                 Vector3 endScale = EndScale;
                 EndScale = StartScale;
                 StartScale = endScale;
-                mSpeed = 0f - mSpeed;
+                mSpeed = -mSpeed;
                 mSelfRect.localScale = StartScale;
             }
         }

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System;
 using QFramework;
 using LORSAFEN.Extension;
-using XYJYA;
 using UnityEngine.UI;
-using Singleton;
-using Manager;
 using UniRx;
-using Helper;
 
 namespace QFramework.SpellGame
 {

@@ -6,7 +6,6 @@ namespace QFramework.SpellGame
 	using global::UnityEngine.Events;
 	using global::UnityEngine.UI;
 	using Newtonsoft.Json;
-	using QF.Res;
 	using UniRx;
 	using UnityEngine.EventSystems;
 	using LORSAFEN.Extension;

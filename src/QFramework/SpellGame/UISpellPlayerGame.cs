@@ -725,7 +725,7 @@ namespace QFramework.SpellGame
                 tResultScore = FnGetScore();
                 tGotCrown = FnGetCrown(tResultScore);
             }
-            EventCenter.Broadcast(3, tResultScore, tGotCrown, mData.CurLevelCache);
+            EventCenter.BroadCast(3, tResultScore, tGotCrown, mData.CurLevelCache);
             yield return new WaitForSeconds(delay);
             while (UIManager.Instance.GetUI<UISpellGameGuide>() != null)
             {

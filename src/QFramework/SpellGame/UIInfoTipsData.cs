@@ -1,0 +1,7 @@
+namespace QFramework.SpellGame
+{
+	public class UIInfoTipsData : UIPanelData
+	{
+		public string Content;
+	}
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// 游戏状态
+/// </summary>
+public enum SpellGameStatus
+{
+    Wait,
+    Play,
+    Stop,
+    Settlement,
+}

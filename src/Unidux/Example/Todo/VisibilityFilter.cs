@@ -1,0 +1,9 @@
+namespace Unidux.Example.Todo
+{
+    public enum VisibilityFilter
+    {
+        Show_All,
+        Active,
+        Completed,
+    }
+}

@@ -1,0 +1,30 @@
+// Stand-in for ByteDance.Union.FullScreenVideoAd (Pangle ad SDK), no network. API:
+//   static void Load(string slotId, Action<FullScreenVideoAd> done) - done(ad) on a later frame; done(null) when
+//                                                                      the env var GAME_NO_AD=1.
+//   void ShowFullScreenVideoAd(Action onVideoComplete, Action onClose) - on a later frame calls onVideoComplete
+//                                                                      (played through), then onClose. An ad plays
+//                                                                      once; showing it again (or after Dispose)
+//                                                                      only closes.
+//   void Dispose()
+// Prints "[Ad] full screen video loading/loaded/failed to load/shown/completed/closed".
+using System;
+
+namespace ByteDance.Union
+{
+    public sealed class FullScreenVideoAd : IDisposable
+    {
+        bool used;
+
+        FullScreenVideoAd(string slotId) { SlotId = slotId; }
+
+        public string SlotId { get; }
+
+        public static void Load(string slotId, Action<FullScreenVideoAd> done)
+            => AdScheduler.Load("full screen video", slotId, () => new FullScreenVideoAd(slotId), done);
+
+        public void ShowFullScreenVideoAd(Action onVideoComplete, Action onClose)
+            => AdScheduler.Show("full screen video", ref used, onVideoComplete, onClose);
+
+        public void Dispose() => used = true;
+    }
+}

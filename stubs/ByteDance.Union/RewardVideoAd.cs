@@ -1,0 +1,29 @@
+// Stand-in for ByteDance.Union.RewardVideoAd (Pangle ad SDK), no network. API:
+//   static void Load(string slotId, Action<RewardVideoAd> done)  - done(ad) on a later frame; done(null) when the
+//                                                                   env var GAME_NO_AD=1 (no ad to show).
+//   void ShowRewardVideoAd(Action onRewardVerified, Action onClose) - "plays" it: on a later frame calls
+//                                                                   onRewardVerified, then onClose. An ad plays once;
+//                                                                   showing it again (or after Dispose) only closes.
+//   void Dispose()
+// Prints "[Ad] reward video loading/loaded/failed to load/shown/completed/closed".
+using System;
+
+namespace ByteDance.Union
+{
+    public sealed class RewardVideoAd : IDisposable
+    {
+        bool used;
+
+        RewardVideoAd(string slotId) { SlotId = slotId; }
+
+        public string SlotId { get; }
+
+        public static void Load(string slotId, Action<RewardVideoAd> done)
+            => AdScheduler.Load("reward video", slotId, () => new RewardVideoAd(slotId), done);
+
+        public void ShowRewardVideoAd(Action onRewardVerified, Action onClose)
+            => AdScheduler.Show("reward video", ref used, onRewardVerified, onClose);
+
+        public void Dispose() => used = true;
+    }
+}

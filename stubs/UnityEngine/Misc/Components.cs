@@ -1,0 +1,33 @@
+// Stand-in for UnityEngine.Projector, Canvas (+RenderMode) and Animator (Unity engine): no rendering or
+// animation; the components keep the settings the game gives them.
+namespace UnityEngine
+{
+    public class Projector : Behaviour
+    {
+        public float nearClipPlane { get; set; } = 0.1f;
+        public float farClipPlane { get; set; } = 100f;
+        public float fieldOfView { get; set; } = 60f;
+        public float aspectRatio { get; set; } = 1f;
+        public bool orthographic { get; set; }
+        public float orthographicSize { get; set; } = 10f;
+        public int ignoreLayers { get; set; }
+        public Material material { get; set; }
+    }
+
+    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+
+    public class Canvas : Behaviour
+    {
+        public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
+        public Camera worldCamera { get; set; }
+        public float planeDistance { get; set; } = 100f;
+        public bool overrideSorting { get; set; }
+        public int sortingOrder { get; set; }
+        public float scaleFactor { get; set; } = 1f;
+    }
+
+    public class Animator : Behaviour
+    {
+        public float speed { get; set; } = 1f;
+    }
+}

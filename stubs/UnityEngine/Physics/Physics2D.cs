@@ -1,0 +1,204 @@
+// Stand-in for UnityEngine.Physics2D (Unity engine): global 2D settings and the plain physics step the frame
+// loop runs (EngineHost calls Simulate each fixed step). Bodies move by velocity, gravity scale and drag;
+// overlapping circle/box colliders send trigger or collision messages to both sides, and a collision pushes
+// the dynamic body out and reflects its velocity about the contact normal.
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+    public static class Physics2D
+    {
+        public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
+        // Relative normal speeds below this end the bounce (inelastic), as Unity's setting of the same name.
+        public static float velocityThreshold { get; set; } = 1f;
+
+        const float MaxSubstepMove = 0.1f; // world units a body may move per sub-step
+        const int MaxSubsteps = 20;
+        const float ContactSkin = 0.01f;   // a touching collision pair stays in contact within this gap
+
+        sealed class Entry
+        {
+            public Collider2D Collider;
+            public Rigidbody2D Body;
+            public Shape2D Shape;
+            public int Layer;
+        }
+
+        sealed class Contact
+        {
+            public Collider2D A, B;
+            public bool Trigger;
+            public Collision2D ForA, ForB;
+        }
+
+        readonly struct PairKey : IEquatable<PairKey>
+        {
+            readonly Collider2D a, b;
+            public PairKey(Collider2D a, Collider2D b) { this.a = a; this.b = b; }
+            public bool Equals(PairKey o) => (ReferenceEquals(a, o.a) && ReferenceEquals(b, o.b)) || (ReferenceEquals(a, o.b) && ReferenceEquals(b, o.a));
+            public override bool Equals(object o) => o is PairKey k && Equals(k);
+            public override int GetHashCode() => RuntimeHelpers.GetHashCode(a) ^ RuntimeHelpers.GetHashCode(b);
+        }
+
+        static Dictionary<PairKey, Contact> s_Contacts = new Dictionary<PairKey, Contact>();
+
+        static bool Alive(Object o) => o != null;
+
+        // Runs one physics step of dt seconds: integrate, detect and resolve overlaps, then send messages.
+        public static bool Simulate(float dt)
+        {
+            if (dt <= 0f) return false;
+            var entries = new List<Entry>();
+            var bodies = new List<Rigidbody2D>();
+            foreach (GameObject root in EngineHost.Roots)
+            {
+                if (!Alive(root) || !root.activeInHierarchy) continue;
+                foreach (Rigidbody2D rb in root.GetComponentsInChildren<Rigidbody2D>())
+                    if (Alive(rb) && rb.simulated && rb.gameObject.activeInHierarchy) bodies.Add(rb);
+                foreach (Collider2D c in root.GetComponentsInChildren<Collider2D>())
+                {
+                    if (!Alive(c) || !c.enabled || !c.gameObject.activeInHierarchy) continue;
+                    Rigidbody2D rb = c.attachedRigidbody;
+                    if (rb != null && !rb.simulated) continue;
+                    entries.Add(new Entry { Collider = c, Body = rb, Layer = c.gameObject.layer });
+                }
+            }
+
+            float maxMove = 0f;
+            foreach (Rigidbody2D rb in bodies)
+            {
+                if (rb.bodyType == RigidbodyType2D.Static) continue;
+                Vector2 v = rb.velocity;
+                if (rb.IsDynamic) v += gravity * rb.gravityScale * dt;
+                maxMove = Math.Max(maxMove, v.magnitude * dt);
+            }
+            int steps = Math.Min(MaxSubsteps, Math.Max(1, (int)Math.Ceiling(maxMove / MaxSubstepMove)));
+            float h = dt / steps;
+
+            var current = new Dictionary<PairKey, Contact>();
+            for (int s = 0; s < steps; s++)
+            {
+                foreach (Rigidbody2D rb in bodies) rb.Integrate(h, gravity);
+                foreach (Entry e in entries) e.Shape = e.Collider.GetShape();
+                for (int i = 0; i < entries.Count; i++)
+                    for (int j = i + 1; j < entries.Count; j++)
+                        TestPair(entries[i], entries[j], entries, current);
+            }
+
+            var previous = s_Contacts;
+            s_Contacts = current;
+            foreach (var kv in previous)
+                if (!current.ContainsKey(kv.Key)) Dispatch(kv.Value, "Exit");
+            foreach (var kv in current)
+                Dispatch(kv.Value, previous.ContainsKey(kv.Key) ? "Stay" : "Enter");
+            return true;
+        }
+
+        static void TestPair(Entry a, Entry b, List<Entry> entries, Dictionary<PairKey, Contact> current)
+        {
+            if (a.Body == null && b.Body == null) return;
+            if (a.Body != null && ReferenceEquals(a.Body, b.Body)) return;
+            bool trigger = a.Collider.isTrigger || b.Collider.isTrigger;
+            bool dynA = a.Body != null && a.Body.IsDynamic, dynB = b.Body != null && b.Body.IsDynamic;
+            if (trigger)
+            {
+                if (IsStatic(a.Body) && IsStatic(b.Body)) return;
+            }
+            else if (!dynA && !dynB) return;
+            if (!ProjectSettings.LayersCollide(a.Layer, b.Layer)) return;
+
+            float reach = a.Shape.BoundRadius + b.Shape.BoundRadius + ContactSkin;
+            if ((a.Shape.Center - b.Shape.Center).sqrMagnitude > reach * reach) return;
+
+            var key = new PairKey(a.Collider, b.Collider);
+            float depth = Shape2D.Test(a.Shape, b.Shape, out Vector2 n, out Vector2 point);
+            bool known = current.ContainsKey(key) || s_Contacts.ContainsKey(key);
+            if (trigger ? depth < 0f : (depth <= 0f && !(known && depth > -ContactSkin))) return;
+
+            Vector2 va = Velocity(a.Body), vb = Velocity(b.Body);
+            if (!current.ContainsKey(key))
+            {
+                var c = new Contact { A = a.Collider, B = b.Collider, Trigger = trigger };
+                if (!trigger)
+                {
+                    c.ForA = MakeCollision(a, b, -n, point, depth, vb - va);
+                    c.ForB = MakeCollision(b, a, n, point, depth, va - vb);
+                }
+                current[key] = c;
+            }
+            if (trigger || depth <= 0f) return;
+
+            // Resolve: split the push-out by inverse mass, then bounce the approaching normal speed.
+            float ia = a.Body != null ? a.Body.InverseMass : 0f, ib = b.Body != null ? b.Body.InverseMass : 0f;
+            float sum = ia + ib;
+            if (sum <= 0f) return;
+            if (ia > 0f) MoveBody(a.Body, -n * (depth * ia / sum), entries);
+            if (ib > 0f) MoveBody(b.Body, n * (depth * ib / sum), entries);
+            float vn = Vector2.Dot(vb - va, n);
+            if (vn < 0f)
+            {
+                float restitution = -vn < velocityThreshold ? 0f : 1f;
+                float impulse = -(1f + restitution) * vn / sum;
+                if (ia > 0f) a.Body.velocity = va - n * (impulse * ia);
+                if (ib > 0f) b.Body.velocity = vb + n * (impulse * ib);
+            }
+        }
+
+        static bool IsStatic(Rigidbody2D rb) => rb == null || rb.bodyType == RigidbodyType2D.Static;
+        static Vector2 Velocity(Rigidbody2D rb) => rb == null || rb.bodyType == RigidbodyType2D.Static ? Vector2.zero : rb.velocity;
+
+        static void MoveBody(Rigidbody2D rb, Vector2 delta, List<Entry> entries)
+        {
+            rb.transform.position += new Vector3(delta.x, delta.y, 0f);
+            foreach (Entry e in entries)
+                if (ReferenceEquals(e.Body, rb)) e.Shape.Center += delta;
+        }
+
+        // The collision as seen by 'self': normal points from the other collider towards self, as Unity's.
+        static Collision2D MakeCollision(Entry self, Entry other, Vector2 normal, Vector2 point, float depth, Vector2 relVel)
+        {
+            var col = new Collision2D
+            {
+                collider = other.Collider, otherCollider = self.Collider,
+                rigidbody = other.Body, otherRigidbody = self.Body, relativeVelocity = relVel
+            };
+            col.m_Contacts = new[]
+            {
+                new ContactPoint2D
+                {
+                    point = point, normal = normal, separation = -depth, relativeVelocity = relVel,
+                    collider = other.Collider, otherCollider = self.Collider, rigidbody = other.Body, otherRigidbody = self.Body
+                }
+            };
+            return col;
+        }
+
+        static void Dispatch(Contact c, string phase)
+        {
+            if (c.Trigger)
+            {
+                Notify(c.A, "OnTrigger" + phase + "2D", c.B);
+                Notify(c.B, "OnTrigger" + phase + "2D", c.A);
+            }
+            else
+            {
+                Notify(c.A, "OnCollision" + phase + "2D", c.ForA);
+                Notify(c.B, "OnCollision" + phase + "2D", c.ForB);
+            }
+        }
+
+        // Unity sends the message to the collider's object and to its body's object when that is another one.
+        static void Notify(Collider2D self, string method, object arg)
+        {
+            if (!Alive(self) || !Alive(self.gameObject)) return;
+            GameObject go = self.gameObject;
+            if (go.activeInHierarchy) EngineHost.Send(go, method, arg);
+            if (!Alive(self) || !Alive(self.gameObject)) return;
+            Rigidbody2D rb = self.attachedRigidbody;
+            if (rb != null && Alive(rb.gameObject) && !ReferenceEquals(rb.gameObject, go) && rb.gameObject.activeInHierarchy)
+                EngineHost.Send(rb.gameObject, method, arg);
+        }
+    }
+}
