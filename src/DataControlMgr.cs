@@ -23,6 +23,7 @@ public class DataControlMgr
 
             DataControlBase tControl = (DataControlBase)Activator.CreateInstance(tBind.Type);
             tControl.InitTxtData();
+            MyDebug.Log("加载数据表 " + tBind.Type.Name);
             dic_AllDataControl[tBind.Type] = tControl;
         }
     }
