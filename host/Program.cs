@@ -59,7 +59,7 @@ public static class Program
                 }
             case "pause": EngineHost.Pause(true); break;
             case "resume": EngineHost.Pause(false); break;
-            case "screen": PrintScreen(); break;
+            case "screen": PrintScreen(rest); break;
             default: Console.WriteLine("[Host] unknown command: " + line); break;
         }
     }
@@ -84,10 +84,13 @@ public static class Program
     {
         int index = 0, hash = address.LastIndexOf('#');
         if (hash > 0) { index = int.Parse(address.Substring(hash + 1)); address = address.Substring(0, hash); }
-        var found = All().Where(g => g.name == address || PathOf(g.transform).EndsWith("/" + address)).ToList();
+        var found = Named(address);
         if (index >= found.Count) throw new ArgumentException("no active object " + address);
         return found[index];
     }
+
+    static List<GameObject> Named(string address) =>
+        All().Where(g => g.name == address || PathOf(g.transform).EndsWith("/" + address)).ToList();
 
     static string Address(GameObject go)
     {
@@ -141,7 +144,8 @@ public static class Program
     static bool Clickable(GameObject go) =>
         go.GetComponents<Component>().Any(c => c is IPointerClickHandler || c is IPointerDownHandler || c is IBeginDragHandler);
 
-    static void PrintScreen()
+    // "screen A B": also the active objects named A or B, with sibling index, sprite, position and sound.
+    static void PrintScreen(string names)
     {
         var all = All().ToList();
         Console.WriteLine("== screen ==");
@@ -154,7 +158,21 @@ public static class Program
             Toggle toggle = g.GetComponent<Toggle>();
             if (toggle != null) Console.WriteLine("toggle " + Address(g) + ": " + (toggle.isOn ? "on" : "off"));
         }
-        Console.WriteLine("clickable: " + string.Join(", ", all.Where(Clickable).Select(Address)));
+        Console.WriteLine("clickable: " + string.Join(", ", all.Where(Clickable).Select(g =>
+            Address(g) + (g.GetComponent<Selectable>() is Selectable s && !s.interactable ? " (not interactable)" : ""))));
+        foreach (string name in names.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+        {
+            var found = Named(name);
+            for (int k = 0; k < found.Count; k++)
+            {
+                Vector2 at = ScreenPoint(found[k]);
+                Sprite sprite = found[k].GetComponent<Image>()?.sprite;
+                AudioSource sound = found[k].GetComponent<AudioSource>();
+                Console.WriteLine("object " + name + (found.Count > 1 ? "#" + k : "") + ": #" + found[k].transform.GetSiblingIndex()
+                    + (sprite != null ? " " + sprite.name : "") + $" at ({at.x:0},{at.y:0})"
+                    + (sound != null ? $" volume {sound.volume:0.##} " + (sound.isPlaying ? "playing" : "silent") : ""));
+            }
+        }
         Console.WriteLine("== end ==");
     }
 }

@@ -136,6 +136,7 @@ namespace Assets.Script.Utils
         public static void SetLightCamera(Bounds b, Camera lightCamera)
         {
             lightCamera.transform.position = b.center; //世界坐标。
+            b.center = Vector3.zero; // the corners below are Vector3 (w = 0, no translation): take them relative to the light
 
             var m4_2 = lightCamera.transform.worldToLocalMatrix;
             Vector4 P1 = m4_2 * new Vector3(b.max.x, b.max.y, b.max.z);

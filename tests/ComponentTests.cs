@@ -1,0 +1,275 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Assets.Script.Utils;
+using LORSAFEN.UI;
+using QFramework;
+using QFramework.SpellGame;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+
+// Components no shipped view uses, built on the engine stand-in and stepped frame by frame in-process.
+[Collection("Engine")]
+public class ComponentTests
+{
+    static void Near(Vector4 want, Vector4 got) => Assert.True((want - got).magnitude < 2e-3f, $"want {want} got {got}");
+    static Sprite Sp(string name, int w) => Sprite.Create(new Texture2D(w, w) { name = name }, new Rect(0, 0, w, w), Vector2.one / 2);
+
+    [Theory]
+    [InlineData(true, false, "fx_1", true)]   // loops to the first frame
+    [InlineData(false, false, "fx_10", true)] // stops on the last
+    [InlineData(false, true, "fx_10", false)] // stops and hides
+    public void ImageAnimationSortsPlaysAndEnds(bool loop, bool vanish, string end, bool active)
+    {
+        var go = new GameObject("Fx", typeof(RectTransform), typeof(Image));
+        go.SetActive(false);
+        var anim = go.AddComponent<ImageAnimation>();
+        anim.lSprites = new List<Sprite> { Sp("fx_10", 30), Sp("fx_2", 20), Sp("fx_1", 10) }; // sorted by number
+        anim.flt_speed = 0.04f; anim.isLoop = loop; anim.isVanish = vanish;
+        go.SetActive(true);
+        var img = go.GetComponent<Image>();
+        var seen = new List<(string, float)>();
+        for (EngineHost.Step(1); seen.Count < 3; EngineHost.Step(3)) seen.Add((img.sprite.name, anim.showerWidth)); // every 3 ticks at 0.04 s
+        Assert.Equal(new[] { ("fx_1", 10f), ("fx_2", 20f), ("fx_10", 30f) }, seen); // sized to each sprite
+        Assert.Equal((end, active), (img.sprite.name, go.activeSelf));
+        anim.Play(new List<Sprite> { Sp("b_7", 8), Sp("b_3", 8) });
+        Assert.Equal("b_7", img.sprite.name);
+        Object.Destroy(go);
+    }
+
+    [Fact]
+    public void SpriteLoopAndRotationRunOnUnscaledTimeAndChildStaysUpright()
+    {
+        var go = Object.Instantiate(ViewLoader.Build(@"{""name"":""Spin"",""components"":[{""type"":""RectTransform""},{""type"":""Image""},
+            {""type"":""UISpriteLoop"",""IntervalTimer"":0.04,""SpriteList"":[""s_a"",""s_b""]},{""type"":""UIRotationZ"",""mSpeed"":90}],
+            ""children"":[{""name"":""Up"",""components"":[{""type"":""RectTransform""},{""type"":""UIAlwaysWorldRotateZero""}]}]}"));
+        var img = go.GetComponent<Image>();
+        Time.timeScale = 0f;
+        try
+        {
+            EngineHost.Step(3);
+            Assert.Equal("s_b", img.sprite.name);
+            EngineHost.Step(1);
+            Assert.Equal("s_a", img.sprite.name);
+            EngineHost.Step(56);
+        }
+        finally { Time.timeScale = 1f; }
+        Assert.Equal(90f, go.transform.eulerAngles.z, 1);
+        Near(Vector3.zero, go.transform.Find("Up").eulerAngles);
+        Object.Destroy(go);
+    }
+
+    [Fact]
+    public void NotchFitMovesBoundObjectsByTheInsetsInUiUnits()
+    {
+        Screen.SetResolution(2668, 1500, true); // twice the UI's 750 px height
+        try
+        {
+            string Node(string pos, string rect = "") => $@"{{""name"":""{pos}"",""components"":[{{""type"":""RectTransform"",{rect}""anchoredPosition"":[0,-50]}},{{""type"":""NotchFitBind"",""FitPos"":""{pos}""}}]}}";
+            var go = Object.Instantiate(ViewLoader.Build(@"{""name"":""Notch"",""components"":[{""type"":""RectTransform""}],""children"":[" +
+                Node("Top") + "," + Node("BottomRight") + "," + Node("AnchorTop", @"""anchorMin"":[0,1],""anchorMax"":[1,1],""sizeDelta"":[0,100],") + "]}"));
+            RectTransform R(string n) => (RectTransform)go.transform.Find(n);
+            EngineHost.Step(1);
+            Assert.Equal(new Vector2(0, -50), R("Top").anchoredPosition);
+            Screen.SetSafeArea(new Rect(88, 60, 2668 - 88 - 40, 1500 - 60 - 80)); // px: left 88, bottom 60, right 40, top 80
+            EngineHost.Step(1);
+            Assert.Equal((new Vector2(0, -90), new Vector2(-20, -20), new Vector2(0, -40)),
+                (R("Top").anchoredPosition, R("BottomRight").anchoredPosition, R("AnchorTop").offsetMax));
+            Vector2? got = null, again = null;
+            NotchCheck.Instance.AddScreenFit(R("Top").GetComponent<NotchFitBind>(), v => again = v, NotchCheck.ScreenFitPos.Top);
+            NotchCheck.Instance.AddScreenFit(new object(), v => got = v, NotchCheck.ScreenFitPos.TopLeft);
+            Assert.Equal(((Vector2?)null, new Vector2(-44, 40)), (again, got.Value)); // a second registration is refused
+            Object.Destroy(go);
+        }
+        finally { Screen.ResetSafeArea(); Screen.SetResolution(1334, 750, true); EngineHost.Step(1); }
+    }
+
+    [Theory]
+    [InlineData(1920, 1200, 66.72f)] // taller than 750:1334: 834 / 750
+    [InlineData(2000, 750, 60f)]
+    public void CameraScaleWidensFieldOfViewOnTallerScreens(int w, int h, float fov)
+    {
+        Screen.SetResolution(w, h, true);
+        try
+        {
+            var go = new GameObject("Cam", typeof(Camera), typeof(CameraScale));
+            EngineHost.Step(1);
+            Assert.Equal(fov, go.GetComponent<Camera>().fieldOfView, 3);
+        }
+        finally { Screen.SetResolution(1334, 750, true); }
+    }
+
+    [Fact]
+    public void ShadowCameraFollowsThePlayerWithItsProjectorSetFromTheCamera()
+    {
+        var player = new GameObject("Hero") { tag = "Player" };
+        player.transform.position = new Vector3(1, 2, 3);
+        var holder = new GameObject("Shadow", typeof(ShadowCamera));
+        EngineHost.Step(1);
+        var cam = holder.transform.Find("Shadow Camera").GetComponent<Camera>();
+        var proj = cam.GetComponent<Projector>();
+        Near(new Vector3(-4, 12, 11), cam.transform.position);
+        player.transform.position = new Vector3(2, 0, 0);
+        EngineHost.Step(2); // the matrix is pushed before the follow: a frame behind
+        Near(new Vector3(-3, 10, 8), cam.transform.position);
+        Assert.Equal((true, 12f, cam.farClipPlane, cam.aspect, ~(1 << 12)), (proj.orthographic, proj.orthographicSize, proj.farClipPlane, proj.aspectRatio, proj.ignoreLayers));
+        Assert.Equal(cam.worldToCameraMatrix, proj.material.GetMatrix("_Wrold2Camera_Matrix"));
+        Object.Destroy(player); Object.Destroy(holder);
+    }
+
+    [Fact]
+    public void ShadowUtilsFitsTheLightCameraAroundFrustumAndBounds()
+    {
+        var main = new GameObject("Main").AddComponent<Camera>();
+        main.fieldOfView = 60; main.aspect = 2; main.nearClipPlane = 1; main.farClipPlane = 11;
+        var light = new GameObject("Light").AddComponent<Camera>();
+        ShadowUtils.SetLightCamera(main, light);
+        // Frustum centre z 6, corners 5 behind: the light goes back to the near plane, far 10.
+        Near(new Vector3(0, 0, 1), light.transform.position);
+        Assert.Equal((true, 6.351f, 2f, 0f, 10f), (light.orthographic, (float)Math.Round(light.orthographicSize, 3), // tan 30° * 11
+            (float)Math.Round(light.aspect, 4), light.nearClipPlane, light.farClipPlane));
+        ShadowUtils.SetLightCamera(new Bounds(new Vector3(1, 2, 3), new Vector3(40, 20, 10)), light);
+        Near(new Vector3(1, 2, -2), light.transform.position);
+        Assert.Equal((10f, 2f, 10f), (light.orthographicSize, light.aspect, light.farClipPlane));
+        ShadowUtils.SetLightCamera(new Bounds(new Vector3(1, 2, 3), new Vector3(40, 20, 0)), light); // nothing behind: kept
+        Near(new Vector3(1, 2, 3), light.transform.position);
+        Object.Destroy(main.gameObject); Object.Destroy(light.gameObject);
+    }
+
+    static List<UIVertex> Mesh<T>(Action<T> set) where T : Graphic
+    {
+        var go = new GameObject(typeof(T).Name, typeof(RectTransform), typeof(T));
+        ((RectTransform)go.transform).sizeDelta = new Vector2(10, 4);
+        set(go.GetComponent<T>());
+        EngineHost.Step(1);
+        var vh = new VertexHelper();
+        typeof(Graphic).GetMethod("OnPopulateMesh", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(go.GetComponent<T>(), new object[] { vh });
+        var list = new List<UIVertex>();
+        vh.GetUIVertexStream(list);
+        Object.Destroy(go);
+        return list;
+    }
+
+    [Theory]
+    [InlineData(0, 360, new[] { 0, 36, 72, 108, 144, 180, 216, 252, 288, 324 })]
+    [InlineData(90, 180, new[] { 126, 162, 198, 234, 270 })] // copies past the interval dropped
+    public void ImaginaryCircleSpacesRotatedDashesAroundTheRing(float start, float interval, int[] angles)
+    {
+        var mesh = Mesh<ImaginaryCircle>(c => { c.Radius = 50; c.CopyNum = 10; c.StartDegree = start; c.IntervalDegree = interval; });
+        var seen = new SortedSet<int>();
+        for (int i = 0; i < mesh.Count; i += 6) // quads (v0 v1 v2, v2 v3 v0)
+        {
+            Vector3 c = (mesh[i].position + mesh[i + 2].position) / 2;
+            Assert.Equal(50f, c.magnitude, 2);
+            Near(c.normalized, (mesh[i + 1].position - mesh[i].position).normalized); // first edge points outwards
+            seen.Add(((int)Math.Round(Mathf.Atan2(c.y, c.x) * Mathf.Rad2Deg) + 360) % 360);
+        }
+        Assert.Equal(angles, seen);
+    }
+
+    [Fact]
+    public void ImaginaryLineSpacesCopiesAlongTheTurnedRow()
+    {
+        var mesh = Mesh<ImaginaryLine>(l => { l.copyNum = 3; l.OffsetX = 30; l.RotateAngle = 90; });
+        Assert.Equal(18, mesh.Count);
+        Near(new Vector3(2, 55, 0), mesh[12].position); // (-5 + 60, -2) turned by 90°
+        Assert.Equal(6, Mesh<ImaginaryLine>(l => l.copyNum = 0).Count);
+    }
+
+    [Fact]
+    public void XButtonDimsAndShrinksWhilePressedAndEveryButtonPlaysTheClickSound()
+    {
+        if (GameLogic.Instance == null) // the game (its audio manager), built once per process
+        {
+            Environment.SetEnvironmentVariable("GAME_SAVE_DIR", Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid()));
+            new GameObject("GameLogic", typeof(GameLogic));
+            EngineHost.Step(2);
+        }
+        Transform effects = GameLogic.Instance.Cls_AudioManager.transform.Find("Sound_Effect");
+        XButton Press(bool noEffect)
+        {
+            var b = new GameObject("XBtn", typeof(RectTransform), typeof(Image)).AddComponent<XButton>();
+            b.b_isCloseBtnEffect = noEffect;
+            EngineHost.Step(1);
+            foreach (var src in effects.GetComponents<AudioSource>()) src.Stop();
+            ExecuteEvents.Execute(b.gameObject, new PointerEventData(null), ExecuteEvents.pointerDownHandler);
+            EngineHost.Run(0.2f);
+            Assert.Contains(effects.GetComponents<AudioSource>(), src => src.isPlaying && src.clip.name == "Effect_KeySound");
+            return b;
+        }
+        var btn = Press(false);
+        Near(new Vector4(0.9f, 0.9f, 0.9f), btn.transform.localScale);
+        Near(new Color(0.8f, 0.8f, 0.8f, 1f), btn.ui_Btn.color);
+        ExecuteEvents.Execute(btn.gameObject, new PointerEventData(null), ExecuteEvents.pointerUpHandler);
+        EngineHost.Run(0.2f);
+        Near(Vector3.one, btn.transform.localScale);
+        Near(Color.white, btn.ui_Btn.color);
+        Near(Vector3.one, Press(true).transform.localScale); // effect off: the sound only
+    }
+
+    [Fact]
+    public void CountDownTextCountsInMinutesAndSecondsAndCallsItsEnd()
+    {
+        var t = new GameObject("Cd").AddComponent<XCountDownText>();
+        int ends = 0;
+        t.AddListener(() => ends += 100);
+        t.StartCountDown(6000);
+        Assert.Equal("100:00", t.text);
+        t.StartCountDown(2, () => ends++); // replaces the listeners
+        EngineHost.Run(1.05f);
+        t.text = "09:09"; // refused
+        Assert.Equal("00:01", t.text);
+        EngineHost.Run(1.05f);
+        Assert.Equal(("00:00", 1), (t.text, ends));
+        t.StartCountDown(5, () => ends += 10);
+        t.ClearCountDown();
+        EngineHost.Run(6f);
+        Assert.Equal(("00:00", 11), (t.text, ends));
+
+        var line = t.gameObject.AddComponent<DrawLineModel>();
+        line.V3_DotLists = new List<DrawLineModel.DotList> { new DrawLineModel.DotList { Flt_ReaLLenList = new[] { 3f, 4f, 5f, 6f } } };
+        line.FltPerimeter = 12; line.FltScale = 1;
+        Assert.Equal(string.Join(Environment.NewLine, "Cd", "周长 :12", "尺寸 :1", "边长数据 :3, 4, 6", ""), line.ToString());
+        Object.Destroy(t.gameObject);
+    }
+
+    [Fact]
+    public void SpellGamePanelTunesFiresAndResetsTheTestBallAndCloses()
+    {
+        var p = UIMgr.OpenPanel<UISpellGame>();
+        var ball = p.Tr_Player.GetComponent<Rigidbody2D>();
+        GameObject bg = p.Tr_OperateBg.gameObject;
+        Assert.Equal(new[] { "1", "0", "10", "0", "100", "20" },
+            new[] { p.Input_Gravity, p.Input_LinerDrag, p.Input_MaxSpeed, p.Input_MinSpeed, p.Input_MaxPixel, p.Input_MinPixel }.Select(i => i.text));
+        p.Input_Gravity.text = "0";
+        p.Input_MinSpeed.text = "2";
+        Assert.Equal(0f, ball.gravityScale);
+        float Drag(float dx)
+        {
+            var d = new PointerEventData(null) { position = new Vector2(667, 375), pressPosition = new Vector2(667, 375) };
+            ExecuteEvents.Execute(bg, d, ExecuteEvents.beginDragHandler);
+            d.position += new Vector2(dx, 0);
+            ExecuteEvents.Execute(bg, d, ExecuteEvents.dragHandler);
+            float length = p.Tr_OperateObj.gameObject.activeSelf ? p.Tr_OperateObj.sizeDelta.x : -1;
+            ExecuteEvents.Execute(bg, d, ExecuteEvents.endDragHandler);
+            return length;
+        }
+        Assert.Equal(0f, Drag(60)); // to the right: no shot
+        Near(Vector2.zero, ball.velocity);
+        Assert.Equal(201f, Drag(-60)); // 60 px is half way from 20 to 100: bar 162..240, speed 2..10
+        Near(new Vector2(6, 0), ball.velocity);
+        EngineHost.Run(1f);
+        Assert.True(p.Tr_Player.position.x > p.Tr_PlayerOriPos.position.x + 5);
+        EngineHost.Run(2.5f); // hits the right wall
+        Near(p.Tr_PlayerOriPos.position, p.Tr_Player.position);
+        Near(Vector2.zero, ball.velocity);
+        ExecuteEvents.Execute(p.Btn_Close.gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+        EngineHost.Step(1);
+        Assert.Null(UIMgr.GetPanel<UISpellGame>());
+    }
+}

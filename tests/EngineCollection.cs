@@ -1,0 +1,1 @@
+[Xunit.CollectionDefinition("Engine", DisableParallelization = true)] public class EngineCollection {}

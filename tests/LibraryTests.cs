@@ -1,0 +1,290 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Threading;
+using ILRuntime.Runtime.Enviorment;
+using ILRuntime.Runtime.Intepreter;
+using LORSAFEN;
+using QFramework;
+using QFramework.SpellGame;
+using SQLite4Unity3d;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using AppDomain = ILRuntime.Runtime.Enviorment.AppDomain;
+
+// In-process tests of the library parts; run apart from the parallel classes (shared static state).
+[CollectionDefinition("Library", DisableParallelization = true)] public class LibraryCollection { }
+
+[Collection("Library")]
+public class LibraryTests
+{
+    [ModuleInitializer]
+    internal static void SaveDir() => Environment.SetEnvironmentVariable("GAME_SAVE_DIR", Path.Combine(Path.GetTempPath(), "game-lib-" + Guid.NewGuid().ToString("N")));
+
+    public sealed class Probe : MonoBehaviour { }
+    sealed class Counted : LogicData { public static int Creats; public override void Creat() => Creats++; }
+    sealed class Hidden : LORSAFEN.Singleton<Hidden> { public int Inits; Hidden() { } public override void OnSingletonInit() => Inits++; }
+    sealed class Open : LORSAFEN.Singleton<Open> { public Open() { } }
+
+    static string Logged(Action a)
+    {
+        TextWriter old = Console.Out, w = new StringWriter();
+        Console.SetOut(w);
+        try { a(); } finally { Console.SetOut(old); }
+        return w.ToString();
+    }
+
+    // Maps the code's server addresses to the local server while a runs.
+    static string Mapped(LocalServer s, Action a)
+    {
+        string mine = $"203.0.113.10=127.0.0.1:{s.Port}", map = Environment.GetEnvironmentVariable("GAME_HOST_MAP");
+        Environment.SetEnvironmentVariable("GAME_HOST_MAP", map + "," + mine);
+        try { return Logged(a); }
+        finally { Environment.SetEnvironmentVariable("GAME_HOST_MAP", Environment.GetEnvironmentVariable("GAME_HOST_MAP").Replace("," + mine, "")); }
+    }
+
+    static void RunFrames(IEnumerator routine, Func<bool> done)
+    {
+        var go = new GameObject("I8Runner");
+        go.AddComponent<Probe>().StartCoroutine(routine);
+        for (int i = 0; i < 2000 && !done(); i++) { EngineHost.Step(); Thread.Sleep(2); }
+        UnityEngine.Object.Destroy(go);
+    }
+
+    static void Hook(string evt, Delegate d, bool add)
+    {
+        EventInfo e = typeof(DownLoadFile).GetEvent(evt, BindingFlags.NonPublic | BindingFlags.Static);
+        (add ? e.GetAddMethod(true) : e.GetRemoveMethod(true)).Invoke(null, new object[] { d });
+    }
+
+    [Fact]
+    public void SavesRoundTripAndDropCorruptFiles()
+    {
+        string dir = Path.Combine(Application.persistentDataPath, "Cache") + "/";
+        var lv = new LevelCache { ChapterId = 2, LevelId = 7, Score = 3, GotCrown = true };
+        CacheMgr.Save(new Dictionary<int, List<LevelCache>> { [2] = new List<LevelCache> { lv } }, "I8Level.txt");
+        Assert.Contains("\"LevelId\": 7", File.ReadAllText(dir + "I8Level.txt"));
+        LevelCache back = CacheMgr.Read<Dictionary<int, List<LevelCache>>>("I8Level.txt")[2].Single();
+        Assert.Equal((2, 7, 3, true), (back.ChapterId, back.LevelId, back.Score, back.GotCrown));
+        Assert.Null(CacheMgr.Read<PlayerDataCache>("I8Missing.txt"));
+        File.WriteAllText(dir + "I8Bad.txt", "{not json");
+        Assert.Null(CacheMgr.Read<PlayerDataCache>("I8Bad.txt"));
+        Assert.False(File.Exists(dir + "I8Bad.txt"));
+
+        var bin = new BinaryCache();
+        bin.Save(lv, dir + "I8Level.bin");
+        Assert.Equal(7, ((LevelCache)bin.Read<LevelCache>(dir + "I8Level.bin")).LevelId);
+        Assert.Contains("保存失败", Logged(() => bin.Save(lv, dir + "none/x.bin")));
+        Assert.Contains("存档文件不存在", Logged(() => Assert.Null(bin.Read<LevelCache>(dir + "none.bin"))));
+        Assert.Throws<NotSupportedException>(() => new PlayerPrefCache().Read<LevelCache>("x"));
+    }
+
+    [Fact]
+    public void ConsoleCenterRoutesBySegmentKeyAndOwner()
+    {
+        ConsoleCenter.Clear();
+        var calls = new List<string>();
+        object a = new object(), b = new object(), c = new object();
+        string[] Send(int key, params object[] args) { calls.Clear(); ConsoleCenter.SendMsg(key, args); return calls.ToArray(); }
+        string log = Logged(() =>
+        {
+            ConsoleCenter.RigisterMsg(3005, a, x => calls.Add("old a"));
+            ConsoleCenter.RigisterMsg(3005, b, x => calls.Add("b" + x.Length));
+            ConsoleCenter.RigisterMsg(3005, null, x => calls.Add("no owner"));
+            ConsoleCenter.RigisterMsg(3005, c, null);
+            ConsoleCenter.RigisterMsg(3005, a, x => calls.Add("a" + string.Join(",", x)));
+            ConsoleCenter.RigisterMsg(-5, b, x => calls.Add("b-5"));
+            Assert.Equal(new[] { "b2", "a1,x" }, Send(3005, 1, "x"));
+            Assert.Equal(new[] { "b-5" }, Send(-5));
+            ConsoleCenter.UnRigisterMsg(3005, a); // the owner-less entry comes first and is the one removed
+            Assert.Equal(new[] { "b0", "a" }, Send(3005));
+            ConsoleCenter.UnRigisterMsg(3005, a);
+            Assert.Equal(new[] { "b0" }, Send(3005));
+            ConsoleCenter.UnRigisterMsg(b);
+            Assert.Empty(Send(3005).Concat(Send(-5)).Concat(Send(3001)).Concat(Send(6001)));
+            ConsoleCenter.Clear();
+            Send(-5);
+        });
+        Assert.Equal(4, Regex.Matches(log, "消息类型3005所在对象已经被删除无法运行").Count);
+        foreach (string s in new[] { "3005重复添加", "类型3001不存在", "6001所在字段", "\n[Log] -5所在字段" }) Assert.Contains(s, log);
+    }
+
+    [Fact]
+    public void MonoPoolPrewarmsReusesAndDisposes()
+    {
+        int made = 0;
+        var recycled = new List<Probe>();
+        var pool = new MonoObjectPool<Probe>(() => new GameObject("I8Pooled" + made++).AddComponent<Probe>(), p => { recycled.Add(p); p.gameObject.SetActive(false); }, 2);
+        Assert.Equal((2, 2), (made, recycled.Count));
+        Probe first = pool.Allocate();
+        Assert.Same(recycled[1], first);
+        Assert.True(first.gameObject.activeSelf);
+        pool.Recycle(first);
+        Assert.Same(first, pool.Allocate());
+        Probe second = pool.Allocate(), third = pool.Allocate();
+        Assert.Equal(3, made);
+        pool.Recycle(third);
+        pool.Dispose();
+        EngineHost.Step();
+        Assert.True(first == null && second == null && third == null);
+        Assert.Equal("x", new CustomObjectFactory<string>(() => "x").Create());
+        Assert.NotNull(new DefaultObjectFactory<List<int>>().Create());
+        Assert.Throws<NullReferenceException>(() => new CustomObjectFactory<string>(null).Create());
+    }
+
+    [Fact]
+    public void SingletonsAndDataHoldersAreMadeOnce()
+    {
+        Assert.Equal(1, SingletonCreater.CreateSingleton<Hidden>().Inits);
+        Assert.Contains("Non-Public Constructor() not found", Assert.Throws<Exception>(() => SingletonCreater.CreateSingleton<Open>()).Message);
+        Assert.Same(MonoSingletonProperty<Eagle>.Instance, Eagle.Instance);
+        Assert.Equal("Eagle", Eagle.Instance.name);
+        Assert.Same(LogicDataMgr.GetLogicData<Counted>(), LogicDataMgr.GetLogicData<Counted>());
+        Assert.Equal(1, Counted.Creats);
+
+        var global = new GlobalDataControl();
+        global.InitTxtData();
+        var got = new List<float>();
+        Assert.True(global.GetFloatValueBySplit(1016, 1, '_', got, 4)); // "1_1_10_5|1_11_17_6|..."
+        Assert.True(global.GetFloatValueBySplit(1014, 2, ',', got)); // "0|10|15|20"
+        string log = Logged(() => Assert.False(global.GetFloatValueBySplit(1016, 5, '_', got) || global.GetFloatValueBySplit(1016, 0, '_', got, 3)
+            || global.GetFloatValueBySplit(999, 0, '_', got)));
+        Assert.Equal(new float[] { 1, 11, 17, 6, 15 }, got);
+        Assert.Equal(new[] { "1016数组索引index = 5", "1016数组索引index = 0", "999数组索引index = 0" }, Regex.Matches(log, @"\d+数组索引index = \d").Select(m => m.Value));
+    }
+
+    [Fact]
+    public void SqliteConnectionIsCreatedOnceUnderTheSaveFolder()
+    {
+        SQLiteConnection db = SqliteLoder.Connection;
+        Assert.Same(db, SqliteLoder.Connection);
+        Assert.Equal(Application.persistentDataPath + "/Database.db", db.DatabasePath);
+        Assert.True(File.Exists(db.DatabasePath));
+        Assert.Equal("1/1", db.ExecuteScalar<string>("select count(*) || '/' || max(Id) from GameData"));
+    }
+
+    static string Key(MethodBase m) => m.DeclaringType.Name + "." + m.Name + "(" + string.Join(",", m.GetParameters().Select(p => p.ParameterType.Name)) + ")";
+
+    [Fact]
+    public void EveryBindingDoesWhatTheDirectCallDoes()
+    {
+        foreach (bool binder in new[] { true, false })
+        {
+            var app = new AppDomain();
+            if (binder) app.RegisterValueTypeBinder(typeof(Vector2), new ValueTypeBinder<Vector2>());
+            typeof(SqliteLoder).Assembly.GetType("ILRuntime.Runtime.Generated.CLRBindings").GetMethod("Initialize").Invoke(null, new object[] { app });
+            object C(MethodBase m, object self, params object[] a) => ILIntepreter.CallRedirection(app, m, self, a);
+            var go = new GameObject("I8Bound", typeof(RectTransform));
+            var rt = (RectTransform)go.transform;
+            rt.anchoredPosition = new Vector2(7, 8);
+            var tex = new Texture2D(8, 4);
+            var rect = new Rect(0, 0, 8, 4);
+            Sprite sp = Sprite.Create(tex, rect, new Vector2(0.5f, 0.25f));
+            Image img = go.AddComponent<Image>();
+            Button btn = go.AddComponent<Button>();
+            Scrollbar bar = go.AddComponent<Scrollbar>();
+            Slider sl = go.AddComponent<Slider>();
+            Transform kid = new GameObject("Kid").transform;
+            object got = null;
+            bar.onValueChanged.AddListener(v => got = v);
+            sl.onValueChanged.AddListener(v => got = -v);
+            var checks = new Dictionary<string, Func<MethodBase, (object, object)>>
+            {
+                ["SqliteLoder.get_Connection()"] = m => (SqliteLoder.Connection, C(m, null)),
+                ["Action`1.Invoke(ILTypeInstance)"] = m => { var i = new ILTypeInstance(); C(m, new Action<ILTypeInstance>(x => got = x), i); return (i, got); },
+                ["Action`1.Invoke(Object)"] = m => { Assert.Throws<NullReferenceException>(() => C(m, null, "s")); C(m, new Action<object>(x => got = x), "s"); return ("s", got); },
+                ["Action`2.Invoke(Int32,Int32)"] = m => { C(m, new Action<int, int>((x, y) => got = (x, y)), 3, 4); return ((3, 4), got); },
+                ["Activator.CreateInstance(Type,Object[])"] = m => (rect, C(m, null, typeof(Rect), new object[] { 0f, 0f, 8f, 4f })),
+                ["Activator.CreateInstance()"] = m => (typeof(ILTypeInstance), C(m, null).GetType()),
+                ["Activator.CreateInstance(Type)"] = m => (typeof(List<int>), C(m, null, typeof(List<int>)).GetType()),
+                ["Array.Empty()"] = m => (Array.Empty<object>(), C(m, null)),
+                ["Rect..ctor(Single,Single,Single,Single)"] = m => (rect, C(m, null, 0f, 0f, 8f, 4f)),
+                ["RectTransform.get_anchoredPosition()"] = m => (new Vector2(7, 8), C(m, rt)),
+                ["RectTransform.set_anchoredPosition(Vector2)"] = m => { C(m, rt, new Vector2(5, 6)); return (new Vector2(5, 6), rt.anchoredPosition); },
+                ["Sprite.Create(Texture2D,Rect,Vector2)"] = m => { var s = (Sprite)C(m, null, tex, rect, new Vector2(0.5f, 0.25f)); return ((tex, rect, sp.pivot), (s.texture, s.rect, s.pivot)); },
+                ["Texture.get_width()"] = m => (8, C(m, tex)),
+                ["Texture.get_height()"] = m => (4, C(m, tex)),
+                ["Texture2D..ctor(Int32,Int32)"] = m => { var t = (Texture2D)C(m, null, 3, 5); return ((3, 5), (t.width, t.height)); },
+                ["Transform.SetParent(Transform,Boolean)"] = m => { C(m, kid, rt, false); return (rt, kid.parent); },
+                ["Transform.Find(String)"] = m => (kid, C(m, rt, "Kid")),
+                ["Button.get_onClick()"] = m => (btn.onClick, C(m, btn)),
+                ["Graphic.get_rectTransform()"] = m => (rt, C(m, img)),
+                ["Image.set_sprite(Sprite)"] = m => { C(m, img, sp); return (sp, img.sprite); },
+                ["Scrollbar.get_onValueChanged()"] = m => (bar.onValueChanged, C(m, bar)),
+                ["Scrollbar.set_value(Single)"] = m => { C(m, bar, 0.25f); return ((0.25f, (object)0.25f), (bar.value, got)); },
+                ["Slider.get_onValueChanged()"] = m => (sl.onValueChanged, C(m, sl)),
+                ["Slider.set_value(Single)"] = m => { C(m, sl, 0.5f); return ((0.5f, (object)-0.5f), (sl.value, got)); },
+            };
+            Assert.Equal(checks.Keys.OrderBy(k => k), app.Redirections.Keys.Select(Key).OrderBy(k => k));
+            foreach (MethodBase m in app.Redirections.Keys)
+            {
+                var (want, had) = checks[Key(m)](m);
+                Assert.True(Equals(want, had), Key(m) + ": " + want + " != " + had);
+            }
+            Assert.Equal(default(Rect), app.CreateDefaultInstanceMap[typeof(Rect)]());
+            Assert.IsType<char[]>(app.CreateArrayInstanceMap[typeof(char)](3));
+            UnityEngine.Object.Destroy(go);
+            UnityEngine.Object.Destroy(kid.gameObject);
+        }
+    }
+
+    [Fact]
+    public void VersionInfoComesFromStreamingAssetsAndTheServer()
+    {
+        LocalVersionDll.Got();
+        VersionDll v = LocalVersionDll.localVersionDll;
+        Assert.Equal((1f, "http://203.0.113.10/HotFixAssetBandle/", "0"), (v.ver, v.http, v.ad));
+        using var server = new LocalServer();
+        server.Files["/"] = System.Text.Encoding.UTF8.GetBytes("{\"ver\":1.2,\"http\":\"http://203.0.113.10/HotFixAssetBandle/\",\"ad\":\"1\"}");
+        Mapped(server, ServerVersionDll.Got);
+        Assert.Equal((1.2f, "1"), (ServerVersionDll.serverVersionDll.ver, ServerVersionDll.serverVersionDll.ad));
+        Assert.Equal(new[] { "GET /" }, server.Requests);
+    }
+
+    [Fact]
+    public void DownloadsResumeByRangeAndKeepWholeFiles()
+    {
+        const string url = "http://203.0.113.10/HotFixAssetBandle/hotfix.dll";
+        byte[] body = Enumerable.Range(0, 50000).Select(i => (byte)(i * 7 + i / 256)).ToArray();
+        using var server = new LocalServer();
+        server.Files["/HotFixAssetBandle/hotfix.dll"] = body;
+        string file = Path.Combine(Application.persistentDataPath, "I8Down", "hotfix.dll"), other = file + ".u";
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        File.WriteAllBytes(file, body.Take(10000).ToArray());
+        var progress = new List<string>();
+        int done = 0;
+        Action<string> onProgress = progress.Add;
+        Action onDone = () => done++;
+        Hook("OnDownloadProgressEvent", onProgress, true);
+        Hook("OnDownloadCompleteEvent", onDone, true);
+        try
+        {
+            string log = Mapped(server, () => RunFrames(DownLoadFile.DownLoad(url, file), () => done == 1));
+            Assert.Equal(body, File.ReadAllBytes(file));
+            Assert.Contains("云端资源hash:" + LocalServer.ETag(body), log);
+            Assert.Equal(2, progress.Count);
+            Assert.Matches(@"已下载 0[.,]05M / 0[.,]05M", progress[1]);
+            Mapped(server, () => RunFrames(DownLoadFile.DownLoad(url, file), () => done == 2));
+            Assert.Equal(2, progress.Count);
+
+            Mapped(server, () => RunFrames(DownLoadFile.DownLoadUnity(url, other), () => done == 3));
+            Assert.Equal(body, File.ReadAllBytes(other));
+            File.WriteAllBytes(other, new byte[] { 1, 2, 3 });
+            Mapped(server, () => RunFrames(DownLoadFile.DownLoadUnity(url, other), () => done == 4));
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(other));
+            string h = "HEAD /HotFixAssetBandle/hotfix.dll", g = "GET /HotFixAssetBandle/hotfix.dll";
+            Assert.Equal(new[] { h, g + " bytes=10000-", h, g }, server.Requests);
+        }
+        finally
+        {
+            Hook("OnDownloadProgressEvent", onProgress, false);
+            Hook("OnDownloadCompleteEvent", onDone, false);
+        }
+    }
+}
