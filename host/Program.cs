@@ -46,7 +46,16 @@ public static class Program
             case "drag":
                 {
                     string[] a = rest.Split(' ');
-                    Drag(Resolve(a[0]), float.Parse(a[1], Inv), float.Parse(a[2], Inv));
+                    Drag(Resolve(a[0]), float.Parse(a[1], Inv), float.Parse(a[2], Inv), a.Length > 3 && a[3] == "hold");
+                    break;
+                }
+            case "release": Send(held.Item1, held.Item2, ExecuteEvents.endDragHandler); Send(held.Item1, held.Item2, ExecuteEvents.pointerUpHandler); break;
+            case "where":
+                {
+                    Transform t = Resolve(rest).transform;
+                    Vector2 at = ScreenPoint(t.gameObject), size = t is RectTransform r ? r.rect.size : Vector2.zero;
+                    Console.WriteLine($"where {rest}: at ({at.x:0},{at.y:0}) rot {t.eulerAngles.z:0} scale ({t.localScale.x:0.##},{t.localScale.y:0.##}) size ({size.x:0},{size.y:0})"
+                        + (t.GetComponent<Graphic>()?.material is Material m ? " material " + m.name : ""));
                     break;
                 }
             case "type":
@@ -121,8 +130,10 @@ public static class Program
         Send(go, data, ExecuteEvents.pointerClickHandler);
     }
 
-    // A touch pressed on the object and moved by (dx, dy) screen pixels over a few frames.
-    static void Drag(GameObject go, float dx, float dy)
+    // A touch pressed on the object and moved by (dx, dy) screen pixels over a few frames (kept down with hold).
+    static (GameObject, PointerEventData) held;
+
+    static void Drag(GameObject go, float dx, float dy, bool hold = false)
     {
         const int steps = 6;
         Vector2 start = ScreenPoint(go);
@@ -137,6 +148,7 @@ public static class Program
             Send(go, data, ExecuteEvents.dragHandler);
             EngineHost.Step(1);
         }
+        if (hold) { held = (go, data); return; }
         Send(go, data, ExecuteEvents.endDragHandler);
         Send(go, data, ExecuteEvents.pointerUpHandler);
     }

@@ -184,12 +184,7 @@ public class ComponentTests
     [Fact]
     public void XButtonDimsAndShrinksWhilePressedAndEveryButtonPlaysTheClickSound()
     {
-        if (GameLogic.Instance == null) // the game (its audio manager), built once per process
-        {
-            Environment.SetEnvironmentVariable("GAME_SAVE_DIR", Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid()));
-            new GameObject("GameLogic", typeof(GameLogic));
-            EngineHost.Step(2);
-        }
+        InProcessGame.Ensure(); // the game (its audio manager)
         Transform effects = GameLogic.Instance.Cls_AudioManager.transform.Find("Sound_Effect");
         XButton Press(bool noEffect)
         {

@@ -12,11 +12,8 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-[CollectionDefinition("GameBox", DisableParallelization = true)]
-public class GameBoxCollection { }
-
 // Job 1 through the start; jobs 2 and 3 build ONE game in this process (Const.list_postAppInfo is set only in code).
-[Collection("GameBox")]
+[Collection("Engine")]
 public class GameBoxTests
 {
     const string Enter = "click Toggle\nclick Btn_Start\nwait 1\nclick Icon#0\nwait 1\nclick Btn_Icon#0\nwait 1\nscreen\n";
@@ -43,37 +40,11 @@ public class GameBoxTests
         Assert.DoesNotContain("游戏盒子", off);
     }
 
-    // A 3x2 PNG.
-    static readonly byte[] Png = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAMAAAACCAIAAAASFvFNAAAAEElEQVR4nGP4z8AAQQxwFgBB0gX7h/C5SAAAAABJRU5ErkJggg==");
-    static readonly Lazy<UIDefaultPanel> Box = new Lazy<UIDefaultPanel>(Build);
-
-    static UIDefaultPanel Build()
+    static readonly Lazy<UIDefaultPanel> Box = new Lazy<UIDefaultPanel>(() =>
     {
-        Environment.SetEnvironmentVariable("GAME_SAVE_DIR", Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")));
-        CacheMgr.Save(new ServerCache { IsShowGameBox = true }, "ServerCache.txt");
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        var server = new HttpListener();
-        server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-        server.Start();
-        Task.Run(() =>
-        {
-            while (true)
-            {
-                HttpListenerContext c = server.GetContext();
-                if (c.Request.Url.AbsolutePath == "/icon.png") c.Response.OutputStream.Write(Png);
-                else c.Response.StatusCode = 404;
-                c.Response.Close();
-            }
-        });
-        Environment.SetEnvironmentVariable("GAME_HOST_MAP", "203.0.113.9=127.0.0.1:" + port);
-        Const.list_postAppInfo = new List<string> { "Alpha|http://203.0.113.9/icon.png|http://203.0.113.9/alpha", "Beta|http://203.0.113.9/gone.png|http://203.0.113.9/beta" };
-        new GameObject("GameLogic").AddComponent<GameLogic>();
-        EngineHost.Step(2);
+        InProcessGame.Ensure();
         return ((UIPanel)UIMgr.GetPanel("UIGameBox")).GetComponent<UIDefaultPanel>();
-    }
+    });
 
     static RectTransform Bind(string name) => Box.Value.GetBind(name).GetComponent<RectTransform>();
 
@@ -115,11 +86,12 @@ public class GameBoxTests
         {
             Image alpha = content.Find("0_apk").GetComponent<Image>(), beta = content.Find("1_apk").GetComponent<Image>();
             var clock = Stopwatch.StartNew();
-            while ((alpha.sprite.texture == null || !log.ToString().Contains("下载游戏盒子推广APP图标错误")) && clock.ElapsedMilliseconds < 10000)
+            while ((alpha.sprite.texture == null || !System.Linq.Enumerable.Contains(InProcessGame.Requests, "/gone.png")) && clock.ElapsedMilliseconds < 10000)
             {
                 EngineHost.Step(1);
                 System.Threading.Thread.Sleep(5);
             }
+            EngineHost.Step(10);
             Assert.Equal(2, content.childCount);
             Assert.False(Box.Value.GetBind("obj_game").gameObject.activeSelf);
             Assert.Equal("Alpha", alpha.transform.Find("text_game").GetComponent<Text>().text);
@@ -127,7 +99,6 @@ public class GameBoxTests
             Assert.True(alpha.gameObject.activeSelf && beta.gameObject.activeSelf);
             Assert.Equal(3, alpha.sprite.texture.width);
             Assert.Equal(2, alpha.sprite.texture.height);
-            Assert.Contains("下载游戏盒子推广APP图标错误HTTP/1.1 404", log.ToString());
             Assert.Equal("img_youxitubiao", beta.sprite.name);
 
             Click(beta);

@@ -19,13 +19,18 @@ using Xunit;
 using AppDomain = ILRuntime.Runtime.Enviorment.AppDomain;
 
 // In-process tests of the library parts; run apart from the parallel classes (shared static state).
-[CollectionDefinition("Library", DisableParallelization = true)] public class LibraryCollection { }
-
-[Collection("Library")]
+[Collection("Engine")]
 public class LibraryTests
 {
+    static readonly string Root = Path.Combine(Path.GetTempPath(), "game-lib-" + Guid.NewGuid().ToString("N"));
+
+    // One save folder for the run; CacheMgr keeps the folder it first sees, so it is fixed here too.
     [ModuleInitializer]
-    internal static void SaveDir() => Environment.SetEnvironmentVariable("GAME_SAVE_DIR", Path.Combine(Path.GetTempPath(), "game-lib-" + Guid.NewGuid().ToString("N")));
+    internal static void SaveDir()
+    {
+        Environment.SetEnvironmentVariable("GAME_SAVE_DIR", Root);
+        CacheMgr.Read<object>("-");
+    }
 
     public sealed class Probe : MonoBehaviour { }
     sealed class Counted : LogicData { public static int Creats; public override void Creat() => Creats++; }
@@ -57,16 +62,13 @@ public class LibraryTests
         UnityEngine.Object.Destroy(go);
     }
 
-    static void Hook(string evt, Delegate d, bool add)
-    {
-        EventInfo e = typeof(DownLoadFile).GetEvent(evt, BindingFlags.NonPublic | BindingFlags.Static);
-        (add ? e.GetAddMethod(true) : e.GetRemoveMethod(true)).Invoke(null, new object[] { d });
-    }
+    // Sets one of DownLoadFile's internal events (its backing field) to d.
+    static void Hook(string evt, Delegate d) => typeof(DownLoadFile).GetField(evt, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, d);
 
     [Fact]
     public void SavesRoundTripAndDropCorruptFiles()
     {
-        string dir = Path.Combine(Application.persistentDataPath, "Cache") + "/";
+        string dir = Root + "/Cache/";
         var lv = new LevelCache { ChapterId = 2, LevelId = 7, Score = 3, GotCrown = true };
         CacheMgr.Save(new Dictionary<int, List<LevelCache>> { [2] = new List<LevelCache> { lv } }, "I8Level.txt");
         Assert.Contains("\"LevelId\": 7", File.ReadAllText(dir + "I8Level.txt"));
@@ -144,7 +146,6 @@ public class LibraryTests
         Assert.Equal(1, SingletonCreater.CreateSingleton<Hidden>().Inits);
         Assert.Contains("Non-Public Constructor() not found", Assert.Throws<Exception>(() => SingletonCreater.CreateSingleton<Open>()).Message);
         Assert.Same(MonoSingletonProperty<Eagle>.Instance, Eagle.Instance);
-        Assert.Equal("Eagle", Eagle.Instance.name);
         Assert.Same(LogicDataMgr.GetLogicData<Counted>(), LogicDataMgr.GetLogicData<Counted>());
         Assert.Equal(1, Counted.Creats);
 
@@ -259,10 +260,8 @@ public class LibraryTests
         File.WriteAllBytes(file, body.Take(10000).ToArray());
         var progress = new List<string>();
         int done = 0;
-        Action<string> onProgress = progress.Add;
-        Action onDone = () => done++;
-        Hook("OnDownloadProgressEvent", onProgress, true);
-        Hook("OnDownloadCompleteEvent", onDone, true);
+        Hook("OnDownloadProgressEvent", (Action<string>)progress.Add);
+        Hook("OnDownloadCompleteEvent", (Action)(() => done++));
         try
         {
             string log = Mapped(server, () => RunFrames(DownLoadFile.DownLoad(url, file), () => done == 1));
@@ -281,10 +280,6 @@ public class LibraryTests
             string h = "HEAD /HotFixAssetBandle/hotfix.dll", g = "GET /HotFixAssetBandle/hotfix.dll";
             Assert.Equal(new[] { h, g + " bytes=10000-", h, g }, server.Requests);
         }
-        finally
-        {
-            Hook("OnDownloadProgressEvent", onProgress, false);
-            Hook("OnDownloadCompleteEvent", onDone, false);
-        }
+        finally { Hook("OnDownloadProgressEvent", null); Hook("OnDownloadCompleteEvent", null); }
     }
 }

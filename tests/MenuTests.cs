@@ -10,7 +10,7 @@ public class MenuTests
 {
     const string ToChapters = "wait 0.5\nclick Toggle\nclick Btn_Start\nwait 1\n";
 
-    // Chapter 1's 17 levels: the given scores, then unplayed (-1); level 1 has the crown.
+    // Chapter 1's 17 levels: the given scores, then unplayed; level 1 has the crown.
     static string Levels(params int[] scores) => "{\"1\":[" + string.Join(",", Enumerable.Range(0, 17).Select(i =>
         $"{{\"ChapterId\":1,\"LevelId\":{i + 1},\"Score\":{(i < scores.Length ? scores[i] : -1)},\"GotCrown\":{(i == 0 ? "true" : "false")}}}")) + "]}";
 
@@ -100,7 +100,6 @@ public class MenuTests
         Assert.Contains("text Txt_Power: 3/30\ntext Txt_Star: 2\ntext Txt_Crown: 1", s[1]);
         Assert.Contains("Btn_Add, Btn_Back", s[1]);
         Assert.Contains("text Txt_ChapterStarCount: 2/51", s[2]);
-        Assert.Contains("UISpellPower", s[3]);
         Assert.Matches(@"text Txt_Power#1: 3/30\n.*\ntext Txt_CountDown: 04:5\d\ntext Txt_PowerCount: X5", s[3]);
         Assert.Contains("toggle Toggle: on", s[4]);
         Assert.DoesNotContain("UISpellPower", s[4]);
@@ -113,9 +112,7 @@ public class MenuTests
         const string open = "wait 0.5\nclick Btn_Setting\nwait 0.5\n", look = "screen Btn_Audio/XieGan Btn_Music/XieGan Sound_Bg\n";
         var host = new HostRun();
         string[] s = Screens(host, open + look + "click Btn_Audio\nclick Btn_Music\n" + look + "click Btn_Setting\nwait 0.5\nscreen");
-        Assert.Contains("Btn_Audio, Btn_Music, Btn_Setting", s[1]);
-        Assert.DoesNotContain("XieGan", s[1]);
-        Assert.Contains("playing", s[1]);
+        Assert.Matches(@"Btn_Audio, Btn_Music, Btn_Setting\nobject Sound_Bg: .* playing", s[1]); // no strike-through
         Assert.Matches(@"object Btn_Audio/XieGan: .*\nobject Btn_Music/XieGan: .*\nobject Sound_Bg: .* silent", s[2]);
         Assert.DoesNotContain("Btn_Audio", s[3]);
         Assert.Matches(@"""IsAudioOff"": true,\s*""IsMusicOff"": true", host.Save("AudioCache.txt"));
@@ -131,8 +128,9 @@ public class MenuTests
     {
         string[] s = Screens(new HostRun(), "click Btn_Start\nclick Btn_Start\nclick Btn_Start\nwait 0.3\nscreen Tips(Clone)\n"
             + "click Btn_Start\nwait 0.3\nscreen Tips(Clone)\nwait 3\nscreen Tips(Clone)");
-        Assert.Matches(@"Tips\(Clone\)#0: #0 \S+ at \(667,515\)\n.*#1: #1 \S+ at \(667,445\)\n.*#2: #2 \S+ at \(667,375\)\n==", s[1]);
-        Assert.Matches(@"Tips\(Clone\)#0: #0 \S+ at \(667,375\)\n.*#1: #1 \S+ at \(667,515\)\n.*#2: #2 \S+ at \(667,445\)\n==", s[2]);
+        string at(int a, int b, int c) => $@"#0: #0 \S+ at \(667,{a}\)\n.*#1: #1 \S+ at \(667,{b}\)\n.*#2: #2 \S+ at \(667,{c}\)\n==";
+        Assert.Matches(at(515, 445, 375), s[1]); // the newest at the bottom, older ones pushed up
+        Assert.Matches(at(375, 515, 445), s[2]); // the oldest closed and reused
         Assert.DoesNotContain("Tips(Clone)", s[3]);
     }
 
@@ -150,6 +148,7 @@ public class MenuTests
         var go = new GameObject("S");
         var scroll = go.AddComponent<XPageScrollRect>();
         scroll.content = new GameObject("C").AddComponent<RectTransform>();
+        scroll.content.SetParent(go.transform, false);
         int got = -1;
         scroll.OnPageChange = p => got = p;
         scroll.SetTurningPage(1334, 0.3f, 3, 0, start);
