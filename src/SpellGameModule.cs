@@ -235,7 +235,7 @@ public class SpellGameModule : ModuleBase
         {
             mSpellLogicData.PowerCch.ResidualPower -= gControl.GetValueById((int) GlobalDataType.PowerConsumption).TryToIntOrZero();
             mSpellLogicData.PowerCch.CalcTimeStamp = TimeUtil.GetTimeStamp();
-            if (mSpellLogicData.PowerCch.ResidualPower < gControl.GetValueById((int) GlobalDataType.AllPowerNumMax).TryToIntOrZero() - 1)
+            if (mSpellLogicData.PowerCch.ResidualPower < gControl.GetValueById((int) GlobalDataType.AllPowerNumMax).TryToIntOrZero())
             {
                 mSpellLogicData.PowerCDTimer = gControl.GetValueById((int) GlobalDataType.PowerRecoveryCD).TryToFloatOrZero();
             }
