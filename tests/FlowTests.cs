@@ -35,12 +35,13 @@ public class FlowTests
     public void StaminaRecoversInPlayCreditsTheSavedStampOnStartAndResumeCappedAtMax()
     {
         var host = Host(power: Power(10, 890)); // 2 points away, the third 10 s on
-        string[] s = Screens(host, Chapters + "screen\nclick Btn_Add\nwait 10\nscreen\nwait 100\nscreen\npause\nresume\nscreen");
+        host.Away = () => host.WriteSave("PhysicalCache.txt", Power(13, 610)); // 2 points away
+        string[] s = Screens(host, Chapters + "screen\nclick Btn_Add\nwait 10\nscreen\nwait 100\nscreen\npause\naway\nresume\nscreen");
         Assert.Contains("text Txt_Power: 12/30", s[1]);
         Assert.Matches(@"Txt_Power#1: 13/30\n.*\ntext Txt_CountDown: 04:5\d", s[2]);
         Assert.Contains("text Txt_CountDown: 03:", s[3]);
-        Assert.Matches(@"Txt_CountDown: 04:5\d", s[4]); // counted again from the stamp saved at the recovery
-        Assert.Contains("\"ResidualPower\":13", Flat(host.Save("PhysicalCache.txt")));
+        Assert.Contains("Txt_Power#1: 15/30", s[5]); // the time away credited on resume
+        Assert.Contains("\"ResidualPower\":15", Flat(host.Save("PhysicalCache.txt")));
 
         var full = Host(power: Power(28, 3000));
         s = Screens(full, Chapters + "screen\nclick Icon#0\nwait 1\nclick Btn_Icon#0\nwait 1\nclick Btn_Stop\nclick Btn_Menu\nwait 1\nclick Btn_Add\nscreen");
