@@ -55,7 +55,8 @@ public static class Program
                     Transform t = Resolve(rest).transform;
                     Vector2 at = ScreenPoint(t.gameObject), size = t is RectTransform r ? r.rect.size : Vector2.zero;
                     Console.WriteLine($"where {rest}: at ({at.x:0},{at.y:0}) rot {t.eulerAngles.z:0} scale ({t.localScale.x:0.##},{t.localScale.y:0.##}) size ({size.x:0},{size.y:0})"
-                        + (t.GetComponent<Graphic>()?.material is Material m ? " material " + m.name : ""));
+                        + (t.GetComponent<Graphic>()?.material is Material m ? " material " + m.name : "")
+                        + string.Concat(t.GetComponents<AudioSource>().Where(a => a.isPlaying).Select(a => " playing " + a.clip.name)));
                     break;
                 }
             case "type":
