@@ -27,13 +27,15 @@ public sealed class HostRun
         p.OutputDataReceived += (_, e) => { if (e.Data != null) lock (output) output.Append(e.Data).Append('\n'); };
         p.BeginOutputReadLine();
         var err = p.StandardError.ReadToEndAsync();
+        int screens = 0;
         foreach (string line in script.Split('\n'))
         {
+            if (line.StartsWith("screen")) screens++;
             if (line.Trim() != "away") { p.StandardInput.WriteLine(line); continue; }
-            int ends = Ends(output);
             p.StandardInput.WriteLine("screen");
             p.StandardInput.Flush();
-            while (Ends(output) == ends) Thread.Sleep(20);
+            screens++;
+            while (Ends(output) <= screens) Thread.Sleep(20);
             Away();
         }
         p.StandardInput.Close();
