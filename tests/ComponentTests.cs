@@ -267,4 +267,29 @@ public class ComponentTests
         EngineHost.Step(1);
         Assert.Null(UIMgr.GetPanel<UISpellGame>());
     }
+
+    [Fact]
+    public void SpringThrowsEachPlayerBallAlongItsUpOnce()
+    {
+        InProcessGame.Ensure(); // Global 1023
+        var spring = new GameObject("Spring", typeof(BoxCollider2D), typeof(UISpringCtrlSpellBarrier7));
+        spring.GetComponent<BoxCollider2D>().size = new Vector2(4, 0.5f);
+        spring.transform.localEulerAngles = new Vector3(0, 0, 45);
+        var ball = new GameObject("Ball", typeof(CircleCollider2D), typeof(Rigidbody2D)) { layer = LayerMask.NameToLayer("Player") };
+        ball.GetComponent<CircleCollider2D>().radius = 0.2f;
+        var body = ball.GetComponent<Rigidbody2D>();
+        body.gravityScale = 0;
+        Vector2 Drop()
+        {
+            ball.transform.position = new Vector3(0, 1.5f, 0);
+            body.velocity = new Vector2(0, -5);
+            EngineHost.Run(0.5f);
+            return body.velocity;
+        }
+        Vector2 first = Drop(), second = Drop();
+        Object.Destroy(spring);
+        Object.Destroy(ball);
+        Near(spring.transform.up * 5 * 1.2f, first); // thrown along its up, 1023 times faster
+        Assert.Equal(5f, second.magnitude, 2); // the second time it only bounces
+    }
 }
