@@ -10,7 +10,10 @@ public class AdvertisingMgr
 {
     RewardVideoAd mRewardAd;
     FullScreenVideoAd mFullScreenAd;
+    ExpressAd mBannerAd;
     bool mIsBannerShow;
+    bool mIsBannerWanted;
+    bool mIsBannerLoading;
 
     PlatformSetting FnSetting()
     {
@@ -70,20 +73,38 @@ public class AdvertisingMgr
     }
 
     /// <summary>
-    /// Shows the express banner. The SDK stand-in has no banner ad, so nothing loads and
-    /// SpellCallBackId.AdIsLoaded is never broadcast; the banner is only marked shown.
+    /// Shows the express banner, loading it first: a banner that loads while it is still wanted
+    /// is announced with SpellCallBackId.AdIsLoaded, whose listener calls here again to show it.
     /// </summary>
     public void OnCallExpressBannerAd()
     {
-        if (mIsBannerShow) return;
-        mIsBannerShow = true;
-        MyDebug.Log("Banner广告显示 " + FnSetting().Str_AdBannerId);
+        mIsBannerWanted = true;
+        if (mBannerAd != null)
+        {
+            if (mIsBannerShow) return;
+            mIsBannerShow = true;
+            mBannerAd.ShowExpressAd();
+            MyDebug.Log("Banner广告显示 " + FnSetting().Str_AdBannerId);
+            return;
+        }
+
+        if (mIsBannerLoading) return;
+        mIsBannerLoading = true;
+        ExpressAd.Load(FnSetting().Str_AdBannerId, (ad) =>
+        {
+            mIsBannerLoading = false;
+            mBannerAd = ad;
+            if (ad != null && mIsBannerWanted) EventCenter.BroadCast((int)SpellCallBackId.AdIsLoaded, true);
+        });
     }
 
     public void DisposeExpressBannerAd()
     {
+        mIsBannerWanted = false;
         if (!mIsBannerShow) return;
         mIsBannerShow = false;
+        mBannerAd.Dispose();
+        mBannerAd = null;
         MyDebug.Log("Banner广告关闭");
     }
 }
