@@ -27,8 +27,6 @@ namespace DG.Tweening
             TweenManager.Add(this);
         }
 
-        public bool IsActive() => !finished;
-
         /// <summary>Stops the tween; with complete=true it jumps to the end value and fires OnComplete.</summary>
         public void Kill(bool complete = false)
         {

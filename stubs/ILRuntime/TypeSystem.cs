@@ -13,7 +13,6 @@ namespace ILRuntime.CLR.TypeSystem
 {
     public interface IType
     {
-        string FullName { get; }
         Type TypeForCLR { get; }
     }
 
@@ -25,7 +24,6 @@ namespace ILRuntime.CLR.TypeSystem
         public CLRType(Type t, ILRuntime.Runtime.Enviorment.AppDomain domain, int id) { TypeForCLR = t; this.domain = domain; this.id = id; }
 
         public Type TypeForCLR { get; }
-        public string FullName => TypeForCLR.FullName;
         public ValueTypeBinder ValueTypeBinder => domain.ValueTypeBinders.TryGetValue(TypeForCLR, out ValueTypeBinder b) ? b : null;
         public override int GetHashCode() => id;
 
@@ -44,7 +42,6 @@ namespace ILRuntime.CLR.TypeSystem
     {
         public ILType(Type t) { TypeForCLR = t; }
         public Type TypeForCLR { get; }
-        public string FullName => TypeForCLR.FullName;
         public ILTypeStaticInstance StaticInstance { get; } = new ILTypeStaticInstance();
     }
 }
@@ -56,7 +53,6 @@ namespace ILRuntime.CLR.Method
         public CLRMethod(MethodBase method, ILRuntime.Runtime.Enviorment.AppDomain domain) { MethodBase = method; AppDomain = domain; }
         public MethodBase MethodBase { get; }
         public ILRuntime.Runtime.Enviorment.AppDomain AppDomain { get; }
-        public string Name => MethodBase.Name;
     }
 }
 

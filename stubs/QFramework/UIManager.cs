@@ -1,5 +1,5 @@
-// Stand-in for QFramework (UIKit): UIManager (the UI root, panels opened/closed/shown/hidden by type or name on
-// UILevel layers, message routing) and the static front end UIMgr.
+// Stand-in for QFramework (UIKit): UIManager (the UI root, panels opened/closed/shown/hidden by type, opened,
+// got and hidden by name, on UILevel layers, message routing) and the static front end UIMgr.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -115,7 +115,6 @@ namespace QFramework
         public IPanel GetUI(string name) => Find(name);
 
         public void CloseUI<T>() where T : UIPanel => ClosePanel(GetUI<T>());
-        public void CloseUI(string name) => ClosePanel(Find(name));
 
         internal void ClosePanel(UIPanel panel)
         {
@@ -141,7 +140,6 @@ namespace QFramework
         }
 
         public void ShowUI<T>() where T : UIPanel => Show(GetUI<T>());
-        public void ShowUI(string name) => Show(Find(name));
         static void Show(UIPanel panel)
         {
             if (panel == null) return;
@@ -150,7 +148,6 @@ namespace QFramework
         }
 
         public void SendEvent<T>(T eventId) => QMsgCenter.Send(new QMsg(QMsgCenter.ToId(eventId)));
-        public void SendMsg(QMsg msg) => QMsgCenter.Send(msg);
     }
 
     public static class UIMgr

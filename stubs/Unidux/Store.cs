@@ -47,8 +47,6 @@ namespace Unidux
         public TState State { get; private set; }
         public IObservable<TState> Subject => mSubject;
 
-        public void AddReducer(IReducer reducer) => mReducers.Add(reducer);
-
         public object Dispatch<TAction>(TAction action)
         {
             bool matched = false;

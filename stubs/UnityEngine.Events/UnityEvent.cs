@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Events (Unity engine): UnityAction delegates and UnityEvent / UnityEvent<T0>
-// with runtime listeners (AddListener, RemoveListener, RemoveAllListeners, Invoke). Invoke calls the
+// with runtime listeners (AddListener, RemoveListener, Invoke). Invoke calls the
 // listeners registered when it starts, in the order they were added.
 using System;
 using System.Collections.Generic;
@@ -12,8 +12,6 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         protected readonly List<Delegate> m_Calls = new List<Delegate>();
-
-        public void RemoveAllListeners() { m_Calls.Clear(); }
 
         protected void Add(Delegate call) { if (call == null) throw new ArgumentNullException("call"); m_Calls.Add(call); }
 

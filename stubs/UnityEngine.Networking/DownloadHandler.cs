@@ -3,7 +3,6 @@
 // image header (PNG, JPEG, GIF, BMP); no pixels are decoded. Not an image -> texture is null.
 using System;
 using System.Collections.Generic;
-using System.Text;
 
 namespace UnityEngine.Networking
 {
@@ -12,7 +11,6 @@ namespace UnityEngine.Networking
         private byte[] m_Data;
 
         public byte[] data { get { return m_Data; } }
-        public string text { get { return m_Data == null ? null : Encoding.UTF8.GetString(m_Data); } }
 
         internal virtual void Complete(byte[] body) { m_Data = body ?? new byte[0]; }
 
@@ -25,12 +23,9 @@ namespace UnityEngine.Networking
     {
         private Texture2D m_Texture;
 
-        public DownloadHandlerTexture() : this(true) { }
         public DownloadHandlerTexture(bool readable) { }
 
         public Texture2D texture { get { return m_Texture; } }
-
-        public static Texture2D GetContent(UnityWebRequest www) { return (www.downloadHandler as DownloadHandlerTexture)?.texture; }
 
         internal override void Complete(byte[] body)
         {

@@ -22,8 +22,6 @@ namespace UnityEngine.Networking
         internal UnityWebRequestAsyncOperation(UnityWebRequest request) { webRequest = request; }
 
         public UnityWebRequest webRequest { get; }
-        public bool isDone { get { return webRequest.isDone; } }
-        public float progress { get { return webRequest.isDone ? 1f : 0f; } }
 
         object IEnumerator.Current { get { return null; } }
         bool IEnumerator.MoveNext() { return !webRequest.isDone; }
@@ -32,7 +30,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
+        public enum Result { InProgress, Success, ConnectionError, ProtocolError }
 
         public const string kHttpVerbGET = "GET";
         public const string kHttpVerbHEAD = "HEAD";
@@ -55,11 +53,8 @@ namespace UnityEngine.Networking
             public Dictionary<string, string> Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         }
 
-        public UnityWebRequest() { }
         public UnityWebRequest(string url) { this.url = url; }
         public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
-        public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, object uploadHandler)
-        { this.url = url; this.method = method; this.downloadHandler = downloadHandler; }
 
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, kHttpVerbGET) { downloadHandler = new DownloadHandlerBuffer() }; }
         public static UnityWebRequest Head(string uri) { return new UnityWebRequest(uri, kHttpVerbHEAD); }
@@ -72,7 +67,6 @@ namespace UnityEngine.Networking
         public DownloadHandler downloadHandler { get; set; }
         public bool disposeDownloadHandlerOnDispose { get; set; } = true;
         private long m_ResponseCode;
-        public long responseCode { get { Poll(); return m_ResponseCode; } }
 
         public bool isDone { get { Poll(); return m_Done; } }
         public Result result { get { Poll(); return m_Result; } }
@@ -87,12 +81,8 @@ namespace UnityEngine.Networking
             m_RequestHeaders[name] = value;
         }
 
-        public string GetRequestHeader(string name) { string v; return m_RequestHeaders.TryGetValue(name, out v) ? v : null; }
-
         /// <summary>Header value by name (case-insensitive), null when absent or not done yet.</summary>
         public string GetResponseHeader(string name) { Poll(); string v; return m_ResponseHeaders != null && m_ResponseHeaders.TryGetValue(name, out v) ? v : null; }
-
-        public Dictionary<string, string> GetResponseHeaders() { Poll(); return m_ResponseHeaders; }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.Graphic, MaskableGraphic, VertexHelper and CanvasUpdate (Unity uGUI):
+// Stand-in for UnityEngine.UI.Graphic, VertexHelper and CanvasUpdate (Unity uGUI):
 // UI state only, no renderer. Rebuild(PreRender) regenerates the graphic's mesh through OnPopulateMesh
 // (a quad over the RectTransform's rect by default) and keeps it as a triangle list.
 using System;
@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public enum CanvasUpdate { Prelayout = 0, Layout = 1, PostLayout = 2, PreRender = 3, LatePreRender = 4, MaxUpdateValue = 5 }
+    public enum CanvasUpdate { PreRender = 3 }
 
     public abstract class Graphic : UIBehaviour
     {
@@ -58,20 +58,11 @@ namespace UnityEngine.UI
         }
     }
 
-    public abstract class MaskableGraphic : Graphic
-    {
-        [SerializeField] private bool m_Maskable = true;
-        public bool maskable { get { return m_Maskable; } set { m_Maskable = value; } }
-    }
-
     /// <summary>Vertices and triangle indices of a graphic's mesh.</summary>
     public class VertexHelper : IDisposable
     {
         private readonly List<UIVertex> m_Verts = new List<UIVertex>();
         private readonly List<int> m_Indices = new List<int>();
-
-        public int currentVertCount { get { return m_Verts.Count; } }
-        public int currentIndexCount { get { return m_Indices.Count; } }
 
         public void Clear() { m_Verts.Clear(); m_Indices.Clear(); }
         public void AddVert(UIVertex v) { m_Verts.Add(v); }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.UI
 {
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         [SerializeField] private Sprite m_Sprite;
 

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.UI.InputField (Unity uGUI): the text, onValueChanged (fired when text
-// changes through the setter) and onEndEdit. There is no keyboard: the stand-in-only method
-// SubmitText(string) types a whole text and ends the edit, as a user typing and pressing enter.
+// changes through the setter) and onEndEdit.
 // The optional textComponent shows the text and the placeholder is enabled while it is empty.
 using System;
 using System.Collections.Generic;
@@ -24,17 +23,6 @@ namespace UnityEngine.UI
         public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
         public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; UpdateLabel(); } }
         public string text { get { return m_Text; } set { SetText(value, true); } }
-
-        public void SetTextWithoutNotify(string input) { SetText(input, false); }
-
-        /// <summary>Stand-in only: types value and ends the edit. False (nothing happens) if inactive or not interactable.</summary>
-        public bool SubmitText(string value)
-        {
-            if (!IsActive() || !IsInteractable()) return false;
-            text = value;
-            m_OnEndEdit.Invoke(m_Text);
-            return true;
-        }
 
         private void SetText(string value, bool sendCallback)
         {

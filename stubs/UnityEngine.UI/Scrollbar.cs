@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.UI.Scrollbar and Slider (Unity uGUI): a value kept in range whose
-// onValueChanged fires when the value actually changes (not from SetValueWithoutNotify).
+// onValueChanged fires when the value actually changes.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -18,8 +18,6 @@ namespace UnityEngine.UI
         public float value { get { return m_Value; } set { Set(value, true); } }
         public float size { get { return m_Size; } set { m_Size = Math.Clamp(value, 0f, 1f); } }
         public ScrollEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-
-        public void SetValueWithoutNotify(float input) { Set(input, false); }
 
         private void Set(float input, bool sendCallback)
         {
@@ -40,19 +38,9 @@ namespace UnityEngine.UI
         [SerializeField] private float m_Value;
         private SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value, true); } }
-        public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value, true); } }
-        public bool wholeNumbers { get { return m_WholeNumbers; } set { m_WholeNumbers = value; Set(m_Value, true); } }
         /// <summary>Clamped to minValue..maxValue, rounded when wholeNumbers.</summary>
         public float value { get { return m_WholeNumbers ? MathF.Round(m_Value) : m_Value; } set { Set(value, true); } }
-        public float normalizedValue
-        {
-            get { return m_MaxValue == m_MinValue ? 0f : (value - m_MinValue) / (m_MaxValue - m_MinValue); }
-            set { this.value = m_MinValue + (m_MaxValue - m_MinValue) * Math.Clamp(value, 0f, 1f); }
-        }
         public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-
-        public void SetValueWithoutNotify(float input) { Set(input, false); }
 
         private void Set(float input, bool sendCallback)
         {

@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerExitHandler
     {
         [SerializeField] private bool m_Interactable = true;
 
@@ -29,7 +29,6 @@ namespace UnityEngine.UI
             isPointerDown = false;
         }
 
-        public virtual void OnPointerEnter(PointerEventData eventData) { isPointerInside = true; }
         public virtual void OnPointerExit(PointerEventData eventData) { isPointerInside = false; }
     }
 

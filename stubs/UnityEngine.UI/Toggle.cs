@@ -17,8 +17,6 @@ namespace UnityEngine.UI
         public ToggleEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
         public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
 
-        public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
-
         private void Set(bool value, bool sendCallback)
         {
             if (m_IsOn == value) return;

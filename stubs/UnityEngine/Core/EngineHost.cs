@@ -10,13 +10,11 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time => (float)EngineHost.s_Time;
         public static float deltaTime => EngineHost.FrameDelta * timeScale;
         public static float unscaledDeltaTime => EngineHost.FrameDelta;
         public static float fixedDeltaTime => EngineHost.FrameDelta;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount => EngineHost.s_Frame;
-        public static float realtimeSinceStartup => (float)EngineHost.s_Unscaled;
     }
 
     public static class EngineHost
@@ -31,7 +29,6 @@ namespace UnityEngine
         static bool s_InFrame;
 
         public static IEnumerable<GameObject> Roots => s_Roots.ToArray();
-        internal static IEnumerable<MonoBehaviour> AllBehaviours() => s_Behaviours.ToArray();
         // The frame a yield is made in; a yield made between frames counts as made in the previous one.
         internal static int CurrentFrameMark => s_InFrame ? s_Frame : s_Frame - 1;
 

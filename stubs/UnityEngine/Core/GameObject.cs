@@ -47,7 +47,6 @@ namespace UnityEngine
             finally { Component.s_Constructing = prev; }
         }
 
-        public GameObject gameObject => this;
         public Transform transform => m_Transform;
         public bool activeSelf => m_ActiveSelf;
         public bool activeInHierarchy
@@ -92,8 +91,6 @@ namespace UnityEngine
                 m_Tag = value;
             }
         }
-
-        public bool CompareTag(string tag) => m_Tag == tag;
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -169,29 +166,12 @@ namespace UnityEngine
             return default;
         }
 
-        public Component GetComponentInChildren(Type type, bool includeInactive = false)
-        {
-            foreach (GameObject g in Subtree(includeInactive))
-                foreach (Component c in g.m_Components) if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
             foreach (GameObject g in Subtree(includeInactive))
                 foreach (Component c in g.m_Components) if (c is T t) list.Add(t);
             return list.ToArray();
-        }
-
-        public T GetComponentInParent<T>(bool includeInactive = false) => (T)(object)GetComponentInParent(typeof(T), includeInactive);
-
-        public Component GetComponentInParent(Type type, bool includeInactive = false)
-        {
-            for (Transform t = m_Transform; t != null; t = t.m_Parent)
-                if (includeInactive || t.m_GameObject.activeInHierarchy)
-                    foreach (Component c in t.m_GameObject.m_Components) if (type.IsInstanceOfType(c)) return c;
-            return null;
         }
 
         // A name, or a path "a/b/c" ("/a/b" = from a root), among the active objects of the scene.

@@ -10,13 +10,7 @@ namespace UnityEngine
 {
     public struct LayerMask
     {
-        int m_Mask;
-        public int value { get => m_Mask; set => m_Mask = value; }
-        public static implicit operator int(LayerMask mask) => mask.m_Mask;
-        public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
-
         public static int NameToLayer(string layerName) => ProjectSettings.NameToLayer(layerName);
-        public static string LayerToName(int layer) => ProjectSettings.LayerToName(layer);
 
         public static int GetMask(params string[] layerNames)
         {
@@ -52,7 +46,6 @@ namespace UnityEngine
         }
 
         public static int NameToLayer(string name) => name == null ? -1 : Array.IndexOf(s_Layers, name);
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? s_Layers[layer] ?? "" : "";
         public static bool IsTag(string tag) => tag != null && s_Tags.Contains(tag);
         public static bool LayersCollide(int a, int b) => a < 0 || b < 0 || a > 31 || b > 31 || !s_Ignore[a, b];
     }

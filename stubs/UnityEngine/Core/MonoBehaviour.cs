@@ -43,8 +43,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) => StopWhere(c => c.m_MethodName == methodName);
-        public void StopCoroutine(IEnumerator routine) => StopWhere(c => ReferenceEquals(c.m_Root, routine));
-        public void StopCoroutine(Coroutine routine) { if (routine != null && routine.m_Owner == this) routine.m_Done = true; }
         public void StopAllCoroutines() => StopWhere(c => true);
 
         void StopWhere(Predicate<Coroutine> p)

@@ -52,8 +52,6 @@ namespace UnityEngine
             return TfMath.Div(TfMath.Rotate(TfMath.Inv(m_LocalRotation), q - GetLocalPosition()), m_LocalScale);
         }
 
-        public Vector3 TransformDirection(Vector3 d) => TfMath.Rotate(rotation, d);
-
         public Matrix4x4 localToWorldMatrix
         {
             get
@@ -73,7 +71,6 @@ namespace UnityEngine
         }
 
         public Transform parent { get => m_Parent; set => SetParent(value); }
-        public Transform root { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
         public int childCount => m_Children.Count;
         public Transform GetChild(int index) => m_Children[index];
         public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
@@ -152,8 +149,6 @@ namespace UnityEngine
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), item);
         }
 
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void DetachChildren() { foreach (Transform c in m_Children.ToArray()) c.SetParent(null); }
     }
 
     // Quaternion / matrix helpers the hierarchy needs (kept here so the transform math is self-contained).

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Matrix4x4 (Unity engine): a 4x4 float matrix (mRowColumn fields, column vectors),
-// with TRS, products, point/vector transforms, inverse and the OpenGL-style Ortho/Perspective projections.
+// with products, point transforms and the OpenGL-style Ortho/Perspective projections.
 using System;
 using System.Globalization;
 
@@ -12,14 +12,6 @@ namespace UnityEngine
         public float m01, m11, m21, m31;
         public float m02, m12, m22, m32;
         public float m03, m13, m23, m33;
-
-        public Matrix4x4(Vector4 column0, Vector4 column1, Vector4 column2, Vector4 column3)
-        {
-            m00 = column0.x; m10 = column0.y; m20 = column0.z; m30 = column0.w;
-            m01 = column1.x; m11 = column1.y; m21 = column1.z; m31 = column1.w;
-            m02 = column2.x; m12 = column2.y; m22 = column2.z; m32 = column2.w;
-            m03 = column3.x; m13 = column3.y; m23 = column3.z; m33 = column3.w;
-        }
 
         public float this[int row, int column]
         {
@@ -54,14 +46,9 @@ namespace UnityEngine
             }
         }
 
-        public static Matrix4x4 zero => new Matrix4x4();
         public static Matrix4x4 identity => new Matrix4x4 { m00 = 1f, m11 = 1f, m22 = 1f, m33 = 1f };
-        public bool isIdentity => this == identity;
 
         public Vector4 GetColumn(int i) => new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]);
-        public Vector4 GetRow(int i) => new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]);
-        public void SetColumn(int i, Vector4 c) { this[0, i] = c.x; this[1, i] = c.y; this[2, i] = c.z; this[3, i] = c.w; }
-        public void SetRow(int i, Vector4 r) { this[i, 0] = r.x; this[i, 1] = r.y; this[i, 2] = r.z; this[i, 3] = r.w; }
 
         public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
         {
@@ -92,123 +79,7 @@ namespace UnityEngine
             return new Vector3(r.x * w, r.y * w, r.z * w);
         }
 
-        public Vector3 MultiplyPoint3x4(Vector3 p) => new Vector3(
-            m00 * p.x + m01 * p.y + m02 * p.z + m03,
-            m10 * p.x + m11 * p.y + m12 * p.z + m13,
-            m20 * p.x + m21 * p.y + m22 * p.z + m23);
-
-        public Vector3 MultiplyVector(Vector3 v) => new Vector3(
-            m00 * v.x + m01 * v.y + m02 * v.z,
-            m10 * v.x + m11 * v.y + m12 * v.z,
-            m20 * v.x + m21 * v.y + m22 * v.z);
-
-        public static Matrix4x4 Translate(Vector3 t)
-        {
-            Matrix4x4 m = identity;
-            m.m03 = t.x; m.m13 = t.y; m.m23 = t.z;
-            return m;
-        }
-
         public static Matrix4x4 Scale(Vector3 s) => new Matrix4x4 { m00 = s.x, m11 = s.y, m22 = s.z, m33 = 1f };
-
-        public static Matrix4x4 Rotate(Quaternion q)
-        {
-            q = Quaternion.Normalize(q);
-            float x = q.x, y = q.y, z = q.z, w = q.w;
-            return new Matrix4x4
-            {
-                m00 = 1f - 2f * (y * y + z * z), m01 = 2f * (x * y - w * z), m02 = 2f * (x * z + w * y),
-                m10 = 2f * (x * y + w * z), m11 = 1f - 2f * (x * x + z * z), m12 = 2f * (y * z - w * x),
-                m20 = 2f * (x * z - w * y), m21 = 2f * (y * z + w * x), m22 = 1f - 2f * (x * x + y * y),
-                m33 = 1f
-            };
-        }
-
-        public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
-        {
-            Matrix4x4 m = Rotate(q);
-            m.m00 *= s.x; m.m10 *= s.x; m.m20 *= s.x;
-            m.m01 *= s.y; m.m11 *= s.y; m.m21 *= s.y;
-            m.m02 *= s.z; m.m12 *= s.z; m.m22 *= s.z;
-            m.m03 = pos.x; m.m13 = pos.y; m.m23 = pos.z;
-            return m;
-        }
-
-        public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) { this = TRS(pos, q, s); }
-
-        // Rotation part of a TRS matrix (columns normalised).
-        public Quaternion rotation
-        {
-            get
-            {
-                Vector3 c0 = new Vector3(m00, m10, m20).normalized, c1 = new Vector3(m01, m11, m21).normalized, c2 = new Vector3(m02, m12, m22).normalized;
-                if (Vector3.Dot(Vector3.Cross(c0, c1), c2) < 0f) c0 = -c0;
-                return Quaternion.FromBasis(c0, c1, c2);
-            }
-        }
-
-        public Vector3 lossyScale
-        {
-            get
-            {
-                float sx = new Vector3(m00, m10, m20).magnitude, sy = new Vector3(m01, m11, m21).magnitude, sz = new Vector3(m02, m12, m22).magnitude;
-                return new Vector3(determinant < 0f ? -sx : sx, sy, sz);
-            }
-        }
-
-        public Matrix4x4 transpose
-        {
-            get
-            {
-                var r = new Matrix4x4();
-                for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) r[i, j] = this[j, i];
-                return r;
-            }
-        }
-
-        public float determinant
-        {
-            get
-            {
-                float s0 = m00 * m11 - m10 * m01, s1 = m00 * m12 - m10 * m02, s2 = m00 * m13 - m10 * m03;
-                float s3 = m01 * m12 - m11 * m02, s4 = m01 * m13 - m11 * m03, s5 = m02 * m13 - m12 * m03;
-                float c5 = m22 * m33 - m32 * m23, c4 = m21 * m33 - m31 * m23, c3 = m21 * m32 - m31 * m22;
-                float c2 = m20 * m33 - m30 * m23, c1 = m20 * m32 - m30 * m22, c0 = m20 * m31 - m30 * m21;
-                return s0 * c5 - s1 * c4 + s2 * c3 + s3 * c2 - s4 * c1 + s5 * c0;
-            }
-        }
-
-        public Matrix4x4 inverse => Inverse(this);
-
-        // General inverse by cofactors; a singular matrix gives zero, as Unity.
-        public static Matrix4x4 Inverse(Matrix4x4 m)
-        {
-            float s0 = m.m00 * m.m11 - m.m10 * m.m01, s1 = m.m00 * m.m12 - m.m10 * m.m02, s2 = m.m00 * m.m13 - m.m10 * m.m03;
-            float s3 = m.m01 * m.m12 - m.m11 * m.m02, s4 = m.m01 * m.m13 - m.m11 * m.m03, s5 = m.m02 * m.m13 - m.m12 * m.m03;
-            float c5 = m.m22 * m.m33 - m.m32 * m.m23, c4 = m.m21 * m.m33 - m.m31 * m.m23, c3 = m.m21 * m.m32 - m.m31 * m.m22;
-            float c2 = m.m20 * m.m33 - m.m30 * m.m23, c1 = m.m20 * m.m32 - m.m30 * m.m22, c0 = m.m20 * m.m31 - m.m30 * m.m21;
-            float det = s0 * c5 - s1 * c4 + s2 * c3 + s3 * c2 - s4 * c1 + s5 * c0;
-            if (Math.Abs(det) < 1e-30f) return zero;
-            float k = 1f / det;
-            var r = new Matrix4x4();
-            r.m00 = (m.m11 * c5 - m.m12 * c4 + m.m13 * c3) * k;
-            r.m01 = (-m.m01 * c5 + m.m02 * c4 - m.m03 * c3) * k;
-            r.m02 = (m.m31 * s5 - m.m32 * s4 + m.m33 * s3) * k;
-            r.m03 = (-m.m21 * s5 + m.m22 * s4 - m.m23 * s3) * k;
-            r.m10 = (-m.m10 * c5 + m.m12 * c2 - m.m13 * c1) * k;
-            r.m11 = (m.m00 * c5 - m.m02 * c2 + m.m03 * c1) * k;
-            r.m12 = (-m.m30 * s5 + m.m32 * s2 - m.m33 * s1) * k;
-            r.m13 = (m.m20 * s5 - m.m22 * s2 + m.m23 * s1) * k;
-            r.m20 = (m.m10 * c4 - m.m11 * c2 + m.m13 * c0) * k;
-            r.m21 = (-m.m00 * c4 + m.m01 * c2 - m.m03 * c0) * k;
-            r.m22 = (m.m30 * s4 - m.m31 * s2 + m.m33 * s0) * k;
-            r.m23 = (-m.m20 * s4 + m.m21 * s2 - m.m23 * s0) * k;
-            r.m30 = (-m.m10 * c3 + m.m11 * c1 - m.m12 * c0) * k;
-            r.m31 = (m.m00 * c3 - m.m01 * c1 + m.m02 * c0) * k;
-            r.m32 = (-m.m30 * s3 + m.m31 * s1 - m.m32 * s0) * k;
-            r.m33 = (m.m20 * s3 - m.m21 * s1 + m.m22 * s0) * k;
-            return r;
-        }
 
         public static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
         {

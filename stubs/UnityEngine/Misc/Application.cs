@@ -1,13 +1,11 @@
-// Stand-in for UnityEngine.Application, NetworkReachability and RuntimePlatform (Unity engine): paths of the
+// Stand-in for UnityEngine.Application and NetworkReachability (Unity engine): paths of the
 // game's data and save folders, the network state (a setting) and OpenURL printed to the console.
 using System;
 using System.IO;
 
 namespace UnityEngine
 {
-    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-
-    public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum NetworkReachability { NotReachable = 0, ReachableViaLocalAreaNetwork = 2 }
 
     public static class Application
     {
@@ -28,12 +26,6 @@ namespace UnityEngine
         }
 
         public static bool isEditor => false;
-        public static bool isPlaying => true;
-        public static int targetFrameRate { get; set; } = -1;
-
-        public static RuntimePlatform platform =>
-            OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer :
-            OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
 
         // GAME_NO_NETWORK=1 means no network.
         public static NetworkReachability internetReachability =>

@@ -9,9 +9,9 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
+    public enum FilterMode { Bilinear = 1 }
 
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7 }
+    public enum RenderTextureFormat { ARGB32 = 0 }
 
     public class Texture : Object
     {
@@ -66,39 +66,18 @@ namespace UnityEngine
         Dictionary<string, object> m_Props => m_Store ??= new Dictionary<string, object>(); // placeholders skip the ctor
 
         public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
-        public Material(Material source)
-        {
-            shader = source.shader; name = source.name;
-            foreach (var kv in source.m_Props) m_Props[kv.Key] = kv.Value;
-        }
 
         public Shader shader { get; set; }
-        public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
-        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
 
         T Get<T>(string n) => m_Props.TryGetValue(n, out object v) && v is T t ? t : default;
-        public bool HasProperty(string n) => m_Props.ContainsKey(n);
         public void SetTexture(string n, Texture value) => m_Props[n] = value;
-        public Texture GetTexture(string n) => Get<Texture>(n);
         public void SetMatrix(string n, Matrix4x4 value) => m_Props[n] = value;
         public Matrix4x4 GetMatrix(string n) => Get<Matrix4x4>(n);
-        public void SetFloat(string n, float value) => m_Props[n] = value;
-        public float GetFloat(string n) => Get<float>(n);
-        public void SetInt(string n, int value) => m_Props[n] = (float)value;
-        public int GetInt(string n) => (int)Get<float>(n);
-        public void SetColor(string n, Color value) => m_Props[n] = value;
-        public Color GetColor(string n) => m_Props.TryGetValue(n, out object v) && v is Color c ? c : Color.white;
-        public void SetVector(string n, Vector4 value) => m_Props[n] = value;
-        public Vector4 GetVector(string n) => Get<Vector4>(n);
     }
 
     public class AudioClip : Object
     {
         public AudioClip() { }
-        public AudioClip(string name) { this.name = name; }
-        // Stand-in only: a silent placeholder clip named after the request.
-        public static AudioClip Create(string name) => new AudioClip(name);
-        public float length => 0f;
     }
 
     public class TextAsset : Object
@@ -106,7 +85,6 @@ namespace UnityEngine
         public TextAsset() : this("") { }
         public TextAsset(string text) { this.text = text ?? ""; }
         public string text { get; }
-        public byte[] bytes => Encoding.UTF8.GetBytes(text);
         public override string ToString() => text;
     }
 
@@ -133,36 +111,7 @@ namespace UnityEngine
             return png.ToArray();
         }
 
-        // Reads the image size from PNG or JPEG data; the texture takes that size. False if not an image.
-        public static bool LoadImage(this Texture2D tex, byte[] data)
-        {
-            if (data == null || data.Length < 24) return false;
-            if (data[0] == 137 && data[1] == 80 && data[2] == 78 && data[3] == 71)
-            {
-                tex.m_Width = ReadBE(data, 16); tex.m_Height = ReadBE(data, 20);
-                return true;
-            }
-            if (data[0] == 0xFF && data[1] == 0xD8)
-            {
-                int i = 2;
-                while (i + 9 < data.Length && data[i] == 0xFF)
-                {
-                    byte marker = data[i + 1];
-                    int len = (data[i + 2] << 8) | data[i + 3];
-                    if (marker >= 0xC0 && marker <= 0xCF && marker != 0xC4 && marker != 0xC8 && marker != 0xCC)
-                    {
-                        tex.m_Height = (data[i + 5] << 8) | data[i + 6];
-                        tex.m_Width = (data[i + 7] << 8) | data[i + 8];
-                        return true;
-                    }
-                    i += 2 + len;
-                }
-            }
-            return false;
-        }
-
         static void WriteBE(byte[] b, int o, int v) { b[o] = (byte)(v >> 24); b[o + 1] = (byte)(v >> 16); b[o + 2] = (byte)(v >> 8); b[o + 3] = (byte)v; }
-        static int ReadBE(byte[] b, int o) => (b[o] << 24) | (b[o + 1] << 16) | (b[o + 2] << 8) | b[o + 3];
 
         static void Chunk(Stream s, string type, byte[] data)
         {

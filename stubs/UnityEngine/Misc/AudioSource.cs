@@ -9,20 +9,12 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public float volume { get => m_Volume; set => m_Volume = Mathf.Clamp01(value); }
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public bool isPlaying { get; private set; }
         public float time { get; set; }
-        // Stand-in only: the clip of the last PlayOneShot (a one-shot does not change clip or isPlaying).
-        public AudioClip lastOneShot { get; private set; }
 
         public void Play() { isPlaying = clip != null; m_Paused = false; time = 0f; }
         public void Stop() { isPlaying = false; m_Paused = false; time = 0f; }
         public void Pause() { if (isPlaying) { isPlaying = false; m_Paused = true; } }
-        public void UnPause() { if (m_Paused) { isPlaying = true; m_Paused = false; } }
-        public void PlayOneShot(AudioClip c) => lastOneShot = c;
-        public void PlayOneShot(AudioClip c, float volumeScale) => lastOneShot = c;
     }
 }

@@ -1,12 +1,12 @@
 // Stand-in for UnityEngine.Camera, CameraClearFlags and GL (Unity engine): no rendering; a camera keeps its
-// settings and does the real projection math (view and projection matrices, world <-> screen/viewport points).
+// settings and does the real projection math (view and projection matrices, world -> screen/viewport points).
 // With the UI camera (orthographic size 5 at (0,0,-10)) a screen point (px, py) maps to ((px-667)/75, (py-375)/75).
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum CameraClearFlags { Skybox = 1, SolidColor = 2 }
 
     public class Camera : Behaviour
     {
@@ -17,7 +17,6 @@ namespace UnityEngine
         public float fieldOfView { get; set; } = 60f;
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
-        public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; } = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
@@ -34,30 +33,12 @@ namespace UnityEngine
             get => m_Aspect ?? (pixelHeight == 0 ? 1f : (float)pixelWidth / pixelHeight);
             set => m_Aspect = value;
         }
-        public void ResetAspect() { m_Aspect = null; }
-
-        // The first enabled, active camera tagged MainCamera.
-        public static Camera main
-        {
-            get
-            {
-                foreach (GameObject root in EngineHost.Roots)
-                {
-                    if (root == null || !root.activeInHierarchy) continue;
-                    foreach (Camera c in root.GetComponentsInChildren<Camera>())
-                        if (c.enabled && c.CompareTag("MainCamera")) return c;
-                }
-                return null;
-            }
-        }
 
         public void Render() { renderCount++; }
         public void SetReplacementShader(Shader shader, string replacementTag) { replacementShader = shader; this.replacementTag = replacementTag; }
-        public void ResetReplacementShader() { replacementShader = null; replacementTag = null; }
 
         // World to camera space: camera looks down -z (OpenGL convention), as Unity.
         public Matrix4x4 worldToCameraMatrix => Matrix4x4.Scale(new Vector3(1f, 1f, -1f)) * transform.worldToLocalMatrix;
-        public Matrix4x4 cameraToWorldMatrix => worldToCameraMatrix.inverse;
 
         public Matrix4x4 projectionMatrix => orthographic
             ? Matrix4x4.Ortho(-orthographicSize * aspect, orthographicSize * aspect, -orthographicSize, orthographicSize, nearClipPlane, farClipPlane)
@@ -75,24 +56,12 @@ namespace UnityEngine
             return new Vector3(v.x / (halfH * aspect) * 0.5f + 0.5f, v.y / halfH * 0.5f + 0.5f, dist);
         }
 
-        public Vector3 ViewportToWorldPoint(Vector3 p)
-        {
-            float halfH = orthographic ? orthographicSize : (float)Math.Tan(fieldOfView * Mathf.Deg2Rad * 0.5f) * p.z;
-            var view = new Vector3((p.x * 2f - 1f) * halfH * aspect, (p.y * 2f - 1f) * halfH, -p.z);
-            return cameraToWorldMatrix.MultiplyPoint(view);
-        }
-
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 v = WorldToViewportPoint(position);
             return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
         }
 
-        public Vector3 ScreenToWorldPoint(Vector3 position) =>
-            ViewportToWorldPoint(new Vector3(position.x / pixelWidth, position.y / pixelHeight, position.z));
-
-        public Vector3 ScreenToViewportPoint(Vector3 p) => new Vector3(p.x / pixelWidth, p.y / pixelHeight, p.z);
-        public Vector3 ViewportToScreenPoint(Vector3 p) => new Vector3(p.x * pixelWidth, p.y * pixelHeight, p.z);
     }
 
     public static class GL

@@ -8,17 +8,8 @@ namespace UnityEngine
         static void Write(string prefix, object message) => Console.WriteLine(prefix + (message == null ? "Null" : message.ToString()));
 
         public static void Log(object message) => Write("[Log] ", message);
-        public static void Log(object message, Object context) => Write("[Log] ", message);
         public static void LogWarning(object message) => Write("[Warning] ", message);
-        public static void LogWarning(object message, Object context) => Write("[Warning] ", message);
         public static void LogError(object message) => Write("[Error] ", message);
-        public static void LogError(object message, Object context) => Write("[Error] ", message);
         public static void LogException(Exception exception) => Write("[Exception] ", exception);
-        public static void LogException(Exception exception, Object context) => Write("[Exception] ", exception);
-        public static void LogFormat(string format, params object[] args) => Write("[Log] ", string.Format(format, args));
-        public static void LogWarningFormat(string format, params object[] args) => Write("[Warning] ", string.Format(format, args));
-        public static void LogErrorFormat(string format, params object[] args) => Write("[Error] ", string.Format(format, args));
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f) { }
     }
 }

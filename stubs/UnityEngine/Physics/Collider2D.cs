@@ -23,19 +23,6 @@ namespace UnityEngine
             }
         }
 
-        public Bounds bounds
-        {
-            get
-            {
-                Shape2D s = GetShape();
-                float ex = s.Circle ? s.Radius : Math.Abs(s.AxisX.x) * s.Half.x + Math.Abs(s.AxisY.x) * s.Half.y;
-                float ey = s.Circle ? s.Radius : Math.Abs(s.AxisX.y) * s.Half.x + Math.Abs(s.AxisY.y) * s.Half.y;
-                return new Bounds(new Vector3(s.Center.x, s.Center.y, transform.position.z), new Vector3(ex * 2f, ey * 2f, 0f));
-            }
-        }
-
-        public bool OverlapPoint(Vector2 point) => Shape2D.Contains(GetShape(), point);
-
         internal virtual Shape2D GetShape()
         {
             Vector3 c = transform.TransformPoint(offset);
@@ -88,13 +75,6 @@ namespace UnityEngine
         public Vector2 AxisX, AxisY, Half;
 
         public float BoundRadius => Circle ? Radius : Half.magnitude;
-
-        public static bool Contains(Shape2D s, Vector2 p)
-        {
-            Vector2 d = p - s.Center;
-            if (s.Circle) return d.sqrMagnitude <= s.Radius * s.Radius;
-            return Math.Abs(Vector2.Dot(d, s.AxisX)) <= s.Half.x && Math.Abs(Vector2.Dot(d, s.AxisY)) <= s.Half.y;
-        }
 
         // Signed penetration depth of a and b (negative = separation) and the unit normal pointing from a to b.
         public static float Test(Shape2D a, Shape2D b, out Vector2 normal, out Vector2 point)

@@ -26,12 +26,8 @@ namespace UnityEngine
         public Rigidbody2D rigidbody { get; internal set; }
         public Rigidbody2D otherRigidbody { get; internal set; }
         public Vector2 relativeVelocity { get; internal set; }
-        public bool enabled => true;
 
         public GameObject gameObject => rigidbody != null ? rigidbody.gameObject : (collider != null ? collider.gameObject : null);
         public Transform transform => rigidbody != null ? rigidbody.transform : (collider != null ? collider.transform : null);
-        public ContactPoint2D[] contacts => m_Contacts;
-        public int contactCount => m_Contacts.Length;
-        public ContactPoint2D GetContact(int index) => m_Contacts[index];
     }
 }

@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum RigidbodyType2D { Dynamic = 0, Kinematic = 1, Static = 2 }
+    public enum RigidbodyType2D { Dynamic = 0, Static = 2 }
 
     public class Rigidbody2D : Component
     {
@@ -16,29 +16,9 @@ namespace UnityEngine
         public float gravityScale { get; set; } = 1f;
         public float drag { get; set; }
         public float angularDrag { get; set; } = 0.05f;
-        public float mass { get => m_Mass; set => m_Mass = Math.Max(value, 0.0001f); }
         public bool simulated { get; set; } = true;
         public bool freezeRotation { get; set; }
         public RigidbodyType2D bodyType { get; set; } = RigidbodyType2D.Dynamic;
-
-        public bool isKinematic
-        {
-            get => bodyType == RigidbodyType2D.Kinematic;
-            set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic;
-        }
-
-        public Vector2 position
-        {
-            get => transform.position;
-            set { Vector3 p = transform.position; transform.position = new Vector3(value.x, value.y, p.z); }
-        }
-
-        // Z rotation in degrees.
-        public float rotation
-        {
-            get => transform.eulerAngles.z;
-            set { Vector3 e = transform.eulerAngles; transform.eulerAngles = new Vector3(e.x, e.y, value); }
-        }
 
         internal bool IsDynamic => bodyType == RigidbodyType2D.Dynamic;
         internal float InverseMass => IsDynamic ? 1f / m_Mass : 0f;
