@@ -183,3 +183,38 @@ public class PlayTests
         Assert.Contains("\"Score\":3,\"GotCrown\":true,\"RetryTime\":3", Level3(host));
     }
 }
+
+// The rest rule in-process: the stand-in physics never brings a shot ball to rest in a shipped level.
+[Xunit.Collection("Engine")]
+public class PlayRuleTests
+{
+    [Fact]
+    public void AShotBallAtRestForTwoSecondsIsRecycledBeforeItsFuse()
+    {
+        InProcessGame.Ensure();
+        EventCenter.BroadCast((int)SpellCallBackId.EnterGame, LogicDataMgr.GetLogicData<SpellLogicData>().LevelCchDic[1][2]);
+        UnityEngine.EngineHost.Run(1.5f);
+        var player = UnityEngine.GameObject.Find("Rt_Player");
+        var data = new UnityEngine.EventSystems.PointerEventData(null) { position = new UnityEngine.Vector2(667, 375), pressPosition = new UnityEngine.Vector2(667, 375) };
+        UnityEngine.EventSystems.ExecuteEvents.Execute(player, data, UnityEngine.EventSystems.ExecuteEvents.pointerDownHandler);
+        UnityEngine.EventSystems.ExecuteEvents.Execute(player, data, UnityEngine.EventSystems.ExecuteEvents.beginDragHandler);
+        for (int i = 1; i <= 6; i++)
+        {
+            data.position += new UnityEngine.Vector2(-50, 0);
+            UnityEngine.EventSystems.ExecuteEvents.Execute(player, data, UnityEngine.EventSystems.ExecuteEvents.dragHandler);
+            UnityEngine.EngineHost.Step(1);
+        }
+        UnityEngine.EventSystems.ExecuteEvents.Execute(player, data, UnityEngine.EventSystems.ExecuteEvents.endDragHandler);
+        UnityEngine.EngineHost.Run(0.2f);
+        var ball = UnityEngine.GameObject.Find("Rt_Objects").GetComponentsInChildren<UnityEngine.Rigidbody2D>().Single(b => b.gravityScale > 0 && b.velocity.sqrMagnitude > 1);
+        ball.gravityScale = 0;
+        ball.velocity = UnityEngine.Vector2.zero; // held at rest in mid-air
+        UnityEngine.EngineHost.Run(1.9f);
+        Assert.True(ball.gameObject.activeSelf);
+        UnityEngine.EngineHost.Run(0.3f); // 2 s at rest, while the 4 s fuse (Global 1024) still runs
+        Assert.False(ball.gameObject.activeSelf);
+        Assert.NotNull(UnityEngine.GameObject.Find("xiaoqiu(Clone)"));
+        EventCenter.BroadCast((int)SpellCallBackId.ExitGame);
+        UnityEngine.EngineHost.Run(1);
+    }
+}
