@@ -102,9 +102,9 @@ public static class Program
     static List<GameObject> Named(string address) =>
         All().Where(g => g.name == address || PathOf(g.transform).EndsWith("/" + address)).ToList();
 
-    static string Address(GameObject go)
+    static string Address(GameObject go, List<GameObject> all)
     {
-        var same = All().Where(g => g.name == go.name).ToList();
+        var same = all.Where(g => g.name == go.name).ToList();
         return same.Count == 1 ? go.name : go.name + "#" + same.IndexOf(go);
     }
 
@@ -167,12 +167,12 @@ public static class Program
         {
             Text text = g.GetComponent<Text>();
             if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
-                Console.WriteLine("text " + Address(g) + ": " + text.text.Replace("\n", "\\n"));
+                Console.WriteLine("text " + Address(g, all) + ": " + text.text.Replace("\n", "\\n"));
             Toggle toggle = g.GetComponent<Toggle>();
-            if (toggle != null) Console.WriteLine("toggle " + Address(g) + ": " + (toggle.isOn ? "on" : "off"));
+            if (toggle != null) Console.WriteLine("toggle " + Address(g, all) + ": " + (toggle.isOn ? "on" : "off"));
         }
         Console.WriteLine("clickable: " + string.Join(", ", all.Where(Clickable).Select(g =>
-            Address(g) + (g.GetComponent<Selectable>() is Selectable s && !s.interactable ? " (not interactable)" : ""))));
+            Address(g, all) + (g.GetComponent<Selectable>() is Selectable s && !s.interactable ? " (not interactable)" : ""))));
         foreach (string name in names.Split(' ', StringSplitOptions.RemoveEmptyEntries))
         {
             var found = Named(name);

@@ -27,7 +27,6 @@ public class FlowTests
     static string Level1Cache(int score, int retries) =>
         $"{{\"1\":[{{\"ChapterId\":1,\"LevelId\":1,\"Score\":{score},\"RetryTime\":{retries}}}]}}";
 
-    static string[] Screens(HostRun host, string script) => host.Run(script).Split("== screen ==");
 
     static string Flat(string save) => Regex.Replace(save, @"\s", "");
 
@@ -36,7 +35,7 @@ public class FlowTests
     {
         var host = Host(power: Power(10, 890)); // 2 points away, the third 10 s on
         host.Away = () => host.WriteSave("PhysicalCache.txt", Power(13, 610)); // 2 points away
-        string[] s = Screens(host, Chapters + "screen\nclick Btn_Add\nwait 10\nscreen\nwait 100\nscreen\npause\naway\nresume\nscreen");
+        string[] s = host.Screens(Chapters + "screen\nclick Btn_Add\nwait 10\nscreen\nwait 100\nscreen\npause\naway\nresume\nscreen");
         Assert.Contains("text Txt_Power: 12/30", s[1]);
         Assert.Matches(@"Txt_Power#1: 13/30\n.*\ntext Txt_CountDown: 04:5\d", s[2]);
         Assert.Contains("text Txt_CountDown: 03:", s[3]);
@@ -44,7 +43,7 @@ public class FlowTests
         Assert.Contains("\"ResidualPower\":15", Flat(host.Save("PhysicalCache.txt")));
 
         var full = Host(power: Power(28, 3000));
-        s = Screens(full, Chapters + "screen\nclick Icon#0\nwait 1\nclick Btn_Icon#0\nwait 1\nclick Btn_Stop\nclick Btn_Menu\nwait 1\nclick Btn_Add\nscreen");
+        s = full.Screens(Chapters + "screen\nclick Icon#0\nwait 1\nclick Btn_Icon#0\nwait 1\nclick Btn_Stop\nclick Btn_Menu\nwait 1\nclick Btn_Add\nscreen");
         Assert.Contains("text Txt_Power: 30/30", s[1]);
         Assert.DoesNotContain("Btn_Add", s[1]);
         Assert.Matches(@"Txt_Power#1: 29/30\n.*\ntext Txt_CountDown: 04:5\d", s[2]); // one below the max counts down
@@ -69,11 +68,11 @@ public class FlowTests
     [Fact]
     public void HintShowsAtOnceWithAdsOffAfterOneAdWithAdsOnThenFree()
     {
-        string[] s = Screens(Host(), Level1 + "click Btn_Detail\nscreen");
+        string[] s = Host().Screens(Level1 + "click Btn_Detail\nscreen");
         Assert.Matches(@"UISpellDetailAnswer\n(.*\n)*text Txt_Content: 静止的“静”读 jìng\\n\\n不动的样子", s[1]);
 
         var host = Host(1);
-        s = Screens(host, Level1 + "click Btn_Detail\nscreen\nclick Btn_Confirm\nwait 0.2\nscreen\nclick Btn_Close\nclick Btn_Detail\nscreen");
+        s = host.Screens(Level1 + "click Btn_Detail\nscreen\nclick Btn_Confirm\nwait 0.2\nscreen\nclick Btn_Close\nclick Btn_Detail\nscreen");
         Assert.Contains("观看一段广告即可查看本关的详细解析", s[1]);
         Assert.Contains("[Ad] reward video completed", s[1]);
         Assert.Contains("panels: UISpellPlayerGame, UITips, UISpellDetailAnswer", s[2]);
@@ -84,7 +83,7 @@ public class FlowTests
     [Fact]
     public void ExtraShotsByAdAddTheLevelsCountAndHideTheButton()
     {
-        string[] s = Screens(Host(1), Level1 + "click Btn_AddTime\nscreen\nclick Btn_Confirm\nwait 0.2\nscreen");
+        string[] s = Host(1).Screens(Level1 + "click Btn_AddTime\nscreen\nclick Btn_Confirm\nwait 0.2\nscreen");
         Assert.Contains("text Txt_Content: 观看广告可增加3次挑战机会", s[1]);
         Assert.Contains("[Ad] reward video completed", s[1]);
         Assert.Contains("text Txt_Time: 8", s[2]);
@@ -94,7 +93,7 @@ public class FlowTests
     [Fact]
     public void ReviveOnAPlayedLevelAddsShotsOnceThenOffersNothing()
     {
-        string[] s = Screens(Host(1, Level1Cache(1, 1)), Level1 + Miss(5) + "screen\nclick Btn_Recovery\nwait 0.2\nscreen\n"
+        string[] s = Host(1, Level1Cache(1, 1)).Screens(Level1 + Miss(5) + "screen\nclick Btn_Recovery\nwait 0.2\nscreen\n"
             + Miss(3) + "screen");
         Assert.Contains("text Txt_Recovery: 观看广告可额外获得3次挑战机会", s[1]);
         Assert.DoesNotContain("Btn_JumpLevel", s[1]);
@@ -108,7 +107,7 @@ public class FlowTests
     public void SkipAfterEnoughRetriesScoresZeroReturnsToMenuAndOpensTheNextLevel()
     {
         var host = Host(levels: Level1Cache(-1, 2));
-        string[] s = Screens(host, Level1 + Miss(5) + "screen\nclick Btn_JumpLevel\nwait 0.2\nscreen\nclick Btn_Icon#1\nwait 1\nscreen");
+        string[] s = host.Screens(Level1 + Miss(5) + "screen\nclick Btn_JumpLevel\nwait 0.2\nscreen\nclick Btn_Icon#1\nwait 1\nscreen");
         Assert.Contains("text Txt_Recovery: 观看广告可暂时跳过此关", s[1]);
         Assert.DoesNotContain("Btn_Recovery", s[1]);
         Assert.Matches(@"panels: UISpellMain, UITips\n(.*\n)*text Txt_LevelId#1: 2", s[2]);
@@ -133,7 +132,7 @@ public class FlowTests
     {
         const string Finger = @"object Tr_Finger3: #\d+ \S+ at (\(\d+,\d+\))\nobject {0}: #\d+ \S+ at \1";
         var host = Host(guides: null);
-        string[] s = Screens(host, Level1 + "screen\nclick Img_Mask\ndrag Img_OpArea -50 0\nwait 3\nscreen\nclick Img_Mask\nwait 2\n"
+        string[] s = host.Screens(Level1 + "screen\nclick Img_Mask\ndrag Img_OpArea -50 0\nwait 3\nscreen\nclick Img_Mask\nwait 2\n"
             + "click Btn_Next\nwait 1\nclick Img_Mask\ndrag Img_OpArea -50 0\nwait 5.6\nscreen\nclick Img_Mask\ndrag Img_OpArea -50 0\n"
             + "wait 4.6\nclick Img_Mask\nclick Img_Mask\nscreen Tr_Finger3 Btn_CrownSpec\nclick Img_Mask\nwait 2\nclick Btn_Retry\nwait 1\nscreen");
         Assert.Contains("panels: UISpellPlayerGame, UITips, UISpellGameGuide", s[1]);
@@ -149,7 +148,7 @@ public class FlowTests
         string levels = "{" + string.Join(",", new[] { (1, 17), (2, 3), (3, 3), (4, 13) }.Select(c => $"\"{c.Item1}\":[" + string.Join(",",
             Enumerable.Range(1, c.Item2).Select(l => $"{{\"ChapterId\":{c.Item1},\"LevelId\":{l},\"Score\":{(c.Item1 == 4 && l % 12 == 1 ? -1 : 3)}}}")) + "]")) + "}";
         host = Host(levels: levels, guides: null);
-        s = Screens(host, Chapters + "click Icon#3\nwait 1\nclick Btn_Icon#0\nwait 1\nscreen Tr_Finger3 SpellBarrier7(Clone)\nclick Img_Mask\n"
+        s = host.Screens(Chapters + "click Icon#3\nwait 1\nclick Btn_Icon#0\nwait 1\nscreen Tr_Finger3 SpellBarrier7(Clone)\nclick Img_Mask\n"
             + "drag Img_OpArea -50 0\nwait 2.1\nscreen\nclick Img_Mask\nwait 3\nclick Btn_Exit\nwait 1\nclick Btn_Icon#12\nwait 1\n"
             + "screen Tr_Finger3 SpellBarrier8(Clone)\nclick Img_Mask\ndrag Img_OpArea -50 0\nwait 3.1\nscreen\nclick Img_Mask\nclick Img_Mask");
         Assert.Matches(string.Format(Finger, @"SpellBarrier7\(Clone\)"), s[1]);

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading.Tasks;
 using Game.UI;
 using QFramework;
 using UnityEngine;
@@ -24,7 +21,7 @@ public class GameBoxTests
     {
         var on = new HostRun();
         on.WriteSave("ServerCache.txt", "{\"IsShowGameBox\":true}");
-        string[] s = on.Run("screen\n" + Enter + Leave).Split("== screen ==");
+        string[] s = on.Screens("screen\n" + Enter + Leave);
         Assert.Contains("panels: UISpellMain, UITips, UIGameBox", s[1]);
         Assert.Contains("text Text_tips: 游戏盒子", s[1]);
         Assert.Contains("UISpellPlayerGame", s[2]);
@@ -45,6 +42,11 @@ public class GameBoxTests
         InProcessGame.Ensure();
         return ((UIPanel)UIMgr.GetPanel("UIGameBox")).GetComponent<UIDefaultPanel>();
     });
+
+    static bool Requested(string request)
+    {
+        lock (InProcessGame.Server.Requests) return InProcessGame.Server.Requests.Contains(request);
+    }
 
     static RectTransform Bind(string name) => Box.Value.GetBind(name).GetComponent<RectTransform>();
 
@@ -86,7 +88,7 @@ public class GameBoxTests
         {
             Image alpha = content.Find("0_apk").GetComponent<Image>(), beta = content.Find("1_apk").GetComponent<Image>();
             var clock = Stopwatch.StartNew();
-            while ((alpha.sprite.texture == null || !System.Linq.Enumerable.Contains(InProcessGame.Requests, "/gone.png")) && clock.ElapsedMilliseconds < 10000)
+            while ((alpha.sprite.texture == null || !Requested("GET /gone.png")) && clock.ElapsedMilliseconds < 10000)
             {
                 EngineHost.Step(1);
                 System.Threading.Thread.Sleep(5);

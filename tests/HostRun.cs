@@ -44,6 +44,8 @@ public sealed class HostRun
         return Output;
     }
 
+    public string[] Screens(string script) => Run(script).Split("== screen ==");
+
     static int Ends(StringBuilder output)
     {
         lock (output) return output.ToString().Split("== end ==").Length;

@@ -14,12 +14,11 @@ public class MenuTests
     static string Levels(params int[] scores) => "{\"1\":[" + string.Join(",", Enumerable.Range(0, 17).Select(i =>
         $"{{\"ChapterId\":1,\"LevelId\":{i + 1},\"Score\":{(i < scores.Length ? scores[i] : -1)},\"GotCrown\":{(i == 0 ? "true" : "false")}}}")) + "]}";
 
-    static string[] Screens(HostRun host, string script) => host.Run(script).Split("== screen ==");
 
     [Fact]
     public void TermsToggleOffTipsAgreementOpensAndClosesToggleOnSlidesToChapters()
     {
-        string[] s = Screens(new HostRun(), "click Btn_Start\nscreen\nclick Txt_Tips\nscreen\nclick Btn_Close\nwait 0.5\nscreen\n"
+        string[] s = new HostRun().Screens("click Btn_Start\nscreen\nclick Txt_Tips\nscreen\nclick Btn_Close\nwait 0.5\nscreen\n"
             + "click Toggle\nclick Btn_Start\nwait 1\nscreen");
         Assert.Contains("text Text: 请确认及勾选同意服务条款，即可进入游戏", s[1]);
         Assert.Contains("toggle Toggle: off", s[1]);
@@ -34,7 +33,7 @@ public class MenuTests
     {
         var host = new HostRun();
         host.WriteSave("LevelCache.txt", Levels(Enumerable.Repeat(1, 17).ToArray()));
-        string[] s = Screens(host, ToChapters + "screen\nclick Icon#2\nscreen\nclick Icon#1\nwait 1\nscreen Tr_Fanye1");
+        string[] s = host.Screens(ToChapters + "screen\nclick Icon#2\nscreen\nclick Icon#1\nwait 1\nscreen Tr_Fanye1");
         Assert.Contains("text Txt_ChapterStarCount#0: 17/51\ntext Txt_ChapterStarCount#1: 0/9\n"
             + "text Txt_UnLockChapterStar#0: 15\ntext Txt_UnLockChapterStar#1: 20", s[1]);
         Assert.Contains("clickable: Icon#0, Icon#1, Icon#2, Icon#3, Btn_Back", s[1]); // full stamina: no add button
@@ -61,7 +60,7 @@ public class MenuTests
     {
         var host = new HostRun();
         host.WriteSave("LevelCache.txt", Levels(3, 1, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2));
-        string[] s = Screens(host, ToChapters + "click Icon#0\nwait 1\nscreen Content Tr_Fanye1 Tr_Fanye2 Img_Icon3 Img_Icon2 Img_Crown Img_Lock\n"
+        string[] s = host.Screens(ToChapters + "click Icon#0\nwait 1\nscreen Content Tr_Fanye1 Tr_Fanye2 Img_Icon3 Img_Icon2 Img_Crown Img_Lock\n"
             + "drag ScrollViewPage 200 0\nwait 1\nscreen Content Tr_Fanye1\ndrag Btn_Icon#3 -1500 0\nwait 1\nscreen Content Tr_Fanye1\n"
             + "click Btn_Icon#16\nscreen\nclick Btn_Icon#15\nwait 1\nscreen");
         Assert.Contains("text Txt_LevelId#15: 16\ntext Txt_Power", s[1]); // 16 open, 17 locked
@@ -83,7 +82,7 @@ public class MenuTests
         var host = new HostRun();
         host.WriteSave("LevelCache.txt", Levels(Enumerable.Repeat(0, 17).ToArray()));
         string script = ToChapters + "click Icon#0\nwait 1\nscreen";
-        string[] s = Screens(host, script + "\nclick Btn_Close\nwait 0.5\nscreen");
+        string[] s = host.Screens(script + "\nclick Btn_Close\nwait 0.5\nscreen");
         Assert.Contains("panels: UISpellMain, UIAllLevelPassed", s[1]);
         Assert.DoesNotContain("UIAllLevelPassed", s[2]);
         Assert.DoesNotContain("UIAllLevelPassed", host.Run(script));
@@ -95,7 +94,7 @@ public class MenuTests
         var host = new HostRun();
         host.WriteSave("LevelCache.txt", Levels(2));
         host.WriteSave("PhysicalCache.txt", $"{{\"ResidualPower\":3,\"CalcTimeStamp\":{System.DateTimeOffset.UtcNow.ToUnixTimeSeconds()}}}");
-        string[] s = Screens(host, ToChapters + "click Icon#0\nwait 1\nscreen\nclick Btn_Back\nwait 1\nscreen\n"
+        string[] s = host.Screens(ToChapters + "click Icon#0\nwait 1\nscreen\nclick Btn_Back\nwait 1\nscreen\n"
             + "click Btn_Add\nwait 1\nscreen\nclick Btn_Close\nclick Btn_Back\nwait 1\nscreen");
         Assert.Contains("text Txt_Power: 3/30\ntext Txt_Star: 2\ntext Txt_Crown: 1", s[1]);
         Assert.Contains("Btn_Add, Btn_Back", s[1]);
@@ -111,13 +110,13 @@ public class MenuTests
     {
         const string open = "wait 0.5\nclick Btn_Setting\nwait 0.5\n", look = "screen Btn_Audio/XieGan Btn_Music/XieGan Sound_Bg\n";
         var host = new HostRun();
-        string[] s = Screens(host, open + look + "click Btn_Audio\nclick Btn_Music\n" + look + "click Btn_Setting\nwait 0.5\nscreen");
+        string[] s = host.Screens(open + look + "click Btn_Audio\nclick Btn_Music\n" + look + "click Btn_Setting\nwait 0.5\nscreen");
         Assert.Matches(@"Btn_Audio, Btn_Music, Btn_Setting\nobject Sound_Bg: .* playing", s[1]); // no strike-through
         Assert.Matches(@"object Btn_Audio/XieGan: .*\nobject Btn_Music/XieGan: .*\nobject Sound_Bg: .* silent", s[2]);
         Assert.DoesNotContain("Btn_Audio", s[3]);
         Assert.Matches(@"""IsAudioOff"": true,\s*""IsMusicOff"": true", host.Save("AudioCache.txt"));
 
-        s = Screens(host, open + look + "click Btn_Music\n" + look);
+        s = host.Screens(open + look + "click Btn_Music\n" + look);
         Assert.Matches(@"object Btn_Audio/XieGan: .*\nobject Btn_Music/XieGan: .*\nobject Sound_Bg: .* silent", s[1]);
         Assert.Matches(@"object Btn_Audio/XieGan: .*\nobject Sound_Bg: .* playing", s[2]);
         Assert.Matches(@"""IsAudioOff"": true,\s*""IsMusicOff"": false", host.Save("AudioCache.txt"));
@@ -126,7 +125,7 @@ public class MenuTests
     [Fact]
     public void TipsStackFadeAndAreReused()
     {
-        string[] s = Screens(new HostRun(), "click Btn_Start\nclick Btn_Start\nclick Btn_Start\nwait 0.3\nscreen Tips(Clone)\n"
+        string[] s = new HostRun().Screens("click Btn_Start\nclick Btn_Start\nclick Btn_Start\nwait 0.3\nscreen Tips(Clone)\n"
             + "click Btn_Start\nwait 0.3\nscreen Tips(Clone)\nwait 3\nscreen Tips(Clone)");
         string at(int a, int b, int c) => $@"#0: #0 \S+ at \(667,{a}\)\n.*#1: #1 \S+ at \(667,{b}\)\n.*#2: #2 \S+ at \(667,{c}\)\n==";
         Assert.Matches(at(515, 445, 375), s[1]); // the newest at the bottom, older ones pushed up

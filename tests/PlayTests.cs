@@ -25,7 +25,6 @@ public class PlayTests
         return host;
     }
 
-    static string[] Screens(HostRun host, string script) => host.Run(script).Split("== screen ==");
     static string Flat(HostRun host, string save) => Regex.Replace(host.Save(save), @"\s", "");
     static string Level3(HostRun host) => Regex.Match(Flat(host, "LevelCache.txt"), "\"LevelId\":3,[^}]*").Value;
 
@@ -50,7 +49,7 @@ public class PlayTests
     [Fact]
     public void DragAimsAndDrawsTheTrackReleaseFiresByLengthThenReloads()
     {
-        string[] s = Screens(Host(), Level(3) + "screen b(Clone) ī(Clone) n(Clone) g(Clone)\n"
+        string[] s = Host().Screens(Level(3) + "screen b(Clone) ī(Clone) n(Clone) g(Clone)\n"
             + "drag Rt_Player -600 0 hold\nwhere Tr_PaoGan\nscreen Img_Dian Img_Dian(Clone)\nrelease\nwait 0.2\nwhere ShootBall(Clone)\nwhere Sound_Effect\n"
             + "screen shootBall1\nwait 0.9\nscreen shootBall1\nwait 3\n"
             + "drag Rt_Player -40 120 hold\nwhere Tr_PaoGan\nscreen Img_Dian(Clone)\nwait 1\nscreen Img_Dian(Clone)\nrelease\nwait 0.2\nwhere shootBall1\n"
@@ -75,7 +74,7 @@ public class PlayTests
     public void HittingTheLastCorrectBallSettlesWithStarsByShotsLeftAndCrownForThree(int misses, int stars, bool crown)
     {
         var host = Host();
-        string[] s = Screens(host, Level(3) + string.Concat(Enumerable.Repeat(Miss, misses)) + Hit
+        string[] s = host.Screens(Level(3) + string.Concat(Enumerable.Repeat(Miss, misses)) + Hit
             + "wait 0.8\nscreen boom(Clone)\nwhere Sound_Effect\nwait 2\nscreen Img_Score1 Img_Score2 Img_Score3 Rt_Crown successeffect(Clone)");
         Assert.Matches(@"object boom\(Clone\): #\d+ boom_\d at \(858,304\)", s[1]);
         Assert.DoesNotContain("冰", s[1]);
@@ -90,7 +89,7 @@ public class PlayTests
     [Fact]
     public void ShotsUsedUpWithNothingInFlightFailWithAPetAndTheReviveOffer()
     {
-        string[] s = Screens(Host(), Level(3) + "drag Rt_Player -300 0\nwait 3.9\nscreen\nwait 0.2\nscreen xiaoqiu(Clone)\nwait 0.1\n"
+        string[] s = Host().Screens(Level(3) + "drag Rt_Player -300 0\nwait 3.9\nscreen\nwait 0.2\nscreen xiaoqiu(Clone)\nwait 0.1\n"
             + string.Concat(Enumerable.Repeat(Miss, 3)) + "drag Rt_Player -300 0\nwait 3.5\nscreen\nwait 1\nscreen img_failpet1 img_failpet2 Img_Score1");
         Assert.DoesNotContain("object xiaoqiu", s[1]);
         Assert.Contains("object xiaoqiu(Clone)", s[2]); // the flown ball recycled at its 4 s fuse
@@ -139,7 +138,7 @@ public class PlayTests
     public void CrownTimerCountsDownGreysTheCrownAndItsButtonTogglesTheExplanation()
     {
         var host = Host();
-        string[] s = Screens(host, Level(3) + "click Btn_CrownSpec\nscreen\nclick Btn_CrownSpec\nscreen\nclick Btn_CrownSpec\nclick Rt_Player\nscreen\n"
+        string[] s = host.Screens(Level(3) + "click Btn_CrownSpec\nscreen\nclick Btn_CrownSpec\nscreen\nclick Btn_CrownSpec\nclick Rt_Player\nscreen\n"
             + "wait 30\nscreen\nwait 30\nscreen\nwhere Img_Crown\n" + Hit + "wait 3\nscreen Rt_Crown");
         Assert.Contains("text Txt_CrownTime: 00:59\ntext Txt_CrownSpec: 倒计时结束前三星通关\\n即可获得特别皇冠奖励", s[1]);
         Assert.DoesNotContain("Txt_CrownSpec", s[2]);
@@ -155,7 +154,7 @@ public class PlayTests
     public void StopPausesContinueResumesRetryReentersMenuLeavesAndSoundsToggle()
     {
         var host = Host();
-        string[] s = Screens(host, Level(3) + "click Btn_Stop\nwait 3\nscreen Xiegan\n" + Hit + "wait 1\nwhere Sound_Bg\nclick Btn_Audio\nclick Btn_Music\n"
+        string[] s = host.Screens(Level(3) + "click Btn_Stop\nwait 3\nscreen Xiegan\n" + Hit + "wait 1\nwhere Sound_Bg\nclick Btn_Audio\nclick Btn_Music\n"
             + "screen Xiegan\nwhere Sound_Bg\nclick Btn_Continue\nwait 1\nscreen\nclick Btn_Stop\nclick Btn_Retry\nwait 0.5\nscreen\n" + ToMenu + "screen");
         Assert.Matches(@"(?s)UISpellStop\n.*Txt_CrownTime: 00:59\n.*playing Audio_BgMain", s[1]); // the time stopped
         Assert.DoesNotContain("Xiegan", s[1]);
@@ -172,7 +171,7 @@ public class PlayTests
     public void SettlementRetriesExitsToPagesWithTheBestStarsAndNextEntersTheNextLevel()
     {
         var host = Host();
-        string[] s = Screens(host, Level(3) + Hit + "wait 3\nclick Btn_Retry\nwait 0.5\nscreen\n" + Miss + Miss + Hit + "wait 3\nclick Btn_Exit\nwait 1\n"
+        string[] s = host.Screens(Level(3) + Hit + "wait 3\nclick Btn_Retry\nwait 0.5\nscreen\n" + Miss + Miss + Hit + "wait 3\nclick Btn_Exit\nwait 1\n"
             + "screen Img_Icon3 Img_Crown\nclick Btn_Icon#2\nwait 0.5\n" + Hit + "wait 3\nclick Btn_Next\nwait 0.5\nscreen");
         Assert.Contains("panels: UISpellPlayerGame, UITips\ntext Text#0: <color=#fdff72>冰</color>块", s[1]);
         Assert.Contains("text Txt_LevelId#3: 4\n", s[2]); // level 4 opened
