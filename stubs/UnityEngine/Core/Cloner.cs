@@ -27,18 +27,18 @@ namespace UnityEngine
                 if (p.Key is Component c) CopyFields(c, (Component)p.Value, map);
             root.m_Name = src.m_Name + "(Clone)";
 
-            bool inScene = parent == null || parent.m_GameObject.m_InScene;
-            if (inScene) foreach (GameObject g in root.Subtree(true)) g.m_InScene = true;
-            if (parent == null && inScene) EngineHost.s_Roots.Add(root);
-            if (parent != null) root.m_Transform.Attach(parent);
-            if (place != null) { root.m_Transform.position = place.Value.pos; root.m_Transform.rotation = place.Value.rot; }
+            if (parent == null) parent = null; // a destroyed parent counts as none
+            bool inScene = parent is null || parent.m_GameObject.m_InScene;
             if (inScene)
-            {
                 foreach (GameObject g in root.Subtree(true))
+                {
+                    g.m_InScene = true;
                     foreach (Component c in g.m_Components)
                         if (c is MonoBehaviour mb) EngineHost.s_Behaviours.Add(mb);
-                if (root.activeInHierarchy) EngineHost.Activate(root);
-            }
+                }
+            root.m_Transform.Attach(parent); // no parent: a scene root when in the scene
+            if (place != null) { root.m_Transform.position = place.Value.pos; root.m_Transform.rotation = place.Value.rot; }
+            if (inScene && root.activeInHierarchy) EngineHost.Activate(root);
             return original is Component oc ? (Object)map[oc] : root;
         }
 
@@ -59,9 +59,7 @@ namespace UnityEngine
             }
             foreach (Transform ch in src.m_Transform.m_Children)
             {
-                GameObject cc = CloneTree(ch.m_GameObject, map);
-                cc.m_Transform.m_Parent = dst.m_Transform;
-                dst.m_Transform.m_Children.Add(cc.m_Transform);
+                CloneTree(ch.m_GameObject, map).m_Transform.Attach(dst.m_Transform);
             }
             return dst;
         }

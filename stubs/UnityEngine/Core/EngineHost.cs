@@ -24,7 +24,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         internal static readonly List<(Object obj, double at)> s_PendingDestroy = new List<(Object, double)>();
-        internal static double s_Time, s_Unscaled;
+        internal static double s_Time;
         internal static int s_Frame;
         static bool s_InFrame;
 
@@ -79,7 +79,6 @@ namespace UnityEngine
             }
             finally { s_InFrame = false; }
             s_Time += Time.deltaTime;
-            s_Unscaled += FrameDelta;
             s_Frame++;
         }
 
@@ -109,11 +108,11 @@ namespace UnityEngine
             }
         }
 
-        // Every scene object, depth first in sibling order (active ones only if asked).
-        internal static IEnumerable<GameObject> Walk(bool activeOnly)
+        // Every active scene object, roots in order, each depth first in sibling order.
+        internal static IEnumerable<GameObject> Walk()
         {
             foreach (GameObject r in s_Roots.ToArray())
-                foreach (GameObject g in r.Subtree(!activeOnly)) yield return g;
+                foreach (GameObject g in r.Subtree(false)) yield return g;
         }
 
         // ---- life cycle ----
@@ -155,14 +154,9 @@ namespace UnityEngine
         internal static void Deactivate(GameObject go)
         {
             foreach (Component c in go.m_Components.ToArray())
-                if (c is MonoBehaviour mb) { StopAll(mb); Disable(mb); }
+                if (c is MonoBehaviour mb) { mb.StopAllCoroutines(); Disable(mb); }
             foreach (Transform ch in go.m_Transform.m_Children.ToArray())
                 if (ch.m_GameObject.m_ActiveSelf) Deactivate(ch.m_GameObject);
-        }
-
-        static void StopAll(MonoBehaviour mb)
-        {
-            foreach (Coroutine c in s_Coroutines) if (c.m_Owner == (object)mb) c.m_Done = true;
         }
 
         internal static void DestroyNow(Object obj)
@@ -181,7 +175,7 @@ namespace UnityEngine
                 case Component c:
                     if (c is MonoBehaviour mb)
                     {
-                        StopAll(mb);
+                        mb.StopAllCoroutines();
                         Disable(mb);
                         if (mb.m_Awoken) Call(mb, "OnDestroy");
                     }
@@ -197,7 +191,7 @@ namespace UnityEngine
         static void Kill(GameObject go)
         {
             foreach (Component c in go.m_Components.ToArray())
-                if (c is MonoBehaviour mb) { StopAll(mb); if (mb.m_Awoken && go.m_InScene) Call(mb, "OnDestroy"); }
+                if (c is MonoBehaviour mb) { mb.StopAllCoroutines(); if (mb.m_Awoken && go.m_InScene) Call(mb, "OnDestroy"); }
             foreach (Component c in go.m_Components) c.m_Destroyed = true;
             go.m_Destroyed = true;
             foreach (Transform ch in go.m_Transform.m_Children.ToArray()) Kill(ch.m_GameObject);

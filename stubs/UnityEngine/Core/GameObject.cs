@@ -64,6 +64,13 @@ namespace UnityEngine
             if (m_ActiveSelf == value || m_Destroyed) return;
             bool was = activeInHierarchy;
             m_ActiveSelf = value;
+            ActiveChanged(was);
+        }
+
+        // After a change that may have switched activeInHierarchy (was = its value before): Awake/OnEnable or
+        // OnDisable down the tree when it did, for a scene object.
+        internal void ActiveChanged(bool was)
+        {
             bool now = activeInHierarchy;
             if (m_InScene && was != now)
             {
@@ -181,7 +188,7 @@ namespace UnityEngine
             string path = rooted ? name.Substring(1) : name;
             int slash = path.IndexOf('/');
             string first = slash < 0 ? path : path.Substring(0, slash);
-            foreach (GameObject g in EngineHost.Walk(true))
+            foreach (GameObject g in EngineHost.Walk())
             {
                 if (g.m_Name != first || (rooted && g.m_Transform.m_Parent != null)) continue;
                 if (slash < 0) return g;
@@ -194,7 +201,7 @@ namespace UnityEngine
         public static GameObject FindGameObjectWithTag(string tag)
         {
             if (!ProjectSettings.IsTag(tag)) throw new Exception("Tag: " + tag + " is not defined.");
-            foreach (GameObject g in EngineHost.Walk(true)) if (g.m_Tag == tag) return g;
+            foreach (GameObject g in EngineHost.Walk()) if (g.m_Tag == tag) return g;
             return null;
         }
     }

@@ -69,7 +69,6 @@ namespace UnityEngine
     {
         internal enum Wait { Frame, Time, Fixed, Until }
         internal readonly MonoBehaviour m_Owner;
-        internal readonly IEnumerator m_Root;
         internal readonly string m_MethodName;
         readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal bool m_Done;
@@ -80,7 +79,7 @@ namespace UnityEngine
 
         internal Coroutine(MonoBehaviour owner, IEnumerator root, string methodName)
         {
-            m_Owner = owner; m_Root = root; m_MethodName = methodName;
+            m_Owner = owner; m_MethodName = methodName;
             m_Stack.Push(root);
         }
 

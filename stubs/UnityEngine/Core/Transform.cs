@@ -30,8 +30,8 @@ namespace UnityEngine
 
         public Quaternion rotation
         {
-            get => m_Parent == null ? m_LocalRotation : TfMath.Mul(m_Parent.rotation, m_LocalRotation);
-            set => m_LocalRotation = m_Parent == null ? value : TfMath.Mul(TfMath.Inv(m_Parent.rotation), value);
+            get => m_Parent == null ? m_LocalRotation : m_Parent.rotation * m_LocalRotation;
+            set => m_LocalRotation = m_Parent == null ? value : TfMath.Inv(m_Parent.rotation) * value;
         }
 
         public Vector3 eulerAngles { get => TfMath.ToEuler(rotation); set => rotation = TfMath.Euler(value); }
@@ -94,16 +94,11 @@ namespace UnityEngine
             Attach(p);
             if (worldPositionStays)
             {
-                m_LocalRotation = p == null ? wr : TfMath.Mul(TfMath.Inv(p.rotation), wr);
+                rotation = wr;
                 m_LocalScale = p == null ? ws : TfMath.Div(ws, p.lossyScale);
                 position = wp;
             }
-            bool now = m_GameObject.activeInHierarchy;
-            if (m_GameObject.m_InScene && was != now)
-            {
-                if (now) EngineHost.Activate(m_GameObject);
-                else EngineHost.Deactivate(m_GameObject);
-            }
+            m_GameObject.ActiveChanged(was);
         }
 
         internal void Detach()
@@ -154,12 +149,6 @@ namespace UnityEngine
     // Quaternion / matrix helpers the hierarchy needs (kept here so the transform math is self-contained).
     internal static class TfMath
     {
-        public static Quaternion Mul(Quaternion a, Quaternion b) => new Quaternion(
-            a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-            a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
-            a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
-            a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
-
         public static Quaternion Inv(Quaternion q)
         {
             float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
@@ -184,7 +173,7 @@ namespace UnityEngine
             var qx = new Quaternion((float)Math.Sin(e.x * h), 0f, 0f, (float)Math.Cos(e.x * h));
             var qy = new Quaternion(0f, (float)Math.Sin(e.y * h), 0f, (float)Math.Cos(e.y * h));
             var qz = new Quaternion(0f, 0f, (float)Math.Sin(e.z * h), (float)Math.Cos(e.z * h));
-            return Mul(Mul(qy, qx), qz);
+            return qy * qx * qz;
         }
 
         public static Vector3 ToEuler(Quaternion q)

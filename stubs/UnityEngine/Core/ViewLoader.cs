@@ -31,21 +31,20 @@ namespace UnityEngine
 
         public static GameObject Build(string json)
         {
-            var later = new List<Action>();
-            var root = new GameObject[1];
-            root[0] = Node(JObject.Parse(json), null, root, later);
-            foreach (Action a in later) a();
-            foreach (GameObject g in root[0].Subtree(true)) Bind(g);
-            return root[0];
+            // Values naming nodes ("@Name") are set once the whole tree is built: later gets the root.
+            var later = new List<Action<GameObject>>();
+            GameObject root = Node(JObject.Parse(json), null, later);
+            foreach (Action<GameObject> a in later) a(root);
+            foreach (GameObject g in root.Subtree(true)) Bind(g);
+            return root;
         }
 
-        static GameObject Node(JObject j, Transform parent, GameObject[] root, List<Action> later)
+        static GameObject Node(JObject j, Transform parent, List<Action<GameObject>> later)
         {
             var comps = (JArray)j["components"] ?? new JArray();
             bool rect = false;
             foreach (JToken c in comps) rect |= (string)c["type"] == "RectTransform" || (string)c["type"] == "UnityEngine.RectTransform";
             GameObject go = GameObject.CreateDetached((string)j["name"] ?? "GameObject", rect);
-            root[0] = root[0] ?? go;
             go.m_ActiveSelf = (bool?)j["active"] ?? true;
             JToken layer = j["layer"];
             if (layer != null)
@@ -58,11 +57,11 @@ namespace UnityEngine
                 Type type = FindType((string)c["type"]);
                 Component comp = Existing(go, type) ?? go.AddComponent(type);
                 foreach (JProperty p in c.Properties())
-                    if (p.Name != "type") Set(comp, p.Name, p.Value, root, later);
+                    if (p.Name != "type") Set(comp, p.Name, p.Value, later);
             }
             foreach (string k in new[] { "localPosition", "localScale", "localEulerAngles" })
-                if (j[k] != null) Set(go.m_Transform, k, j[k], root, later);
-            foreach (JObject ch in (JArray)j["children"] ?? new JArray()) Node(ch, go.m_Transform, root, later);
+                if (j[k] != null) Set(go.m_Transform, k, j[k], later);
+            foreach (JObject ch in (JArray)j["children"] ?? new JArray()) Node(ch, go.m_Transform, later);
             return go;
         }
 
@@ -76,11 +75,11 @@ namespace UnityEngine
         static Component Existing(GameObject go, Type type)
         {
             if (typeof(Transform).IsAssignableFrom(type)) return go.m_Transform;
-            foreach (Component c in go.m_Components)
-                if (c.GetType() == type)
-                    foreach (Component o in go.m_Components)
-                        foreach (RequireComponent rc in o.GetType().GetCustomAttributes(typeof(RequireComponent), true))
-                            if (rc.m_Type0 == type) return c;
+            Component c = go.m_Components.Find(x => x.GetType() == type);
+            if (c is null) return null;
+            foreach (Component o in go.m_Components)
+                foreach (RequireComponent rc in o.GetType().GetCustomAttributes(typeof(RequireComponent), true))
+                    if (rc.m_Type0 == type) return c;
             return null;
         }
 
@@ -111,7 +110,7 @@ namespace UnityEngine
         }
 
         // ---- values ----
-        static void Set(object target, string key, JToken value, GameObject[] root, List<Action> later)
+        static void Set(object target, string key, JToken value, List<Action<GameObject>> later)
         {
             Type t = target.GetType();
             PropertyInfo prop = null;
@@ -129,12 +128,12 @@ namespace UnityEngine
             }
             if (prop == null && field == null) throw new ArgumentException("ViewLoader: " + t.Name + " has no member " + key);
             Type mt = prop?.PropertyType ?? field.FieldType;
-            Action apply = () =>
+            void Apply(GameObject root)
             {
-                object v = Convert(value, mt, root[0]);
+                object v = Convert(value, mt, root);
                 if (prop != null) prop.SetValue(target, v); else field.SetValue(target, v);
-            };
-            if (HasRef(value)) later.Add(apply); else apply();
+            }
+            if (HasRef(value)) later.Add(Apply); else Apply(null); // without a reference Convert never uses the root
         }
 
         static bool HasRef(JToken v)
@@ -148,7 +147,11 @@ namespace UnityEngine
         {
             if (v.Type == JTokenType.Null) return null;
             if (t == typeof(string)) return (string)v;
-            if (v.Type == JTokenType.String && ((string)v).StartsWith("@")) return Reference(((string)v).Substring(1), t, root);
+            if (v.Type == JTokenType.String && ((string)v).StartsWith("@"))
+            {
+                string name = ((string)v).Substring(1);
+                return Named(root, name, t, false) ?? throw new ArgumentException("ViewLoader: no node @" + name + " with " + t.Name);
+            }
             if (t.IsEnum) return v.Type == JTokenType.String ? Enum.Parse(t, (string)v, true) : Enum.ToObject(t, (long)v);
             if (v is JArray arr)
             {
@@ -178,16 +181,17 @@ namespace UnityEngine
             return v.ToObject(t);
         }
 
-        static object Reference(string name, Type t, GameObject root)
+        // The first node named name in go's subtree (go itself skipped if asked) that is, or has, a t; null if none.
+        static object Named(GameObject go, string name, Type t, bool skipSelf)
         {
-            foreach (GameObject g in root.Subtree(true))
+            foreach (GameObject g in go.Subtree(true))
             {
-                if (g.m_Name != name) continue;
+                if ((skipSelf && g == go) || g.m_Name != name) continue;
                 if (t == typeof(GameObject) || t == typeof(Object) || t == typeof(object)) return g;
                 Component c = g.GetComponent(t);
                 if (c != null) return c;
             }
-            throw new ArgumentException("ViewLoader: no node @" + name + " with " + t.Name);
+            return null;
         }
 
         // A blank named asset (sprite, clip, texture, material...): art and audio are not files here.
@@ -217,23 +221,11 @@ namespace UnityEngine
                         if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
                         if (ft != typeof(GameObject) && !typeof(Component).IsAssignableFrom(ft)) continue;
                         if (!(f.GetValue(comp) is null)) continue;
-                        object found = Descendant(go, f.Name, ft);
+                        object found = Named(go, f.Name, ft, true);
                         if (found != null) f.SetValue(comp, found);
                     }
                 }
             }
-        }
-
-        static object Descendant(GameObject go, string name, Type t)
-        {
-            foreach (GameObject g in go.Subtree(true))
-            {
-                if (g == go || g.m_Name != name) continue;
-                if (t == typeof(GameObject)) return g;
-                Component c = g.GetComponent(t);
-                if (c != null) return c;
-            }
-            return null;
         }
     }
 }

@@ -21,9 +21,6 @@ namespace UnityEngine
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; } = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
         public RenderTexture targetTexture { get; set; }
-        public Shader replacementShader { get; private set; }
-        public string replacementTag { get; private set; }
-        public int renderCount { get; private set; } // stand-in only: how many times Render() was called
 
         public int pixelWidth => targetTexture != null ? targetTexture.width : Screen.width;
         public int pixelHeight => targetTexture != null ? targetTexture.height : Screen.height;
@@ -34,8 +31,8 @@ namespace UnityEngine
             set => m_Aspect = value;
         }
 
-        public void Render() { renderCount++; }
-        public void SetReplacementShader(Shader shader, string replacementTag) { replacementShader = shader; this.replacementTag = replacementTag; }
+        public void Render() { }
+        public void SetReplacementShader(Shader shader, string replacementTag) { }
 
         // World to camera space: camera looks down -z (OpenGL convention), as Unity.
         public Matrix4x4 worldToCameraMatrix => Matrix4x4.Scale(new Vector3(1f, 1f, -1f)) * transform.worldToLocalMatrix;

@@ -52,19 +52,21 @@ namespace UnityEngine
             if (dt <= 0f) return false;
             var entries = new List<Entry>();
             var bodies = new List<Rigidbody2D>();
-            foreach (GameObject root in EngineHost.Roots)
-            {
-                if (!Alive(root) || !root.activeInHierarchy) continue;
-                foreach (Rigidbody2D rb in root.GetComponentsInChildren<Rigidbody2D>())
-                    if (Alive(rb) && rb.simulated && rb.gameObject.activeInHierarchy) bodies.Add(rb);
-                foreach (Collider2D c in root.GetComponentsInChildren<Collider2D>())
+            // One walk over the active scene objects (roots in order, depth first) gathers both lists.
+            foreach (GameObject g in EngineHost.Walk())
+                foreach (Component comp in g.m_Components)
                 {
-                    if (!Alive(c) || !c.enabled || !c.gameObject.activeInHierarchy) continue;
-                    Rigidbody2D rb = c.attachedRigidbody;
-                    if (rb != null && !rb.simulated) continue;
-                    entries.Add(new Entry { Collider = c, Body = rb, Layer = c.gameObject.layer });
+                    if (comp is Rigidbody2D body)
+                    {
+                        if (body.simulated) bodies.Add(body);
+                    }
+                    else if (comp is Collider2D c && c.enabled)
+                    {
+                        Rigidbody2D rb = c.attachedRigidbody;
+                        if (rb != null && !rb.simulated) continue;
+                        entries.Add(new Entry { Collider = c, Body = rb, Layer = g.layer });
+                    }
                 }
-            }
 
             float maxMove = 0f;
             foreach (Rigidbody2D rb in bodies)
@@ -77,11 +79,13 @@ namespace UnityEngine
             int steps = Math.Min(MaxSubsteps, Math.Max(1, (int)Math.Ceiling(maxMove / MaxSubstepMove)));
             float h = dt / steps;
 
+            // A collider without a body has no moving ancestor: its shape stays the same through the sub-steps.
+            foreach (Entry e in entries) if (e.Body == null) e.Shape = e.Collider.GetShape();
             var current = new Dictionary<PairKey, Contact>();
             for (int s = 0; s < steps; s++)
             {
                 foreach (Rigidbody2D rb in bodies) rb.Integrate(h, gravity);
-                foreach (Entry e in entries) e.Shape = e.Collider.GetShape();
+                foreach (Entry e in entries) if (e.Body != null) e.Shape = e.Collider.GetShape();
                 for (int i = 0; i < entries.Count; i++)
                     for (int j = i + 1; j < entries.Count; j++)
                         TestPair(entries[i], entries[j], entries, current);
@@ -192,13 +196,13 @@ namespace UnityEngine
         // Unity sends the message to the collider's object and to its body's object when that is another one.
         static void Notify(Collider2D self, string method, object arg)
         {
-            if (!Alive(self) || !Alive(self.gameObject)) return;
+            // Send skips an object that is destroyed or inactive; a live component has a live object.
+            if (!Alive(self)) return;
             GameObject go = self.gameObject;
-            if (go.activeInHierarchy) EngineHost.Send(go, method, arg);
-            if (!Alive(self) || !Alive(self.gameObject)) return;
+            EngineHost.Send(go, method, arg);
+            if (!Alive(self)) return; // checked again after the first message
             Rigidbody2D rb = self.attachedRigidbody;
-            if (rb != null && Alive(rb.gameObject) && !ReferenceEquals(rb.gameObject, go) && rb.gameObject.activeInHierarchy)
-                EngineHost.Send(rb.gameObject, method, arg);
+            if (rb != null && !ReferenceEquals(rb.gameObject, go)) EngineHost.Send(rb.gameObject, method, arg);
         }
     }
 }
