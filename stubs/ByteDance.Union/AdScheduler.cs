@@ -54,6 +54,7 @@ namespace ByteDance.Union
 
         void Update()
         {
+            if (pending.Count == 0) return;
             int frame = Time.frameCount;
             List<KeyValuePair<int, Action>> due = pending.FindAll(p => p.Key < frame);
             pending.RemoveAll(p => p.Key < frame);

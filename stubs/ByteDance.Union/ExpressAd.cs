@@ -8,12 +8,10 @@ namespace ByteDance.Union
 {
     public sealed class ExpressAd : IDisposable
     {
-        ExpressAd(string slotId) { SlotId = slotId; }
-
-        public string SlotId { get; }
+        ExpressAd() { }
 
         public static void Load(string slotId, Action<ExpressAd> done)
-            => AdScheduler.Load("express banner", slotId, () => new ExpressAd(slotId), done);
+            => AdScheduler.Load("express banner", slotId, () => new ExpressAd(), done);
 
         public void ShowExpressAd() => Console.WriteLine("[Ad] express banner shown");
 

@@ -15,12 +15,10 @@ namespace ByteDance.Union
     {
         bool used;
 
-        FullScreenVideoAd(string slotId) { SlotId = slotId; }
-
-        public string SlotId { get; }
+        FullScreenVideoAd() { }
 
         public static void Load(string slotId, Action<FullScreenVideoAd> done)
-            => AdScheduler.Load("full screen video", slotId, () => new FullScreenVideoAd(slotId), done);
+            => AdScheduler.Load("full screen video", slotId, () => new FullScreenVideoAd(), done);
 
         public void ShowFullScreenVideoAd(Action onVideoComplete, Action onClose)
             => AdScheduler.Show("full screen video", ref used, onVideoComplete, onClose);

@@ -14,12 +14,10 @@ namespace ByteDance.Union
     {
         bool used;
 
-        RewardVideoAd(string slotId) { SlotId = slotId; }
-
-        public string SlotId { get; }
+        RewardVideoAd() { }
 
         public static void Load(string slotId, Action<RewardVideoAd> done)
-            => AdScheduler.Load("reward video", slotId, () => new RewardVideoAd(slotId), done);
+            => AdScheduler.Load("reward video", slotId, () => new RewardVideoAd(), done);
 
         public void ShowRewardVideoAd(Action onRewardVerified, Action onClose)
             => AdScheduler.Show("reward video", ref used, onRewardVerified, onClose);

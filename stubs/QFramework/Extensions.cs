@@ -56,8 +56,7 @@ namespace QFramework
             {
                 if (path.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || path.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
                 {
-                    var target = Environment.GetEnvironmentVariable("GAME_NO_NETWORK") == "1" ? null
-                        : UnityEngine.Networking.UnityWebRequest.MapToLocal(new Uri(path));
+                    var target = UnityEngine.Networking.UnityWebRequest.MapToLocal(new Uri(path));
                     if (target == null) throw new Exception("Cannot connect to destination host");
                     using (var client = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false })
                                { Timeout = TimeSpan.FromSeconds(10) })

@@ -41,8 +41,6 @@ namespace QFramework
 
     public abstract class QMonoBehaviour : MonoBehaviour
     {
-        bool mDestroyed;
-
         protected virtual void ProcessMsg(int eventId, QMsg msg) { }
         internal void Receive(int eventId, QMsg msg) => ProcessMsg(eventId, msg);
 
@@ -56,11 +54,9 @@ namespace QFramework
 
         internal virtual void BeforeTeardown() { }
 
-        /// <summary>Engine message: the object really goes (end of the frame after Destroy).</summary>
+        /// <summary>Engine message: the object really goes (end of the frame after Destroy); the engine sends it at most once.</summary>
         private void OnDestroy()
         {
-            if (mDestroyed) return;
-            mDestroyed = true;
             BeforeTeardown();
             UnRegisterAllEvent();
             OnBeforeDestroy();

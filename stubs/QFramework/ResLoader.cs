@@ -12,23 +12,17 @@ namespace QFramework
     public class ResLoader
     {
         static Dictionary<string, List<string>> sIndex;   // lower-case asset name → files (json/txt) in every bundle
-        readonly List<object> mLoaded = new List<object>();
 
         public static ResLoader Allocate() => new ResLoader();
 
-        public T LoadSync<T>(string assetName) where T : UnityEngine.Object
-        {
-            var asset = Load(assetName, typeof(T), null) as T;
-            if (asset != null) mLoaded.Add(asset);
-            return asset;
-        }
+        public T LoadSync<T>(string assetName) where T : UnityEngine.Object => Load(assetName, typeof(T)) as T;
 
-        /// <summary>Forgets what this loader handed out (prefabs stay cached by ViewLoader).</summary>
-        public void Recycle2Cache() => mLoaded.Clear();
+        /// <summary>Nothing to release: the loader keeps no assets (prefabs stay cached by ViewLoader).</summary>
+        public void Recycle2Cache() { }
 
-        internal static GameObject LoadPrefab(string name, string preferBundle) => Load(name, typeof(GameObject), preferBundle) as GameObject;
+        internal static GameObject LoadPrefab(string name) => Load(name, typeof(GameObject)) as GameObject;
 
-        static object Load(string name, Type type, string preferBundle)
+        static object Load(string name, Type type)
         {
             if (string.IsNullOrEmpty(name)) return null;
             if (type == typeof(Sprite) || type == typeof(AudioClip) || type == typeof(Texture2D) || type == typeof(Texture))
@@ -38,7 +32,7 @@ namespace QFramework
             if (name.Contains('/') && name.StartsWith("Resources/", StringComparison.OrdinalIgnoreCase))
                 path = Path.Combine(Application.dataPath, "Resources", name.Substring("Resources/".Length) + (text ? ".txt" : ".json"));
             else
-                path = FindInBundles(name, text ? ".txt" : ".json", preferBundle);
+                path = FindInBundles(name, text ? ".txt" : ".json");
             if (path == null || !File.Exists(path)) return null;
             if (text)
             {
@@ -48,7 +42,7 @@ namespace QFramework
             return typeof(Component).IsAssignableFrom(type) ? ViewLoader.Load(path).GetComponent(type) : null;
         }
 
-        static string FindInBundles(string name, string ext, string preferBundle)
+        static string FindInBundles(string name, string ext)
         {
             if (sIndex == null)
             {
@@ -63,10 +57,7 @@ namespace QFramework
                     }
             }
             if (!sIndex.TryGetValue(name.ToLowerInvariant(), out var files)) return null;
-            var hits = files.Where(f => string.Equals(Path.GetExtension(f), ext, StringComparison.OrdinalIgnoreCase)).ToList();
-            return hits.FirstOrDefault(f => preferBundle != null &&
-                       string.Equals(Path.GetFileName(Path.GetDirectoryName(f)), preferBundle, StringComparison.OrdinalIgnoreCase))
-                   ?? hits.FirstOrDefault();
+            return files.FirstOrDefault(f => string.Equals(Path.GetExtension(f), ext, StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>A blank object of the engine's type, named after the request (as views get them).</summary>

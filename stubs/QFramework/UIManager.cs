@@ -65,13 +65,13 @@ namespace QFramework
 
         public T OpenUI<T>(UILevel canvasLevel = UILevel.Common, IUIData data = null, string assetBundleName = null,
             string prefabName = null) where T : UIPanel
-            => (T)Open(typeof(T).Name, typeof(T), canvasLevel, data, assetBundleName, prefabName);
+            => (T)Open(typeof(T).Name, typeof(T), canvasLevel, data, prefabName);
 
         public IPanel OpenUI(string uiBehaviourName, UILevel canvasLevel = UILevel.Common, IUIData data = null,
             string assetBundleName = null, string prefabName = null)
-            => Open(uiBehaviourName, null, canvasLevel, data, assetBundleName, prefabName);
+            => Open(uiBehaviourName, null, canvasLevel, data, prefabName);
 
-        UIPanel Open(string name, Type type, UILevel level, IUIData data, string bundle, string prefabName)
+        UIPanel Open(string name, Type type, UILevel level, IUIData data, string prefabName)
         {
             var panel = Find(name);
             if (panel != null)   // already open: show it again
@@ -81,7 +81,7 @@ namespace QFramework
                 if (!panel.Closed) panel.DoShow();
                 return panel;
             }
-            var prefab = ResLoader.LoadPrefab(prefabName ?? name, bundle ?? (name == "UIGameBox" ? "hotfixprefab" : "uiprefab"));
+            var prefab = ResLoader.LoadPrefab(prefabName ?? name);
             if (prefab == null) { Debug.LogError("UIManager: no prefab for panel " + name); return null; }
             var go = Object.Instantiate(prefab, mLevels[level]);
             go.name = name;
@@ -119,7 +119,7 @@ namespace QFramework
         internal void ClosePanel(UIPanel panel)
         {
             if (panel == null || panel.Closed) return;
-            if (panel.PanelName != null && mPanels.TryGetValue(panel.PanelName, out var p) && p == panel) mPanels.Remove(panel.PanelName);
+            Forget(panel);
             panel.DoClose();
             Destroy(panel.gameObject);
         }

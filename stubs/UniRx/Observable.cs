@@ -33,15 +33,15 @@ namespace UniRx
             Rx.TakeUntil(source, ObservableDisableTrigger.Get(target.gameObject).OnDisableAsObservable());
 
         /// <summary>Runs the coroutine on the hidden dispatcher object when subscribed; emits one Unit when it ends.</summary>
-        public static IObservable<Unit> FromCoroutine(Func<IEnumerator> coroutine, bool publishEveryYield = false) =>
+        public static IObservable<Unit> FromCoroutine(Func<IEnumerator> coroutine) =>
             Rx.Create<Unit>(observer =>
             {
                 var cancel = new BooleanDisposable();
-                MainThreadDispatcher.Instance.StartCoroutine(Run(coroutine(), observer, cancel, publishEveryYield));
+                MainThreadDispatcher.Instance.StartCoroutine(Run(coroutine(), observer, cancel));
                 return cancel;
             });
 
-        static IEnumerator Run(IEnumerator e, IObserver<Unit> observer, BooleanDisposable cancel, bool publishEveryYield)
+        static IEnumerator Run(IEnumerator e, IObserver<Unit> observer, BooleanDisposable cancel)
         {
             while (!cancel.IsDisposed)
             {
@@ -49,11 +49,10 @@ namespace UniRx
                 try { next = e.MoveNext(); }
                 catch (Exception ex) { observer.OnError(ex); yield break; }
                 if (!next) break;
-                if (publishEveryYield) observer.OnNext(Unit.Default);
                 yield return e.Current;
             }
             if (cancel.IsDisposed) yield break;
-            if (!publishEveryYield) observer.OnNext(Unit.Default);
+            observer.OnNext(Unit.Default);
             observer.OnCompleted();
         }
     }

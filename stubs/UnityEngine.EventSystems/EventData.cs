@@ -14,33 +14,24 @@ namespace UnityEngine.EventSystems
         public virtual bool IsActive() { return isActiveAndEnabled; }
     }
 
-    public class EventSystem : UIBehaviour
-    {
-        public static EventSystem current { get; set; }
-
-        private void OnEnable() { if (current == null) current = this; }
-        private void OnDisable() { if (current == this) current = null; }
-    }
+    /// <summary>Only the type of the event data constructors' parameter; nothing uses an instance.</summary>
+    public class EventSystem : UIBehaviour { }
 
     public class BaseEventData
     {
-        private readonly EventSystem m_EventSystem;
-        public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
+        public BaseEventData(EventSystem eventSystem) { }
     }
 
+    /// <summary>A press of the left button (the only one there is).</summary>
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0 }
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { pointerId = -1; }
-
-        public int pointerId { get; set; }
         /// <summary>Current pointer position in screen pixels (origin bottom-left).</summary>
         public Vector2 position { get; set; }
         /// <summary>Pointer movement since the last event, in screen pixels.</summary>
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
-        public InputButton button { get; set; }
     }
 
     public interface IEventSystemHandler { }

@@ -35,6 +35,7 @@ namespace UnityEngine.Networking
         public const string kHttpVerbGET = "GET";
         public const string kHttpVerbHEAD = "HEAD";
         private const string CannotConnect = "Cannot connect to destination host";
+        private const int RedirectLimit = 32;
 
         private static readonly HttpClient s_Client = new HttpClient(new HttpClientHandler { UseProxy = false, AllowAutoRedirect = false })
             { Timeout = System.Threading.Timeout.InfiniteTimeSpan };
@@ -61,12 +62,7 @@ namespace UnityEngine.Networking
 
         public string url { get; set; }
         public string method { get; set; } = kHttpVerbGET;
-        /// <summary>Seconds before the request is aborted; 0 means no limit.</summary>
-        public int timeout { get; set; }
-        public int redirectLimit { get; set; } = 32;
         public DownloadHandler downloadHandler { get; set; }
-        public bool disposeDownloadHandlerOnDispose { get; set; } = true;
-        private long m_ResponseCode;
 
         public bool isDone { get { Poll(); return m_Done; } }
         public Result result { get { Poll(); return m_Result; } }
@@ -91,26 +87,24 @@ namespace UnityEngine.Networking
             Uri uri;
             if (!Uri.TryCreate(url ?? "", UriKind.Absolute, out uri)) { Finish(Result.ConnectionError, "Cannot resolve destination host"); return op; }
             if (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps) { Finish(Result.ConnectionError, "Unsupported Protocol"); return op; }
-            if (Environment.GetEnvironmentVariable("GAME_NO_NETWORK") == "1") { Finish(Result.ConnectionError, CannotConnect); return op; }
             Uri target = MapToLocal(uri);
             if (target == null) { Finish(Result.ConnectionError, CannotConnect); return op; }
-            m_Cancel = timeout > 0 ? new CancellationTokenSource(TimeSpan.FromSeconds(timeout)) : new CancellationTokenSource();
+            m_Cancel = new CancellationTokenSource();
             var headers = new Dictionary<string, string>(m_RequestHeaders);
-            m_Task = Run(target, new HttpMethod(method ?? kHttpVerbGET), headers, redirectLimit, m_Cancel.Token);
+            m_Task = Run(target, new HttpMethod(method ?? kHttpVerbGET), headers, RedirectLimit, m_Cancel.Token);
             return op;
         }
 
         public void Abort() { if (m_Task != null && !m_Done) { m_Aborted = true; m_Cancel.Cancel(); } }
 
-        public void Dispose()
-        {
-            Abort();
-            if (disposeDownloadHandlerOnDispose) downloadHandler?.Dispose();
-        }
+        /// <summary>Aborts a request still running (the download handlers hold nothing to release).</summary>
+        public void Dispose() { Abort(); }
 
-        /// <summary>The address to contact for uri: mapped by GAME_HOST_MAP, and only if it is a loopback address; else null.</summary>
+        /// <summary>The address to contact for uri: mapped by GAME_HOST_MAP, and only if it is a loopback address;
+        /// null when it is not, or when there is no network (Application.internetReachability).</summary>
         internal static Uri MapToLocal(Uri uri)
         {
+            if (Application.internetReachability == NetworkReachability.NotReachable) return null;
             string map = Environment.GetEnvironmentVariable("GAME_HOST_MAP") ?? "";
             string hostPort = uri.Host + ":" + uri.Port, mapped = null;
             foreach (string pair in map.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
@@ -178,7 +172,6 @@ namespace UnityEngine.Networking
             if (m_Done || m_Task == null || !m_Task.IsCompleted) return;
             Outcome o = m_Task.Result;
             m_ResponseHeaders = o.Headers;
-            m_ResponseCode = o.Code;
             if (o.Error != null) { Finish(Result.ConnectionError, m_Aborted ? "Request aborted" : o.Error); return; }
             downloadHandler?.Complete(o.Body);
             if (o.Code >= 400) Finish(Result.ProtocolError, ("HTTP/1.1 " + o.Code + " " + o.Reason).TrimEnd());

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.UI.Graphic, VertexHelper and CanvasUpdate (Unity uGUI):
-// UI state only, no renderer. Rebuild(PreRender) regenerates the graphic's mesh through OnPopulateMesh
-// (a quad over the RectTransform's rect by default) and keeps it as a triangle list.
+// UI state only, no renderer. Rebuild(PreRender) runs OnPopulateMesh (a quad over the RectTransform's
+// rect by default) as the canvas does; nothing keeps or draws the mesh it builds.
 using System;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
@@ -14,22 +14,17 @@ namespace UnityEngine.UI
         [SerializeField] protected Material m_Material;
         [SerializeField] private Color m_Color = Color.white;
         [SerializeField] private bool m_RaycastTarget = true;
-        [NonSerialized] private List<UIVertex> m_Mesh = new List<UIVertex>();
 
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
         public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
         public virtual Material material { get { return m_Material; } set { m_Material = value; } }
         public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } }
 
-        /// <summary>Regenerates the mesh at the PreRender stage, as the canvas does before drawing.</summary>
+        /// <summary>Runs OnPopulateMesh at the PreRender stage, as the canvas does before drawing (the mesh is not kept).</summary>
         public virtual void Rebuild(CanvasUpdate update)
         {
             if (update != CanvasUpdate.PreRender) return;
-            var vh = new VertexHelper();
-            OnPopulateMesh(vh);
-            var stream = new List<UIVertex>();
-            vh.GetUIVertexStream(stream);
-            m_Mesh = stream;
+            OnPopulateMesh(new VertexHelper());
         }
 
         public virtual void SetNativeSize() { }

@@ -22,15 +22,15 @@ namespace UnityEngine.UI
         public SubmitEvent onEndEdit { get { return m_OnEndEdit; } set { m_OnEndEdit = value; } }
         public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
         public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; UpdateLabel(); } }
-        public string text { get { return m_Text; } set { SetText(value, true); } }
+        public string text { get { return m_Text; } set { SetText(value); } }
 
-        private void SetText(string value, bool sendCallback)
+        private void SetText(string value)
         {
             value = value ?? string.Empty;
             if (m_Text == value) return;
             m_Text = value;
             UpdateLabel();
-            if (sendCallback) m_OnValueChanged.Invoke(m_Text);
+            m_OnValueChanged.Invoke(m_Text);
         }
 
         private void UpdateLabel()

@@ -14,8 +14,7 @@ namespace UnityEngine.UI
         [SerializeField] private RectTransform m_Content;
         [SerializeField] private bool m_Horizontal = true;
         [SerializeField] private bool m_Vertical = true;
-        [SerializeField] private bool m_Inertia = true;
-        [SerializeField] private float m_DecelerationRate = 0.135f;
+        private const float DecelerationRate = 0.135f;   // the share of the velocity left after one second
 
         [NonSerialized] private Vector2 m_Velocity, m_PointerStart, m_ContentStart, m_PrevPosition;
         [NonSerialized] private bool m_Dragging;
@@ -30,7 +29,7 @@ namespace UnityEngine.UI
 
         public virtual void OnBeginDrag(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || m_Content == null) return;
+            if (!IsActive() || m_Content == null) return;
             m_PointerStart = eventData.position;
             m_ContentStart = m_Content.anchoredPosition;
             m_PrevPosition = m_ContentStart;
@@ -40,17 +39,13 @@ namespace UnityEngine.UI
 
         public virtual void OnDrag(PointerEventData eventData)
         {
-            if (!m_Dragging || eventData.button != PointerEventData.InputButton.Left || !IsActive() || m_Content == null) return;
+            if (!m_Dragging || !IsActive() || m_Content == null) return;
             Vector2 moved = eventData.position - m_PointerStart;
             Vector2 scale = ParentUnitsPerPixel();
             SetContentAnchoredPosition(new Vector2(m_ContentStart.x + moved.x * scale.x, m_ContentStart.y + moved.y * scale.y));
         }
 
-        public virtual void OnEndDrag(PointerEventData eventData)
-        {
-            if (eventData.button != PointerEventData.InputButton.Left) return;
-            m_Dragging = false;
-        }
+        public virtual void OnEndDrag(PointerEventData eventData) { m_Dragging = false; }
 
         protected virtual void SetContentAnchoredPosition(Vector2 position)
         {
@@ -77,15 +72,11 @@ namespace UnityEngine.UI
             Vector2 pos = m_Content.anchoredPosition;
             if (!m_Dragging && (m_Velocity.x != 0f || m_Velocity.y != 0f))
             {
-                if (m_Inertia)
-                {
-                    float k = MathF.Pow(m_DecelerationRate, dt);
-                    m_Velocity = new Vector2(Decay(m_Velocity.x * k), Decay(m_Velocity.y * k));
-                    SetContentAnchoredPosition(new Vector2(pos.x + m_Velocity.x * dt, pos.y + m_Velocity.y * dt));
-                }
-                else m_Velocity = Vector2.zero;
+                float k = MathF.Pow(DecelerationRate, dt);
+                m_Velocity = new Vector2(Decay(m_Velocity.x * k), Decay(m_Velocity.y * k));
+                SetContentAnchoredPosition(new Vector2(pos.x + m_Velocity.x * dt, pos.y + m_Velocity.y * dt));
             }
-            if (m_Dragging && m_Inertia)
+            if (m_Dragging)
             {
                 Vector2 now = m_Content.anchoredPosition;
                 float t = Math.Min(1f, dt * 10f);

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.Scrollbar and Slider (Unity uGUI): a value kept in range whose
+// Stand-in for UnityEngine.UI.Scrollbar and Slider (Unity uGUI): a value kept in 0..1 whose
 // onValueChanged fires when the value actually changes.
 using System;
 using System.Collections.Generic;
@@ -11,20 +11,18 @@ namespace UnityEngine.UI
         [Serializable] public class ScrollEvent : UnityEvent<float> { }
 
         [SerializeField] private float m_Value;
-        [SerializeField] private float m_Size = 0.2f;
         private ScrollEvent m_OnValueChanged = new ScrollEvent();
 
         /// <summary>Position of the handle, 0..1.</summary>
-        public float value { get { return m_Value; } set { Set(value, true); } }
-        public float size { get { return m_Size; } set { m_Size = Math.Clamp(value, 0f, 1f); } }
+        public float value { get { return m_Value; } set { Set(value); } }
         public ScrollEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
-        private void Set(float input, bool sendCallback)
+        private void Set(float input)
         {
             float v = Math.Clamp(input, 0f, 1f);
             if (v == m_Value) return;
             m_Value = v;
-            if (sendCallback) m_OnValueChanged.Invoke(v);
+            m_OnValueChanged.Invoke(v);
         }
     }
 
@@ -32,24 +30,19 @@ namespace UnityEngine.UI
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
 
-        [SerializeField] private float m_MinValue;
-        [SerializeField] private float m_MaxValue = 1f;
-        [SerializeField] private bool m_WholeNumbers;
         [SerializeField] private float m_Value;
         private SliderEvent m_OnValueChanged = new SliderEvent();
 
-        /// <summary>Clamped to minValue..maxValue, rounded when wholeNumbers.</summary>
-        public float value { get { return m_WholeNumbers ? MathF.Round(m_Value) : m_Value; } set { Set(value, true); } }
+        /// <summary>Clamped to 0..1 (the default range; no slider sets another).</summary>
+        public float value { get { return m_Value; } set { Set(value); } }
         public SliderEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
 
-        private void Set(float input, bool sendCallback)
+        private void Set(float input)
         {
-            float lo = Math.Min(m_MinValue, m_MaxValue), hi = Math.Max(m_MinValue, m_MaxValue);
-            float v = Math.Clamp(input, lo, hi);
-            if (m_WholeNumbers) v = MathF.Round(v);
+            float v = Math.Clamp(input, 0f, 1f);
             if (v == m_Value) return;
             m_Value = v;
-            if (sendCallback) m_OnValueChanged.Invoke(v);
+            m_OnValueChanged.Invoke(v);
         }
     }
 }

@@ -1,5 +1,6 @@
-// Stand-in for UnityEngine.UI.Selectable and Button (Unity uGUI): interactable state and pointer
-// state; a Button invokes onClick on a left pointer click while it is active and interactable.
+// Stand-in for UnityEngine.UI.Selectable and Button (Unity uGUI): interactable state and the pointer
+// down/up handlers (nothing of their own; XButton overrides them); a Button invokes onClick on a
+// pointer click while it is active and interactable.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -7,29 +8,17 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerExitHandler
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         [SerializeField] private bool m_Interactable = true;
 
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-        [field: NonSerialized] protected bool isPointerInside { get; set; }
-        [field: NonSerialized] protected bool isPointerDown { get; set; }
 
         public virtual bool IsInteractable() { return m_Interactable; }
 
-        public virtual void OnPointerDown(PointerEventData eventData)
-        {
-            if (eventData.button != PointerEventData.InputButton.Left) return;
-            isPointerDown = true;
-        }
+        public virtual void OnPointerDown(PointerEventData eventData) { }
 
-        public virtual void OnPointerUp(PointerEventData eventData)
-        {
-            if (eventData.button != PointerEventData.InputButton.Left) return;
-            isPointerDown = false;
-        }
-
-        public virtual void OnPointerExit(PointerEventData eventData) { isPointerInside = false; }
+        public virtual void OnPointerUp(PointerEventData eventData) { }
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -42,7 +31,6 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left) return;
             if (!IsActive() || !IsInteractable()) return;
             m_OnClick.Invoke();
         }

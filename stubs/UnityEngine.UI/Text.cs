@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.UI.Text (Unity uGUI): a Graphic holding a string. There is no font
 // rendering: preferredWidth is an estimate from the characters and fontSize (full-width characters
-// count one em, others half an em; rich-text tags are not counted when supportRichText is on).
+// count one em, others half an em; rich-text tags are not counted).
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -13,7 +13,6 @@ namespace UnityEngine.UI
 
         [SerializeField] protected string m_Text = string.Empty;
         [SerializeField] private int m_FontSize = 14;
-        [SerializeField] private bool m_RichText = true;
 
         public virtual string text
         {
@@ -22,15 +21,13 @@ namespace UnityEngine.UI
         }
 
         public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
-        public bool supportRichText { get { return m_RichText; } set { m_RichText = value; } }
 
         /// <summary>Width in canvas pixels the text needs on one line per '\n'.</summary>
         public virtual float preferredWidth
         {
             get
             {
-                string s = text ?? string.Empty;
-                if (supportRichText) s = s_Tags.Replace(s, string.Empty);
+                string s = s_Tags.Replace(text ?? string.Empty, string.Empty);
                 float best = 0f;
                 foreach (string line in s.Split('\n'))
                 {

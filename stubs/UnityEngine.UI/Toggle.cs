@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.UI.Toggle (Unity uGUI): an on/off state; onValueChanged fires only when the
-// value changes; a left pointer click on an active, interactable toggle flips it.
+// value changes; a pointer click on an active, interactable toggle flips it.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -15,18 +15,17 @@ namespace UnityEngine.UI
         private ToggleEvent m_OnValueChanged = new ToggleEvent();
 
         public ToggleEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
+        public bool isOn { get { return m_IsOn; } set { Set(value); } }
 
-        private void Set(bool value, bool sendCallback)
+        private void Set(bool value)
         {
             if (m_IsOn == value) return;
             m_IsOn = value;
-            if (sendCallback) m_OnValueChanged.Invoke(m_IsOn);
+            m_OnValueChanged.Invoke(m_IsOn);
         }
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left) return;
             if (!IsActive() || !IsInteractable()) return;
             isOn = !isOn;
         }
