@@ -1,5 +1,5 @@
-// The start: runs one scene (the game through GameLogic, or the Todo example), steps frames and
-// reads commands from standard input, one a line (see README). It does the engine's part only.
+// The start: runs one scene (the game through GameLogic, the physics test panel, or the Todo example), steps
+// frames and reads commands from standard input, one a line (see README). It does the engine's part only.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,6 +19,8 @@ public static class Program
         string scene = args.Length > 0 ? args[0] : "game";
         if (scene == "todo")
             UnityEngine.Object.Instantiate(ViewLoader.Load(Path.Combine(Application.dataPath, "Todo", "Todo.json")));
+        else if (scene == "spellgame")
+            QFramework.UIMgr.OpenPanel<QFramework.SpellGame.UISpellGame>();
         else
             new GameObject("GameLogic").AddComponent<GameLogic>();
         EngineHost.Step(2);

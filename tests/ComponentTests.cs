@@ -5,8 +5,6 @@ using System.Linq;
 using System.Reflection;
 using Assets.Script.Utils;
 using LORSAFEN.UI;
-using QFramework;
-using QFramework.SpellGame;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -236,36 +234,18 @@ public class ComponentTests
     [Fact]
     public void SpellGamePanelTunesFiresAndResetsTheTestBallAndCloses()
     {
-        var p = UIMgr.OpenPanel<UISpellGame>();
-        var ball = p.Tr_Player.GetComponent<Rigidbody2D>();
-        GameObject bg = p.Tr_OperateBg.gameObject;
-        Assert.Equal(new[] { "1", "0", "10", "0", "100", "20" },
-            new[] { p.Input_Gravity, p.Input_LinerDrag, p.Input_MaxSpeed, p.Input_MinSpeed, p.Input_MaxPixel, p.Input_MinPixel }.Select(i => i.text));
-        p.Input_Gravity.text = "0";
-        p.Input_MinSpeed.text = "2";
-        Assert.Equal(0f, ball.gravityScale);
-        float Drag(float dx)
-        {
-            var d = new PointerEventData(null) { position = new Vector2(667, 375), pressPosition = new Vector2(667, 375) };
-            ExecuteEvents.Execute(bg, d, ExecuteEvents.beginDragHandler);
-            d.position += new Vector2(dx, 0);
-            ExecuteEvents.Execute(bg, d, ExecuteEvents.dragHandler);
-            float length = p.Tr_OperateObj.gameObject.activeSelf ? p.Tr_OperateObj.sizeDelta.x : -1;
-            ExecuteEvents.Execute(bg, d, ExecuteEvents.endDragHandler);
-            return length;
-        }
-        Assert.Equal(0f, Drag(60)); // to the right: no shot
-        Near(Vector2.zero, ball.velocity);
-        Assert.Equal(201f, Drag(-60)); // 60 px is half way from 20 to 100: bar 162..240, speed 2..10
-        Near(new Vector2(6, 0), ball.velocity);
-        EngineHost.Run(1f);
-        Assert.True(p.Tr_Player.position.x > p.Tr_PlayerOriPos.position.x + 5);
-        EngineHost.Run(2.5f); // hits the right wall
-        Near(p.Tr_PlayerOriPos.position, p.Tr_Player.position);
-        Near(Vector2.zero, ball.velocity);
-        ExecuteEvents.Execute(p.Btn_Close.gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
-        EngineHost.Step(1);
-        Assert.Null(UIMgr.GetPanel<UISpellGame>());
+        string o = new HostRun().Run("screen\ntype Input_Gravity 0\ntype Input_MinSpeed 2\ndrag Tr_OperateBg 60 0\nwait 0.2\nwhere Tr_Player\n"
+            + "drag Tr_OperateBg -60 0 hold\nwhere Tr_OperateObj\nrelease\nwait 1\nwhere Tr_Player\nwait 2.5\nwhere Tr_Player\nclick Btn_Close\nscreen", "spellgame");
+        string[] s = o.Split("== screen ==");
+        Assert.Contains("panels: UISpellGame", s[1]);
+        foreach (string input in new[] { "Gravity_Text: 1", "LinerDrag_Text: 0", "MaxSpeed_Text: 10", "MinSpeed_Text: 0", "MaxPixel_Text: 100", "MinPixel_Text: 20" })
+            Assert.Contains("text Input_" + input + "\n", s[1]);
+        var at = System.Text.RegularExpressions.Regex.Matches(o, @"where Tr_Player: at \((\d+),").Select(m => int.Parse(m.Groups[1].Value)).ToList();
+        Assert.Equal(217, at[0]); // to the right: no shot
+        Assert.Matches(@"where Tr_OperateObj: at \(217,.* size \(201,20\)", o); // 60 px is half way from 20 to 100: bar 162..240
+        Assert.InRange(at[1], 667, 697); // speed half way from 2 to 10: 6 units (450 px) in 1 s
+        Assert.Equal(217, at[2]); // hit the right wall: back at the start
+        Assert.Contains("panels: \n", s[2]);
     }
 
     [Fact]
