@@ -81,9 +81,10 @@ public class MenuTests
     {
         var host = new HostRun();
         host.WriteSave("LevelCache.txt", Levels(Enumerable.Repeat(0, 17).ToArray()));
-        string script = ToChapters + "click Icon#0\nwait 1\nscreen";
+        string script = ToChapters + "click Icon#0\nwait 1\nscreen Content";
         string[] s = host.Screens(script + "\nclick Btn_Close\nwait 0.5\nscreen");
         Assert.Contains("panels: UISpellMain, UIAllLevelPassed", s[1]);
+        Assert.Contains("object Content: #0 at (-1334,", s[1]); // the last page, nothing left to play
         Assert.DoesNotContain("UIAllLevelPassed", s[2]);
         Assert.DoesNotContain("UIAllLevelPassed", host.Run(script));
     }

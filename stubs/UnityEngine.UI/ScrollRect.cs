@@ -2,13 +2,15 @@
 // pointer's movement since the drag began (screen pixels converted to the content's parent units
 // through the canvas mapping: 750 screen px = 10 world units); horizontal/vertical lock the axes.
 // While dragging, velocity follows the content's movement per frame; after the drag, inertia keeps
-// it moving and decelerating until StopMovement. Movement is unrestricted (no elastic bounds).
+// it moving and decelerating until StopMovement. Movement is clamped: the content's bounds always cover
+// the ScrollRect's own rect (the view), during a drag and after whatever else moved it (LateUpdate).
 using System;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
         [SerializeField] private RectTransform m_Content;
@@ -52,8 +54,21 @@ namespace UnityEngine.UI
             Vector2 cur = m_Content.anchoredPosition;
             if (!m_Horizontal) position.x = cur.x;
             if (!m_Vertical) position.y = cur.y;
+            position += CalculateOffset(position - cur);
             if (position != cur) m_Content.anchoredPosition = position;
         }
+
+        // The move that brings the content, moved by delta, back to cover the view along the scrolled axes.
+        private Vector2 CalculateOffset(Vector2 delta)
+        {
+            var view = (RectTransform)transform;
+            Rect r = m_Content.rect, v = view.rect;
+            Vector3 min = view.InverseTransformPoint(m_Content.TransformPoint(new Vector3(r.x, r.y, 0f))) + (Vector3)delta;
+            Vector3 max = view.InverseTransformPoint(m_Content.TransformPoint(new Vector3(r.x + r.width, r.y + r.height, 0f))) + (Vector3)delta;
+            return new Vector2(m_Horizontal ? Offset(min.x, max.x, v.x, v.x + v.width) : 0f, m_Vertical ? Offset(min.y, max.y, v.y, v.y + v.height) : 0f);
+        }
+
+        private static float Offset(float min, float max, float viewMin, float viewMax) { return min > viewMin ? viewMin - min : max < viewMax ? viewMax - max : 0f; }
 
         // Screen px -> world units (orthographic size 5 over the screen height) -> content parent units.
         private Vector2 ParentUnitsPerPixel()
@@ -70,7 +85,7 @@ namespace UnityEngine.UI
             float dt = Time.unscaledDeltaTime;
             if (dt <= 0f) return;
             Vector2 pos = m_Content.anchoredPosition;
-            if (!m_Dragging && (m_Velocity.x != 0f || m_Velocity.y != 0f))
+            if (!m_Dragging)
             {
                 float k = MathF.Pow(DecelerationRate, dt);
                 m_Velocity = new Vector2(Decay(m_Velocity.x * k), Decay(m_Velocity.y * k));
