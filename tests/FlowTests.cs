@@ -54,7 +54,7 @@ public class FlowTests
     [InlineData(2, null, 28, "UILoadingMask|[Ad] full screen video completed", 30)]
     [InlineData(3, null, 10, "无广告配置 = 3", 15)]
     [InlineData(1, "GAME_NO_AD", 10, "[Ad] reward video failed to load|当前无广告，请稍后再试！", 10)]
-    [InlineData(1, "GAME_NO_NETWORK", 10, "网络异常，获取广告失败！", 10)]
+    [InlineData(1, "GAME_NO_NETWORK", 10, "网络异常，获取广告失败！|banner failed to load", 10)]
     [InlineData(0, null, 10, "no active object Btn_Look", 10)] // ads off: no watch button
     public void StaminaByAdPlaysTheConfiguredAdThenAddsCappedOrSaysWhy(int adType, string setting, int before, string seen, int after)
     {

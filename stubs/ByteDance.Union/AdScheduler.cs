@@ -1,6 +1,6 @@
 // Stand-in for the frame driver of ByteDance.Union (Pangle ad SDK): a hidden GameObject "[ByteDance.Union]" whose
 // MonoBehaviour runs, on a later frame than they were queued, the load results and play-through reports of the
-// ads (see RewardVideoAd.cs / FullScreenVideoAd.cs). Env GAME_NO_AD=1 makes every load fail (the ad is null).
+// ads (see RewardVideoAd.cs / FullScreenVideoAd.cs). Env GAME_NO_AD=1, or no network, makes every load fail (the ad is null).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -13,7 +13,7 @@ namespace ByteDance.Union
         static AdScheduler instance;
         readonly List<KeyValuePair<int, Action>> pending = new List<KeyValuePair<int, Action>>();
 
-        internal static bool NoAds => Environment.GetEnvironmentVariable("GAME_NO_AD") == "1";
+        internal static bool NoAds => Environment.GetEnvironmentVariable("GAME_NO_AD") == "1" || Application.internetReachability == NetworkReachability.NotReachable;
 
         internal static void Later(Action action)
         {
