@@ -90,13 +90,14 @@ public class PlayTests
     public void ShotsUsedUpWithNothingInFlightFailWithAPetAndTheReviveOffer()
     {
         string[] s = Host().Screens(Level(3) + "drag Rt_Player -300 0\nwait 3.9\nscreen\nwait 0.2\nscreen xiaoqiu(Clone)\nwait 0.1\n"
-            + string.Concat(Enumerable.Repeat(Miss, 3)) + "drag Rt_Player -300 0\nwait 3.5\nscreen\nwait 1\nscreen img_failpet1 img_failpet2 Img_Score1");
+            + string.Concat(Enumerable.Repeat(Miss, 3)) + "drag Rt_Player -300 0\nwait 3.5\nscreen\nwait 1\nscreen img_failpet1 img_failpet2 Img_Score1\nclick Btn_Retry\n" + Hit + "screen");
         Assert.DoesNotContain("object xiaoqiu", s[1]);
         Assert.Contains("object xiaoqiu(Clone)", s[2]); // the flown ball recycled at its 4 s fuse
         Assert.Contains("text Txt_Time: 0", s[3]);
         Assert.DoesNotContain("UISpellSettlement", s[3]); // the last ball still flies
         Assert.Contains("text Label#0: 闯关失败\ntext Txt_Recovery: 观看广告可额外获得3次挑战机会\ntext Label#1: 看广告复活", s[4]);
         Assert.Matches(@"object img_failpet\d: #\d img_failpet\d at .*\nobject Img_Score1: #0 js_xingxinghui", s[4]);
+        Assert.Contains("text Txt_Time: 4", s[5]); // the retry plays
     }
 
     static float[][] Where(string o, string name) => Regex.Matches(o, "where " + Regex.Escape(name) + @": at \((-?\d+),(-?\d+)\) rot (\d+) scale \(([\d.]+)")

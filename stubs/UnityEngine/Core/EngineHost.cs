@@ -59,6 +59,7 @@ namespace UnityEngine
 
         static void Frame()
         {
+            ProcessDestroy(); // asked for between frames (the start's input): due at the end of that input's frame
             s_InFrame = true;
             try
             {
