@@ -53,7 +53,7 @@ public class PlayTests
             + "drag Rt_Player -600 0 hold\nwhere Tr_PaoGan\nscreen Img_Dian Img_Dian(Clone)\nrelease\nwait 0.2\nwhere ShootBall(Clone)\nwhere Sound_Effect\n"
             + "screen shootBall1\nwait 0.9\nscreen shootBall1\nwait 3\n"
             + "drag Rt_Player -40 120 hold\nwhere Tr_PaoGan\nscreen Img_Dian(Clone)\nwait 1\nscreen Img_Dian(Clone)\nrelease\nwait 0.2\nwhere shootBall1\n"
-            + "wait 1\ndrag Rt_Player 100 -50\ndrag Rt_Player -10 -10\nwait 1\nscreen");
+            + "wait 1\ndrag Rt_Player 100 -50\ndrag Rt_Player -10 -10\nwait 1\nscreen\ndrag Rt_Player -270 -25 hold\nwait 1\nscreen Img_Dian(Clone)");
         Assert.Matches(@"font_b at \(119,175\)\n.* font_i1 at \(135,175\)\n.* font_n at \(143,175\)\n.* font_g at \(159,175\)", s[1]); // bīng, centred
         Assert.Contains("where Tr_PaoGan: at (147,175) rot 0 scale (1,1) size (50,24)", s[1]); // longest barrel
         Assert.Matches(@"object Img_Dian: #0 img_dian at \(909,86\)\n(object Img_Dian\(Clone\)[^\n]*\n){14}", s[2]); // the stored track at once
@@ -65,6 +65,7 @@ public class PlayTests
         Assert.Matches(@"(object Img_Dian\(Clone\)#\d: [^\n]*\n){8}== end", s[6]);
         Assert.Contains("where shootBall1: at (339,52) ", s[6]); // slower
         Assert.Contains("text Txt_Time: 3", s[7]); // the right and the short drag fire nothing
+        Assert.DoesNotMatch(@"img_dian at \((7[4-9]|[89]\d)\d,", s[8]); // none in the barrier (x 738..978): bounced as the shot
     }
 
     [Theory]
