@@ -34,9 +34,9 @@ public class DownLoadFile
         //从而判断出该文件是否已经下载完毕
         UnityWebRequest HeadWr = UnityWebRequest.Head(downloadfileName);
         yield return HeadWr.SendWebRequest();
-        if (HeadWr != null && HeadWr.isDone)
+        if (!HeadWr.isNetworkError && !HeadWr.isHttpError)
         {
-            fileLength = long.Parse(HeadWr.GetResponseHeader("CONTENT_LENGTH"));
+            fileLength = long.Parse(HeadWr.GetResponseHeader("Content-Length"));
             double filesize = fileLength * 1d / (1024 * 1000);
             Debuglog("云端资源Size:" + filesize);
             Debuglog("云端资源hash:" + HeadWr.GetResponseHeader("ETag"));

@@ -249,37 +249,44 @@ public class LibraryTests
     }
 
     [Fact]
-    public void DownloadsResumeByRangeAndKeepWholeFiles()
+    public void DownloadsFillNewFoldersResumeByRangeKeepWholeFilesAndLogMissingOnes()
     {
         const string url = "http://203.0.113.10/HotFixAssetBandle/hotfix.dll";
         byte[] body = Enumerable.Range(0, 50000).Select(i => (byte)(i * 7 + i / 256)).ToArray();
         using var server = new LocalServer();
         server.Files["/HotFixAssetBandle/hotfix.dll"] = body;
         string file = Path.Combine(Application.persistentDataPath, "I8Down", "hotfix.dll"), other = file + ".u";
+        string fresh = Path.Combine(Application.persistentDataPath, "I8New", "hotfix.dll");
         Directory.CreateDirectory(Path.GetDirectoryName(file));
         File.WriteAllBytes(file, body.Take(10000).ToArray());
         var progress = new List<string>();
         int done = 0;
         Hook("OnDownloadProgressEvent", (Action<string>)progress.Add);
         Hook("OnDownloadCompleteEvent", (Action)(() => done++));
+        Hook("OnUnZipCompletedEvent", (Action)(() => done += 100));
         try
         {
-            string log = Mapped(server, () => RunFrames(DownLoadFile.DownLoad(url, file), () => done == 1));
-            Assert.Equal(body, File.ReadAllBytes(file));
+            string log = Mapped(server, () => RunFrames(DownLoadFile.DownLoad(url, fresh), () => done == 1));
+            Assert.Equal(body, File.ReadAllBytes(fresh));
             Assert.Contains("云端资源hash:" + LocalServer.ETag(body), log);
-            Assert.Equal(2, progress.Count);
-            Assert.Matches(@"已下载 0[.,]05M / 0[.,]05M", progress[1]);
             Mapped(server, () => RunFrames(DownLoadFile.DownLoad(url, file), () => done == 2));
-            Assert.Equal(2, progress.Count);
+            Assert.Equal(body, File.ReadAllBytes(file));
+            Assert.Equal(5, progress.Count);
+            Assert.Matches(@"已下载 0[.,]05M / 0[.,]05M", progress[4]);
+            Mapped(server, () => RunFrames(DownLoadFile.DownLoad(url, file), () => done == 3));
+            Assert.Equal(5, progress.Count);
+            log = Mapped(server, () => RunFrames(DownLoadFile.DownLoad(url + ".gone", file + ".gone"), () => done == 103));
+            Assert.Contains("网络错误", log);
+            Assert.DoesNotContain("Exception", log);
 
-            Mapped(server, () => RunFrames(DownLoadFile.DownLoadUnity(url, other), () => done == 3));
+            Mapped(server, () => RunFrames(DownLoadFile.DownLoadUnity(url, other), () => done == 104));
             Assert.Equal(body, File.ReadAllBytes(other));
             File.WriteAllBytes(other, new byte[] { 1, 2, 3 });
-            Mapped(server, () => RunFrames(DownLoadFile.DownLoadUnity(url, other), () => done == 4));
+            Mapped(server, () => RunFrames(DownLoadFile.DownLoadUnity(url, other), () => done == 105));
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(other));
             string h = "HEAD /HotFixAssetBandle/hotfix.dll", g = "GET /HotFixAssetBandle/hotfix.dll";
-            Assert.Equal(new[] { h, g + " bytes=10000-", h, g }, server.Requests);
+            Assert.Equal(new[] { h, g + " bytes=0-", h, g + " bytes=10000-", h, h + ".gone", g }, server.Requests);
         }
-        finally { Hook("OnDownloadProgressEvent", null); Hook("OnDownloadCompleteEvent", null); }
+        finally { Hook("OnDownloadProgressEvent", null); Hook("OnDownloadCompleteEvent", null); Hook("OnUnZipCompletedEvent", null); }
     }
 }

@@ -6,8 +6,8 @@ using System.Security.Cryptography;
 using System.Threading.Tasks;
 
 // A small local stand-in for the game's server (tests only), on 127.0.0.1 and a free port: serves the files it is
-// given by path, with Content-Length, the literal header CONTENT_LENGTH that DownLoadFile reads, an ETag, and
-// "Range: bytes=N-" answered with 206. It records each request as "METHOD path [range]".
+// given by path, with Content-Length, an ETag, and "Range: bytes=N-" answered with 206. It records each request
+// as "METHOD path [range]".
 public sealed class LocalServer : IDisposable
 {
     readonly HttpListener listener = new HttpListener();
@@ -36,7 +36,6 @@ public sealed class LocalServer : IDisposable
         int from = range != null && range.StartsWith("bytes=") ? int.Parse(range.Substring(6).TrimEnd('-')) : 0;
         if (range != null) { c.Response.StatusCode = 206; c.Response.Headers["Content-Range"] = $"bytes {from}-{body.Length - 1}/{body.Length}"; }
         c.Response.Headers["ETag"] = ETag(body);
-        c.Response.Headers.Add("CONTENT_LENGTH", body.Length.ToString());
         c.Response.ContentLength64 = body.Length - from;
         if (c.Request.HttpMethod != "HEAD") c.Response.OutputStream.Write(body, from, body.Length - from);
         c.Response.Close();
