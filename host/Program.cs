@@ -157,7 +157,7 @@ public static class Program
     static bool Clickable(GameObject go) =>
         go.GetComponents<Component>().Any(c => c is IPointerClickHandler || c is IPointerDownHandler || c is IBeginDragHandler);
 
-    // "screen A B": also the active objects named A or B, with sibling index, sprite, position and sound.
+    // "screen A B": also the active objects named A or B, with sibling index, sprite (and its texture's size), position and sound.
     static void PrintScreen(string names)
     {
         var all = All().ToList();
@@ -182,7 +182,8 @@ public static class Program
                 Sprite sprite = found[k].GetComponent<Image>()?.sprite;
                 AudioSource sound = found[k].GetComponent<AudioSource>();
                 Console.WriteLine("object " + name + (found.Count > 1 ? "#" + k : "") + ": #" + found[k].transform.GetSiblingIndex()
-                    + (sprite != null ? " " + sprite.name : "") + $" at ({at.x:0},{at.y:0})"
+                    + (sprite != null ? " " + sprite.name : "") + (sprite?.texture != null ? $" texture {sprite.texture.width}x{sprite.texture.height}" : "")
+                    + $" at ({at.x:0},{at.y:0})"
                     + (sound != null ? $" volume {sound.volume:0.##} " + (sound.isPlaying ? "playing" : "silent") : ""));
             }
         }

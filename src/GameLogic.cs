@@ -5,8 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The start class. Awake builds what the scene holds (data tables, audio, ads, platform setting,
-/// hot-fix domain, tips panel), then creates the game modules; Update and OnApplicationPause are
-/// forwarded to them.
+/// hot-fix domain, tips panel), fetches the game box's list, then creates the game modules; Update
+/// and OnApplicationPause are forwarded to them.
 /// </summary>
 public class GameLogic : MonoBehaviour
 {
@@ -47,6 +47,10 @@ public class GameLogic : MonoBehaviour
         new GameObject("UmengAndroidLifeCycleCallBack").AddComponent<UmengAndroidLifeCycleCallBack>();
 
         UIMgr.OpenPanel<UITips>(UILevel.Forward);
+
+        // Once a start, from the admin backend (DownLoadFile's indieAdmin base): a JSON list of
+        // "name|icon|url"; null when the fetch fails.
+        Const.list_postAppInfo = SerializeHelper.LoadJson<List<string>>("http://203.0.113.11/indieAdmin/GameBoxApps.json");
 
         FnAddModule(new SpellGameModule());
     }

@@ -1,15 +1,12 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
+using System.Threading;
 using Game.UI;
 using QFramework;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using Xunit;
 
-// Job 1 through the start; jobs 2 and 3 build ONE game in this process (Const.list_postAppInfo is set only in code).
+// Jobs 1 and 3 through the start; job 2 in the one in-process game.
 [Collection("Engine")]
 public class GameBoxTests
 {
@@ -43,11 +40,6 @@ public class GameBoxTests
         return ((UIPanel)UIMgr.GetPanel("UIGameBox")).GetComponent<UIDefaultPanel>();
     });
 
-    static bool Requested(string request)
-    {
-        lock (InProcessGame.Server.Requests) return InProcessGame.Server.Requests.Contains(request);
-    }
-
     static RectTransform Bind(string name) => Box.Value.GetBind(name).GetComponent<RectTransform>();
 
     static void Click(Component c) => ExecuteEvents.Execute(c.gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
@@ -78,35 +70,23 @@ public class GameBoxTests
     }
 
     [Fact]
-    public void EntriesBecomeItemsWithFetchedIconsThatOpenTheirUrl()
+    public void EntriesFetchedAtStartBecomeItemsWithTheirIconsThatOpenTheirUrl()
     {
-        Transform content = Bind("Content");
-        var out0 = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            Image alpha = content.Find("0_apk").GetComponent<Image>(), beta = content.Find("1_apk").GetComponent<Image>();
-            var clock = Stopwatch.StartNew();
-            while ((alpha.sprite.texture == null || !Requested("GET /gone.png")) && clock.ElapsedMilliseconds < 10000)
-            {
-                EngineHost.Step(1);
-                System.Threading.Thread.Sleep(5);
-            }
-            EngineHost.Step(10);
-            Assert.Equal(2, content.childCount);
-            Assert.False(Box.Value.GetBind("obj_game").gameObject.activeSelf);
-            Assert.Equal("Alpha", alpha.transform.Find("text_game").GetComponent<Text>().text);
-            Assert.Equal("Beta", beta.transform.Find("text_game").GetComponent<Text>().text);
-            Assert.True(alpha.gameObject.activeSelf && beta.gameObject.activeSelf);
-            Assert.Equal(3, alpha.sprite.texture.width);
-            Assert.Equal(2, alpha.sprite.texture.height);
-            Assert.Equal("img_youxitubiao", beta.sprite.name);
-
-            Click(beta);
-            Click(alpha);
-            Assert.Contains("OpenURL: http://203.0.113.9/beta\nOpenURL: http://203.0.113.9/alpha", log.ToString().Replace("\r", ""));
-        }
-        finally { Console.SetOut(out0); }
+        using var server = new LocalServer();
+        server.Files["/indieAdmin/GameBoxApps.json"] = System.Text.Encoding.UTF8.GetBytes(
+            "[\"Alpha|http://203.0.113.11/icon.png|http://203.0.113.9/alpha\",\"Beta|http://203.0.113.11/gone.png|http://203.0.113.9/beta\"]");
+        // A 3x2 PNG.
+        server.Files["/icon.png"] = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAMAAAACCAIAAAASFvFNAAAAEElEQVR4nGP4z8AAQQxwFgBB0gX7h/C5SAAAAABJRU5ErkJggg==");
+        var run = new HostRun();
+        run.WriteSave("ServerCache.txt", "{\"IsShowGameBox\":true}");
+        // Once both icons are asked for, a little real time for the answers to arrive.
+        run.Away = () => { SpinWait.SpinUntil(() => { lock (server.Requests) return server.Requests.Count == 3; }, 10000); Thread.Sleep(300); };
+        string s = run.Run("away\nwait 0.1\nscreen 0_apk 1_apk\nclick 1_apk\nclick 0_apk", "game", ("GAME_HOST_MAP", "203.0.113.11=127.0.0.1:" + server.Port));
+        Assert.Equal("GET /indieAdmin/GameBoxApps.json", server.Requests[0]);
+        Assert.Contains("text text_game#0: Alpha\ntext text_game#1: Beta\n", s);
+        Assert.Matches(@"object 0_apk: #\d+ +texture 3x2 at", s);
+        Assert.Matches(@"object 1_apk: #\d+ img_youxitubiao at", s);
+        Assert.Contains("下载游戏盒子推广APP图标错误HTTP/1.1 404", s);
+        Assert.Contains("OpenURL: http://203.0.113.9/beta\nOpenURL: http://203.0.113.9/alpha", s);
     }
 }
