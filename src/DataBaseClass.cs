@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Reflection;
 using LORSAFEN.Extension;
 
@@ -26,9 +25,7 @@ public abstract class DataBaseClass
 
     static object FnConvert(string value, Type type)
     {
-        if (type == typeof(string)) return value;
         if (type == typeof(int)) return value.TryToIntOrZero();
-        if (type == typeof(float)) return value.TryToFloatOrZero();
-        return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+        return value;
     }
 }

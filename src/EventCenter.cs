@@ -14,11 +14,6 @@ public static class EventCenter
     {
         Delegate tOld;
         dic_AllEvent.TryGetValue(key, out tOld);
-        if (tOld != null && tOld.GetType() != callBack.GetType())
-        {
-            throw new ArgumentException("事件" + key + "的参数类型不一致: " + tOld.GetType() + " / " + callBack.GetType());
-        }
-
         dic_AllEvent[key] = Delegate.Combine(tOld, callBack);
     }
 

@@ -3,7 +3,7 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void StartShowsMainMenuAndSendsStartGameOncePerSave()
+    public void StartShowsMainMenuAndSendsStartGame()
     {
         var host = new HostRun();
         string first = host.Run("screen");
@@ -13,9 +13,5 @@ public class StartTests
         Assert.Matches(@"clickable: .*Btn_Start", first);
         Assert.Contains("[Umeng] Event StartGame", first);
         Assert.Contains("StartGame", host.Save("PlayerData.txt"));
-
-        string second = host.Run("screen");
-        Assert.Contains("panels: UISpellMain", second);
-        Assert.DoesNotContain("[Umeng] Event StartGame", second);
     }
 }

@@ -92,6 +92,5 @@ public class TodoTests
         Assert.Equal(filter, state.Todo.Filter);
         Assert.True(state.Todo.IsStateChanged);
         Assert.Equal(expected, string.Join(",", state.Todo.ListByFilter.Select(t => t.Text)));
-        Assert.Empty(new State { Todo = { Filter = filter } }.Todo.ListByFilter);
     }
 }

@@ -38,15 +38,13 @@ namespace ByteDance.Union
             });
         }
 
-        // Shows an ad once: on a later frame it reports having played through, then closed. A used ad only closes.
-        internal static void Show(string kind, ref bool used, Action completed, Action closed)
+        // Shows an ad: on a later frame it reports having played through, then closed.
+        internal static void Show(string kind, Action completed, Action closed)
         {
-            bool fresh = !used;
-            used = true;
-            Console.WriteLine("[Ad] " + kind + (fresh ? " shown" : " already used"));
+            Console.WriteLine("[Ad] " + kind + " shown");
             Later(() =>
             {
-                if (fresh) { Console.WriteLine("[Ad] " + kind + " completed"); completed?.Invoke(); }
+                Console.WriteLine("[Ad] " + kind + " completed"); completed?.Invoke();
                 Console.WriteLine("[Ad] " + kind + " closed");
                 closed?.Invoke();
             });

@@ -2,9 +2,7 @@
 //   static void Load(string slotId, Action<FullScreenVideoAd> done) - done(ad) on a later frame; done(null) when
 //                                                                      the env var GAME_NO_AD=1.
 //   void ShowFullScreenVideoAd(Action onVideoComplete, Action onClose) - on a later frame calls onVideoComplete
-//                                                                      (played through), then onClose. An ad plays
-//                                                                      once; showing it again (or after Dispose)
-//                                                                      only closes.
+//                                                                      (played through), then onClose.
 //   void Dispose()
 // Prints "[Ad] full screen video loading/loaded/failed to load/shown/completed/closed".
 using System;
@@ -13,16 +11,14 @@ namespace ByteDance.Union
 {
     public sealed class FullScreenVideoAd : IDisposable
     {
-        bool used;
-
         FullScreenVideoAd() { }
 
         public static void Load(string slotId, Action<FullScreenVideoAd> done)
             => AdScheduler.Load("full screen video", slotId, () => new FullScreenVideoAd(), done);
 
         public void ShowFullScreenVideoAd(Action onVideoComplete, Action onClose)
-            => AdScheduler.Show("full screen video", ref used, onVideoComplete, onClose);
+            => AdScheduler.Show("full screen video", onVideoComplete, onClose);
 
-        public void Dispose() => used = true;
+        public void Dispose() { }
     }
 }

@@ -2,8 +2,7 @@
 //   static void Load(string slotId, Action<RewardVideoAd> done)  - done(ad) on a later frame; done(null) when the
 //                                                                   env var GAME_NO_AD=1 (no ad to show).
 //   void ShowRewardVideoAd(Action onRewardVerified, Action onClose) - "plays" it: on a later frame calls
-//                                                                   onRewardVerified, then onClose. An ad plays once;
-//                                                                   showing it again (or after Dispose) only closes.
+//                                                                   onRewardVerified, then onClose.
 //   void Dispose()
 // Prints "[Ad] reward video loading/loaded/failed to load/shown/completed/closed".
 using System;
@@ -12,16 +11,14 @@ namespace ByteDance.Union
 {
     public sealed class RewardVideoAd : IDisposable
     {
-        bool used;
-
         RewardVideoAd() { }
 
         public static void Load(string slotId, Action<RewardVideoAd> done)
             => AdScheduler.Load("reward video", slotId, () => new RewardVideoAd(), done);
 
         public void ShowRewardVideoAd(Action onRewardVerified, Action onClose)
-            => AdScheduler.Show("reward video", ref used, onRewardVerified, onClose);
+            => AdScheduler.Show("reward video", onRewardVerified, onClose);
 
-        public void Dispose() => used = true;
+        public void Dispose() { }
     }
 }

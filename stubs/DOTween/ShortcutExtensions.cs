@@ -65,7 +65,7 @@ namespace DG.Tweening
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
-            if (t != null) { t.ease = ease == Ease.Unset ? Ease.OutQuad : ease; t.easeCurve = null; }
+            if (t != null) { t.ease = ease; t.easeCurve = null; }
             return t;
         }
 

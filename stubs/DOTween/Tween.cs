@@ -8,7 +8,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InBack, OutBack, InOutBack }
+    public enum Ease { Linear, OutQuad, OutBack }
 
     public abstract class Tween
     {
@@ -61,27 +61,12 @@ namespace DG.Tweening
 
         static float EaseEval(Ease e, float t)
         {
-            const float s = 1.70158f, s2 = s * 1.525f;
+            const float s = 1.70158f;
             switch (e)
             {
                 case Ease.Linear: return t;
-                case Ease.InSine: return 1f - (float)Math.Cos(t * Math.PI / 2);
-                case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
-                case Ease.InOutSine: return -0.5f * ((float)Math.Cos(Math.PI * t) - 1f);
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
-                case Ease.InCubic: return t * t * t;
-                case Ease.OutCubic: { float u = t - 1f; return u * u * u + 1f; }
-                case Ease.InOutCubic: return t < 0.5f ? 4f * t * t * t : 1f - 4f * (1f - t) * (1f - t) * (1f - t);
-                case Ease.InBack: return t * t * ((s + 1f) * t - s);
                 case Ease.OutBack: { float u = t - 1f; return u * u * ((s + 1f) * u + s) + 1f; }
-                case Ease.InOutBack:
-                    {
-                        float u = t * 2f;
-                        if (u < 1f) return 0.5f * (u * u * ((s2 + 1f) * u - s2));
-                        u -= 2f; return 0.5f * (u * u * ((s2 + 1f) * u + s2) + 2f);
-                    }
-                default: return 1f - (1f - t) * (1f - t);   // OutQuad / Unset
+                default: return 1f - (1f - t) * (1f - t);   // OutQuad
             }
         }
     }

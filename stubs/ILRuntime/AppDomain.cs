@@ -1,7 +1,7 @@
 // Stand-in for ILRuntime.Runtime.Enviorment (ILRuntime hot-fix interpreter): the app domain the generated bindings
 // register with. No IL is loaded or interpreted: hot-fix types are the CLR types of the loaded assemblies.
-// It records method redirections (query with `TryGetRedirection` / `Redirections`, run one with
-// `ILIntepreter.CallRedirection`), default/array instance creators and value-type binders, hands out one IType per
+// It records method redirections (query with `TryGetRedirection`, run one with `ILIntepreter.CallRedirection`)
+// and value-type binders (the instance creators are not kept: nothing creates hot-fix objects), hands out one IType per
 // type (`GetType(Type)`, `GetType(int id)`, `GetType(string fullName)`), and `Invoke(typeName, methodName, instance,
 // args)` calls a method found by name and argument count through reflection (null when the type or method is missing).
 // A binder registered with `RegisterValueTypeBinder(typeof(T), binder)` is read back as
@@ -52,9 +52,6 @@ namespace ILRuntime.Runtime.Enviorment
         readonly Dictionary<Type, IType> types = new Dictionary<Type, IType>();
         readonly List<IType> typesById = new List<IType>();
 
-        public IReadOnlyDictionary<MethodBase, CLRRedirectionDelegate> Redirections => redirections;
-        public Dictionary<Type, CLRCreateDefaultInstanceDelegate> CreateDefaultInstanceMap { get; } = new Dictionary<Type, CLRCreateDefaultInstanceDelegate>();
-        public Dictionary<Type, CLRCreateArrayInstanceDelegate> CreateArrayInstanceMap { get; } = new Dictionary<Type, CLRCreateArrayInstanceDelegate>();
         public Dictionary<Type, ValueTypeBinder> ValueTypeBinders { get; } = new Dictionary<Type, ValueTypeBinder>();
 
         // A binding whose reflection lookup found nothing passes null; like ILRuntime, that call is left unredirected.
@@ -66,8 +63,8 @@ namespace ILRuntime.Runtime.Enviorment
 
         public bool TryGetRedirection(MethodBase mi, out CLRRedirectionDelegate func) => redirections.TryGetValue(mi, out func);
 
-        public void RegisterCLRCreateDefaultInstance(Type t, CLRCreateDefaultInstanceDelegate creator) => CreateDefaultInstanceMap[t] = creator;
-        public void RegisterCLRCreateArrayInstance(Type t, CLRCreateArrayInstanceDelegate creator) => CreateArrayInstanceMap[t] = creator;
+        public void RegisterCLRCreateDefaultInstance(Type t, CLRCreateDefaultInstanceDelegate creator) { }
+        public void RegisterCLRCreateArrayInstance(Type t, CLRCreateArrayInstanceDelegate creator) { }
 
         public void RegisterValueTypeBinder(Type t, ValueTypeBinder binder)
         {

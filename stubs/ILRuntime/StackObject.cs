@@ -6,8 +6,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using ILRuntime.CLR.TypeSystem;
-using ILRuntime.Runtime.Intepreter;
 
 namespace ILRuntime.Runtime.Stack
 {
@@ -33,20 +31,6 @@ namespace ILRuntime.Runtime.Stack
                 case ObjectTypes.Float: return *(float*)&esp->Value;
                 case ObjectTypes.Double: return *(double*)&esp->Value;
                 case ObjectTypes.Object: return mStack[esp->Value];
-                case ObjectTypes.StackObjectReference: return ToObject(ILIntepreter.GetObjectAndResolveReference(esp), appdomain, mStack);
-                case ObjectTypes.ArrayReference: return ((Array)mStack[esp->Value]).GetValue(esp->ValueLow);
-                case ObjectTypes.FieldReference:
-                    {
-                        object owner = mStack[esp->Value];
-                        if (owner is ILTypeInstance ins) return ins[esp->ValueLow];
-                        return ((CLRType)appdomain.GetType(owner.GetType())).GetFieldValue(esp->ValueLow, owner);
-                    }
-                case ObjectTypes.StaticFieldReference:
-                    {
-                        IType t = appdomain.GetType(esp->Value);
-                        if (t is ILType il) return il.StaticInstance[esp->ValueLow];
-                        return ((CLRType)t).GetStaticFieldValue(esp->ValueLow);
-                    }
                 default: throw new NotSupportedException("stack slot type " + esp->ObjectType);
             }
         }

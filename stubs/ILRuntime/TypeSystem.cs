@@ -31,9 +31,7 @@ namespace ILRuntime.CLR.TypeSystem
             => TypeForCLR.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)
                    .First(f => f.MetadataToken == token);
 
-        public object GetFieldValue(int hash, object target) => Field(hash).GetValue(target);
         public void SetFieldValue(int hash, ref object target, object value) => Field(hash).SetValue(target, value);
-        public object GetStaticFieldValue(int hash) => Field(hash).GetValue(null);
         public void SetStaticFieldValue(int hash, object value) => Field(hash).SetValue(null, value);
     }
 

@@ -28,7 +28,6 @@ namespace QFramework
         }
 
         public Camera UICamera { get; private set; }
-        public RectTransform RootCanvas { get; private set; }
 
         static void Build()
         {
@@ -37,17 +36,14 @@ namespace QFramework
             root.transform.position = Vector3.zero;
             root.transform.localScale = Vector3.one * (1f / 75f);
             rt.sizeDelta = new Vector2(1334f, 750f);
-            var canvas = root.AddComponent<Canvas>();
+            root.AddComponent<Canvas>();
             var camGo = new GameObject("UICamera");
             var cam = camGo.AddComponent<Camera>();
             cam.orthographic = true;
             cam.orthographicSize = 5f;
             camGo.transform.position = new Vector3(0f, 0f, -10f);
-            canvas.renderMode = RenderMode.ScreenSpaceCamera;
-            canvas.worldCamera = cam;
             mInstance = root.AddComponent<UIManager>();
             mInstance.UICamera = cam;
-            mInstance.RootCanvas = rt;
             foreach (UILevel level in Enum.GetValues(typeof(UILevel)))
             {
                 var go = new GameObject(level.ToString());
@@ -63,15 +59,13 @@ namespace QFramework
             }
         }
 
-        public T OpenUI<T>(UILevel canvasLevel = UILevel.Common, IUIData data = null, string assetBundleName = null,
-            string prefabName = null) where T : UIPanel
-            => (T)Open(typeof(T).Name, typeof(T), canvasLevel, data, prefabName);
+        public T OpenUI<T>(UILevel canvasLevel = UILevel.Common, IUIData data = null) where T : UIPanel
+            => (T)Open(typeof(T).Name, typeof(T), canvasLevel, data);
 
-        public IPanel OpenUI(string uiBehaviourName, UILevel canvasLevel = UILevel.Common, IUIData data = null,
-            string assetBundleName = null, string prefabName = null)
-            => Open(uiBehaviourName, null, canvasLevel, data, prefabName);
+        public IPanel OpenUI(string uiBehaviourName, UILevel canvasLevel = UILevel.Common)
+            => Open(uiBehaviourName, null, canvasLevel, null);
 
-        UIPanel Open(string name, Type type, UILevel level, IUIData data, string prefabName)
+        UIPanel Open(string name, Type type, UILevel level, IUIData data)
         {
             var panel = Find(name);
             if (panel != null)   // already open: show it again
@@ -81,7 +75,7 @@ namespace QFramework
                 if (!panel.Closed) panel.DoShow();
                 return panel;
             }
-            var prefab = ResLoader.LoadPrefab(prefabName ?? name);
+            var prefab = ResLoader.LoadPrefab(name);
             if (prefab == null) { Debug.LogError("UIManager: no prefab for panel " + name); return null; }
             var go = Object.Instantiate(prefab, mLevels[level]);
             go.name = name;
@@ -152,9 +146,8 @@ namespace QFramework
 
     public static class UIMgr
     {
-        public static T OpenPanel<T>(UILevel canvasLevel = UILevel.Common, IUIData uiData = null, string assetBundleName = null,
-            string prefabName = null) where T : UIPanel
-            => UIManager.Instance.OpenUI<T>(canvasLevel, uiData, assetBundleName, prefabName);
+        public static T OpenPanel<T>(UILevel canvasLevel = UILevel.Common) where T : UIPanel
+            => UIManager.Instance.OpenUI<T>(canvasLevel);
 
         public static T GetPanel<T>() where T : UIPanel => UIManager.Instance.GetUI<T>();
         public static IPanel GetPanel(string panelName) => UIManager.Instance.GetUI(panelName);

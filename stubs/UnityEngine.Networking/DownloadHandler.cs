@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Networking.DownloadHandler, DownloadHandlerBuffer and DownloadHandlerTexture
 // (Unity engine): they keep the received body. DownloadHandlerTexture gives a Texture2D sized from the
-// image header (PNG, JPEG, GIF, BMP); no pixels are decoded. Not an image -> texture is null.
+// PNG header; no pixels are decoded. Not an image -> texture is null.
 using System;
 using System.Collections.Generic;
 
@@ -35,26 +35,12 @@ namespace UnityEngine.Networking
         }
 
         private static int BE16(byte[] b, int i) { return b[i] << 8 | b[i + 1]; }
-        private static int LE16(byte[] b, int i) { return b[i] | b[i + 1] << 8; }
 
         private static bool ImageSize(byte[] b, out int w, out int h)
         {
             w = h = 0;
             if (b.Length >= 24 && b[0] == 0x89 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G')
             { w = BE16(b, 16) << 16 | BE16(b, 18); h = BE16(b, 20) << 16 | BE16(b, 22); }
-            else if (b.Length >= 10 && b[0] == 'G' && b[1] == 'I' && b[2] == 'F') { w = LE16(b, 6); h = LE16(b, 8); }
-            else if (b.Length >= 26 && b[0] == 'B' && b[1] == 'M') { w = BitConverter.ToInt32(b, 18); h = Math.Abs(BitConverter.ToInt32(b, 22)); }
-            else if (b.Length >= 4 && b[0] == 0xFF && b[1] == 0xD8)
-            {
-                // JPEG: walk the segments to the first start-of-frame marker.
-                int i = 2;
-                while (i + 9 < b.Length && b[i] == 0xFF)
-                {
-                    int m = b[i + 1];
-                    if (m >= 0xC0 && m <= 0xCF && m != 0xC4 && m != 0xC8 && m != 0xCC) { h = BE16(b, i + 5); w = BE16(b, i + 7); break; }
-                    i += 2 + BE16(b, i + 2);
-                }
-            }
             return w > 0 && h > 0;
         }
     }

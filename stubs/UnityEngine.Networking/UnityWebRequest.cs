@@ -3,8 +3,8 @@
 //   GAME_HOST_MAP   "host=host2:port2,host:port=host3:port3": a request to a listed host (or host:port)
 //                   goes to the mapped address instead.
 //   GAME_NO_NETWORK "1": every request fails with a network error.
-// Only loopback addresses (localhost, 127.x.x.x, ::1) are ever contacted, after mapping and on every
-// redirect; any other address fails with "Cannot connect to destination host". SendWebRequest returns
+// Only loopback addresses (localhost, 127.x.x.x, ::1) are ever contacted, after mapping; redirects are not
+// followed; any other address fails with "Cannot connect to destination host". SendWebRequest returns
 // an operation that is an IEnumerator: a coroutine yielding it resumes once the request is done.
 using System;
 using System.Collections;
@@ -30,12 +30,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError }
-
-        public const string kHttpVerbGET = "GET";
-        public const string kHttpVerbHEAD = "HEAD";
         private const string CannotConnect = "Cannot connect to destination host";
-        private const int RedirectLimit = 32;
 
         private static readonly HttpClient s_Client = new HttpClient(new HttpClientHandler { UseProxy = false, AllowAutoRedirect = false })
             { Timeout = System.Threading.Timeout.InfiniteTimeSpan };
@@ -43,9 +38,7 @@ namespace UnityEngine.Networking
         private readonly Dictionary<string, string> m_RequestHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         private Dictionary<string, string> m_ResponseHeaders;
         private Task<Outcome> m_Task;
-        private CancellationTokenSource m_Cancel;
-        private bool m_Done, m_Aborted;
-        private Result m_Result = Result.InProgress;
+        private bool m_Done, m_NetworkError, m_HttpError;
         private string m_Error;
 
         private sealed class Outcome
@@ -57,18 +50,17 @@ namespace UnityEngine.Networking
         public UnityWebRequest(string url) { this.url = url; }
         public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 
-        public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, kHttpVerbGET) { downloadHandler = new DownloadHandlerBuffer() }; }
-        public static UnityWebRequest Head(string uri) { return new UnityWebRequest(uri, kHttpVerbHEAD); }
+        public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerBuffer() }; }
+        public static UnityWebRequest Head(string uri) { return new UnityWebRequest(uri, "HEAD"); }
 
         public string url { get; set; }
-        public string method { get; set; } = kHttpVerbGET;
+        public string method { get; set; } = "GET";
         public DownloadHandler downloadHandler { get; set; }
 
         public bool isDone { get { Poll(); return m_Done; } }
-        public Result result { get { Poll(); return m_Result; } }
         public string error { get { Poll(); return m_Error; } }
-        public bool isNetworkError { get { return result == Result.ConnectionError; } }
-        public bool isHttpError { get { return result == Result.ProtocolError; } }
+        public bool isNetworkError { get { Poll(); return m_NetworkError; } }
+        public bool isHttpError { get { Poll(); return m_HttpError; } }
 
         public void SetRequestHeader(string name, string value)
         {
@@ -85,20 +77,17 @@ namespace UnityEngine.Networking
             if (m_Task != null || m_Done) throw new InvalidOperationException("UnityWebRequest has already been sent");
             var op = new UnityWebRequestAsyncOperation(this);
             Uri uri;
-            if (!Uri.TryCreate(url ?? "", UriKind.Absolute, out uri)) { Finish(Result.ConnectionError, "Cannot resolve destination host"); return op; }
-            if (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps) { Finish(Result.ConnectionError, "Unsupported Protocol"); return op; }
+            if (!Uri.TryCreate(url ?? "", UriKind.Absolute, out uri)) { Finish(true, false, "Cannot resolve destination host"); return op; }
+            if (uri.Scheme != Uri.UriSchemeHttp && uri.Scheme != Uri.UriSchemeHttps) { Finish(true, false, "Unsupported Protocol"); return op; }
             Uri target = MapToLocal(uri);
-            if (target == null) { Finish(Result.ConnectionError, CannotConnect); return op; }
-            m_Cancel = new CancellationTokenSource();
+            if (target == null) { Finish(true, false, CannotConnect); return op; }
             var headers = new Dictionary<string, string>(m_RequestHeaders);
-            m_Task = Run(target, new HttpMethod(method ?? kHttpVerbGET), headers, RedirectLimit, m_Cancel.Token);
+            m_Task = Run(target, new HttpMethod(method ?? "GET"), headers);
             return op;
         }
 
-        public void Abort() { if (m_Task != null && !m_Done) { m_Aborted = true; m_Cancel.Cancel(); } }
-
-        /// <summary>Aborts a request still running (the download handlers hold nothing to release).</summary>
-        public void Dispose() { Abort(); }
+        /// <summary>Nothing to release: the download handlers hold no resources.</summary>
+        public void Dispose() { }
 
         /// <summary>The address to contact for uri: mapped by GAME_HOST_MAP, and only if it is a loopback address;
         /// null when it is not, or when there is no network (Application.internetReachability).</summary>
@@ -129,38 +118,25 @@ namespace UnityEngine.Networking
             return loopback ? b.Uri : null;
         }
 
-        private static async Task<Outcome> Run(Uri target, HttpMethod verb, Dictionary<string, string> headers, int redirects, CancellationToken ct)
+        private static async Task<Outcome> Run(Uri target, HttpMethod verb, Dictionary<string, string> headers)
         {
             var o = new Outcome();
             try
             {
-                while (true)
+                using (var req = new HttpRequestMessage(verb, target))
                 {
-                    using (var req = new HttpRequestMessage(verb, target))
+                    foreach (var h in headers) req.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                    using (var resp = await s_Client.SendAsync(req, HttpCompletionOption.ResponseHeadersRead).ConfigureAwait(false))
                     {
-                        foreach (var h in headers) req.Headers.TryAddWithoutValidation(h.Key, h.Value);
-                        using (var resp = await s_Client.SendAsync(req, HttpCompletionOption.ResponseHeadersRead, ct).ConfigureAwait(false))
-                        {
-                            int code = (int)resp.StatusCode;
-                            if (code >= 300 && code < 400 && resp.Headers.Location != null && redirects-- > 0)
-                            {
-                                Uri next = MapToLocal(new Uri(target, resp.Headers.Location));
-                                if (next == null) { o.Error = CannotConnect; return o; }
-                                if (code == 303) verb = HttpMethod.Get;
-                                target = next;
-                                continue;
-                            }
-                            o.Code = code;
-                            o.Reason = resp.ReasonPhrase;
-                            foreach (var h in resp.Headers) o.Headers[h.Key] = string.Join(", ", h.Value);
-                            foreach (var h in resp.Content.Headers) o.Headers[h.Key] = string.Join(", ", h.Value);
-                            o.Body = await resp.Content.ReadAsByteArrayAsync(ct).ConfigureAwait(false);
-                            return o;
-                        }
+                        o.Code = (int)resp.StatusCode;
+                        o.Reason = resp.ReasonPhrase;
+                        foreach (var h in resp.Headers) o.Headers[h.Key] = string.Join(", ", h.Value);
+                        foreach (var h in resp.Content.Headers) o.Headers[h.Key] = string.Join(", ", h.Value);
+                        o.Body = await resp.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
+                        return o;
                     }
                 }
             }
-            catch (OperationCanceledException) { o.Error = "Request timeout"; }
             catch (HttpRequestException) { o.Error = CannotConnect; }
             catch (Exception e) { o.Error = "Unknown Error: " + e.Message; }
             return o;
@@ -172,12 +148,12 @@ namespace UnityEngine.Networking
             if (m_Done || m_Task == null || !m_Task.IsCompleted) return;
             Outcome o = m_Task.Result;
             m_ResponseHeaders = o.Headers;
-            if (o.Error != null) { Finish(Result.ConnectionError, m_Aborted ? "Request aborted" : o.Error); return; }
+            if (o.Error != null) { Finish(true, false, o.Error); return; }
             downloadHandler?.Complete(o.Body);
-            if (o.Code >= 400) Finish(Result.ProtocolError, ("HTTP/1.1 " + o.Code + " " + o.Reason).TrimEnd());
-            else Finish(Result.Success, null);
+            if (o.Code >= 400) Finish(false, true, ("HTTP/1.1 " + o.Code + " " + o.Reason).TrimEnd());
+            else Finish(false, false, null);
         }
 
-        private void Finish(Result r, string error) { m_Result = r; m_Error = error; m_Done = true; }
+        private void Finish(bool networkError, bool httpError, string error) { m_NetworkError = networkError; m_HttpError = httpError; m_Error = error; m_Done = true; }
     }
 }

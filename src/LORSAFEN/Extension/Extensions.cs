@@ -18,12 +18,12 @@ namespace LORSAFEN.Extension
         }
 
         /// <summary>
-        /// Accepts "1.5" (the data files) and the current culture's own form (ToString output).
+        /// Accepts "1.5" (the data files); an unparsable or empty string gives 0.
         /// </summary>
         public static float TryToFloatOrZero(this string self)
         {
             float tValue;
-            return float.TryParse(self, NumberStyles.Float, CultureInfo.InvariantCulture, out tValue) || float.TryParse(self, out tValue) ? tValue : 0f;
+            return float.TryParse(self, NumberStyles.Float, CultureInfo.InvariantCulture, out tValue) ? tValue : 0f;
         }
 
         /// <summary>

@@ -170,7 +170,6 @@ namespace UnityEngine
                     Kill(go);
                     break;
                 case Transform t:
-                    Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject '" + t.name + "' instead.");
                     break;
                 case Component c:
                     if (c is MonoBehaviour mb)

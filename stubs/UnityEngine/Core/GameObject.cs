@@ -84,7 +84,6 @@ namespace UnityEngine
             get => m_Layer;
             set
             {
-                if (value < 0 || value > 31) throw new ArgumentException("A game object can only be in one layer. The layer needs to be in the range [0...31]");
                 m_Layer = value;
             }
         }
@@ -94,7 +93,6 @@ namespace UnityEngine
             get => m_Tag;
             set
             {
-                if (!ProjectSettings.IsTag(value)) throw new Exception("Tag: " + value + " is not defined.");
                 m_Tag = value;
             }
         }

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.LayerMask and the project's tag and layer settings (Unity engine). The settings are
 // read from <AppContext.BaseDirectory>/ProjectSettings/ProjectSettings.json (src/ProjectSettings): project tags,
-// layers and the layer pairs that do not collide; without the file only the built-in layers and tags exist.
+// layers and the layer pairs that do not collide; without the file only the layer Default exists.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,12 +27,12 @@ namespace UnityEngine
     internal static class ProjectSettings
     {
         static readonly string[] s_Layers = new string[32];
-        static readonly HashSet<string> s_Tags = new HashSet<string> { "Untagged", "Respawn", "Finish", "EditorOnly", "MainCamera", "Player", "GameController" };
+        static readonly HashSet<string> s_Tags = new HashSet<string>();
         static readonly bool[,] s_Ignore = new bool[32, 32];
 
         static ProjectSettings()
         {
-            s_Layers[0] = "Default"; s_Layers[1] = "TransparentFX"; s_Layers[2] = "Ignore Raycast"; s_Layers[4] = "Water"; s_Layers[5] = "UI";
+            s_Layers[0] = "Default";
             string file = Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "ProjectSettings.json");
             if (!File.Exists(file)) return;
             JObject j = JObject.Parse(File.ReadAllText(file));

@@ -33,7 +33,6 @@ namespace UnityEngine
             if (routine == null) throw new NullReferenceException("routine is null");
             if (!IsAlive || !m_GameObject.activeInHierarchy || !m_GameObject.m_InScene)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
             var c = new Coroutine(this, routine, methodName);

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.Color and UnityEngine.Color32 (Unity engine): float and byte RGBA colours
 // with conversions between the two.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -22,11 +21,6 @@ namespace UnityEngine
         public bool Equals(Color o) => r.Equals(o.r) && g.Equals(o.g) && b.Equals(o.b) && a.Equals(o.a);
         public override bool Equals(object other) => other is Color c && Equals(c);
         public override int GetHashCode() => ((Vector4)this).GetHashCode();
-        public override string ToString()
-        {
-            var c = CultureInfo.InvariantCulture;
-            return "RGBA(" + r.ToString("F3", c) + ", " + g.ToString("F3", c) + ", " + b.ToString("F3", c) + ", " + a.ToString("F3", c) + ")";
-        }
     }
 
     [Serializable]
@@ -46,6 +40,5 @@ namespace UnityEngine
         public bool Equals(Color32 o) => r == o.r && g == o.g && b == o.b && a == o.a;
         public override bool Equals(object other) => other is Color32 c && Equals(c);
         public override int GetHashCode() => r | (g << 8) | (b << 16) | (a << 24);
-        public override string ToString() => "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
     }
 }

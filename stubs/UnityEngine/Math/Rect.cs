@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.Rect and UnityEngine.Bounds (Unity engine): a 2D rectangle (x, y = min corner)
 // and an axis-aligned 3D box (centre and extents).
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -23,11 +22,6 @@ namespace UnityEngine
         public bool Equals(Rect o) => this == o;
         public override bool Equals(object other) => other is Rect r && this == r;
         public override int GetHashCode() => x.GetHashCode() ^ (width.GetHashCode() << 2) ^ (y.GetHashCode() >> 2) ^ (height.GetHashCode() >> 1);
-        public override string ToString()
-        {
-            var c = CultureInfo.InvariantCulture;
-            return "(x:" + x.ToString("F2", c) + ", y:" + y.ToString("F2", c) + ", width:" + width.ToString("F2", c) + ", height:" + height.ToString("F2", c) + ")";
-        }
     }
 
     [Serializable]

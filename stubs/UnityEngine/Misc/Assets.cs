@@ -3,9 +3,6 @@
 // placeholders that keep the values set on them (sizes, shader, material properties, text).
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
-using System.Text;
 
 namespace UnityEngine
 {
@@ -90,52 +87,7 @@ namespace UnityEngine
 
     public static class ImageConversion
     {
-        // A PNG of the texture's size; the stand-in keeps no pixels, so the image is fully transparent.
-        public static byte[] EncodeToPNG(this Texture2D tex)
-        {
-            int w = Math.Max(1, tex.width), h = Math.Max(1, tex.height);
-            var raw = new MemoryStream();
-            using (var z = new ZLibStream(raw, CompressionLevel.Optimal, true))
-            {
-                var row = new byte[1 + w * 4]; // filter byte 0, then RGBA zeros
-                for (int y = 0; y < h; y++) z.Write(row, 0, row.Length);
-            }
-            var png = new MemoryStream();
-            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
-            var ihdr = new byte[13];
-            WriteBE(ihdr, 0, w); WriteBE(ihdr, 4, h);
-            ihdr[8] = 8; ihdr[9] = 6; // 8-bit RGBA
-            Chunk(png, "IHDR", ihdr);
-            Chunk(png, "IDAT", raw.ToArray());
-            Chunk(png, "IEND", new byte[0]);
-            return png.ToArray();
-        }
-
-        static void WriteBE(byte[] b, int o, int v) { b[o] = (byte)(v >> 24); b[o + 1] = (byte)(v >> 16); b[o + 2] = (byte)(v >> 8); b[o + 3] = (byte)v; }
-
-        static void Chunk(Stream s, string type, byte[] data)
-        {
-            var len = new byte[4];
-            WriteBE(len, 0, data.Length);
-            s.Write(len, 0, 4);
-            byte[] body = new byte[4 + data.Length];
-            Encoding.ASCII.GetBytes(type, 0, 4, body, 0);
-            Buffer.BlockCopy(data, 0, body, 4, data.Length);
-            s.Write(body, 0, body.Length);
-            var crc = new byte[4];
-            WriteBE(crc, 0, (int)Crc32(body));
-            s.Write(crc, 0, 4);
-        }
-
-        static uint Crc32(byte[] data)
-        {
-            uint c = 0xFFFFFFFF;
-            foreach (byte b in data)
-            {
-                c ^= b;
-                for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320 ^ (c >> 1) : c >> 1;
-            }
-            return ~c;
-        }
+        // The stand-in keeps no pixels, and the only caller discards the bytes: nothing is encoded.
+        public static byte[] EncodeToPNG(this Texture2D tex) => new byte[0];
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Projector, Canvas (+RenderMode) and Animator (Unity engine): no rendering or
+// Stand-in for UnityEngine.Projector, Canvas and Animator (Unity engine): no rendering or
 // animation; the components keep the settings the game gives them.
 namespace UnityEngine
 {
@@ -14,14 +14,9 @@ namespace UnityEngine
         public Material material { get; set; }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1 }
-
     public class Canvas : Behaviour
     {
-        public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
-        public Camera worldCamera { get; set; }
         public bool overrideSorting { get; set; }
-        public int sortingOrder { get; set; }
     }
 
     public class Animator : Behaviour

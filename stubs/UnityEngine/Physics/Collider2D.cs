@@ -77,27 +77,26 @@ namespace UnityEngine
         public float BoundRadius => Circle ? Radius : Half.magnitude;
 
         // Signed penetration depth of a and b (negative = separation) and the unit normal pointing from a to b.
-        public static float Test(Shape2D a, Shape2D b, out Vector2 normal, out Vector2 point)
+        public static float Test(Shape2D a, Shape2D b, out Vector2 normal)
         {
             if (a.Circle && b.Circle)
             {
                 Vector2 d = b.Center - a.Center;
                 float dist = d.magnitude;
                 normal = dist > 1e-6f ? d / dist : Vector2.up;
-                point = a.Center + normal * a.Radius;
                 return a.Radius + b.Radius - dist;
             }
-            if (a.Circle) return CircleBox(a, b, out normal, out point);
+            if (a.Circle) return CircleBox(a, b, out normal);
             if (b.Circle)
             {
-                float depth = CircleBox(b, a, out normal, out point);
+                float depth = CircleBox(b, a, out normal);
                 normal = -normal;
                 return depth;
             }
-            return BoxBox(a, b, out normal, out point);
+            return BoxBox(a, b, out normal);
         }
 
-        static float CircleBox(Shape2D c, Shape2D box, out Vector2 normal, out Vector2 point)
+        static float CircleBox(Shape2D c, Shape2D box, out Vector2 normal)
         {
             Vector2 rel = c.Center - box.Center;
             float lx = Vector2.Dot(rel, box.AxisX), ly = Vector2.Dot(rel, box.AxisY);
@@ -110,20 +109,18 @@ namespace UnityEngine
                 float dist = diff.magnitude;
                 boxToCircle = dist > 1e-6f ? diff / dist : box.AxisY;
                 depth = c.Radius - dist;
-                point = box.Center + box.AxisX * cx + box.AxisY * cy;
             }
             else
             {
                 float px = box.Half.x - Math.Abs(lx), py = box.Half.y - Math.Abs(ly);
                 if (px < py) { boxToCircle = box.AxisX * (lx < 0f ? -1f : 1f); depth = c.Radius + px; }
                 else { boxToCircle = box.AxisY * (ly < 0f ? -1f : 1f); depth = c.Radius + py; }
-                point = c.Center;
             }
             normal = -boxToCircle;
             return depth;
         }
 
-        static float BoxBox(Shape2D a, Shape2D b, out Vector2 normal, out Vector2 point)
+        static float BoxBox(Shape2D a, Shape2D b, out Vector2 normal)
         {
             Vector2 d = b.Center - a.Center;
             float best = float.MaxValue;
@@ -137,7 +134,6 @@ namespace UnityEngine
                 float overlap = ra + rb - Math.Abs(dl);
                 if (overlap < best) { best = overlap; normal = dl < 0f ? -l : l; }
             }
-            point = (a.Center + b.Center) * 0.5f;
             return best;
         }
     }

@@ -56,24 +56,15 @@ namespace UnityEngine
             foreach (GameObject g in EngineHost.Walk())
                 foreach (Component comp in g.m_Components)
                 {
-                    if (comp is Rigidbody2D body)
-                    {
-                        if (body.simulated) bodies.Add(body);
-                    }
+                    if (comp is Rigidbody2D body) bodies.Add(body);
                     else if (comp is Collider2D c && c.enabled)
-                    {
-                        Rigidbody2D rb = c.attachedRigidbody;
-                        if (rb != null && !rb.simulated) continue;
-                        entries.Add(new Entry { Collider = c, Body = rb, Layer = g.layer });
-                    }
+                        entries.Add(new Entry { Collider = c, Body = c.attachedRigidbody, Layer = g.layer });
                 }
 
             float maxMove = 0f;
             foreach (Rigidbody2D rb in bodies)
             {
-                if (rb.bodyType == RigidbodyType2D.Static) continue;
-                Vector2 v = rb.velocity;
-                if (rb.IsDynamic) v += gravity * rb.gravityScale * dt;
+                Vector2 v = rb.velocity + gravity * rb.gravityScale * dt;
                 maxMove = Math.Max(maxMove, v.magnitude * dt);
             }
             int steps = Math.Min(MaxSubsteps, Math.Max(1, (int)Math.Ceiling(maxMove / MaxSubstepMove)));
@@ -105,19 +96,13 @@ namespace UnityEngine
             if (a.Body == null && b.Body == null) return;
             if (a.Body != null && ReferenceEquals(a.Body, b.Body)) return;
             bool trigger = a.Collider.isTrigger || b.Collider.isTrigger;
-            bool dynA = a.Body != null && a.Body.IsDynamic, dynB = b.Body != null && b.Body.IsDynamic;
-            if (trigger)
-            {
-                if (IsStatic(a.Body) && IsStatic(b.Body)) return;
-            }
-            else if (!dynA && !dynB) return;
             if (!ProjectSettings.LayersCollide(a.Layer, b.Layer)) return;
 
             float reach = a.Shape.BoundRadius + b.Shape.BoundRadius + ContactSkin;
             if ((a.Shape.Center - b.Shape.Center).sqrMagnitude > reach * reach) return;
 
             var key = new PairKey(a.Collider, b.Collider);
-            float depth = Shape2D.Test(a.Shape, b.Shape, out Vector2 n, out Vector2 point);
+            float depth = Shape2D.Test(a.Shape, b.Shape, out Vector2 n);
             bool known = current.ContainsKey(key) || s_Contacts.ContainsKey(key);
             if (trigger ? depth < 0f : (depth <= 0f && !(known && depth > -ContactSkin))) return;
 
@@ -127,8 +112,8 @@ namespace UnityEngine
                 var c = new Contact { A = a.Collider, B = b.Collider, Trigger = trigger };
                 if (!trigger)
                 {
-                    c.ForA = MakeCollision(a, b, -n, point, depth, vb - va);
-                    c.ForB = MakeCollision(b, a, n, point, depth, va - vb);
+                    c.ForA = new Collision2D { collider = b.Collider, rigidbody = b.Body };
+                    c.ForB = new Collision2D { collider = a.Collider, rigidbody = a.Body };
                 }
                 current[key] = c;
             }
@@ -150,33 +135,13 @@ namespace UnityEngine
             }
         }
 
-        static bool IsStatic(Rigidbody2D rb) => rb == null || rb.bodyType == RigidbodyType2D.Static;
-        static Vector2 Velocity(Rigidbody2D rb) => rb == null || rb.bodyType == RigidbodyType2D.Static ? Vector2.zero : rb.velocity;
+        static Vector2 Velocity(Rigidbody2D rb) => rb == null ? Vector2.zero : rb.velocity;
 
         static void MoveBody(Rigidbody2D rb, Vector2 delta, List<Entry> entries)
         {
             rb.transform.position += new Vector3(delta.x, delta.y, 0f);
             foreach (Entry e in entries)
                 if (ReferenceEquals(e.Body, rb)) e.Shape.Center += delta;
-        }
-
-        // The collision as seen by 'self': normal points from the other collider towards self, as Unity's.
-        static Collision2D MakeCollision(Entry self, Entry other, Vector2 normal, Vector2 point, float depth, Vector2 relVel)
-        {
-            var col = new Collision2D
-            {
-                collider = other.Collider, otherCollider = self.Collider,
-                rigidbody = other.Body, otherRigidbody = self.Body, relativeVelocity = relVel
-            };
-            col.m_Contacts = new[]
-            {
-                new ContactPoint2D
-                {
-                    point = point, normal = normal, separation = -depth, relativeVelocity = relVel,
-                    collider = other.Collider, otherCollider = self.Collider, rigidbody = other.Body, otherRigidbody = self.Body
-                }
-            };
-            return col;
         }
 
         static void Dispatch(Contact c, string phase)

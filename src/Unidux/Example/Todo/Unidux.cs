@@ -9,8 +9,6 @@ namespace Unidux.Example.Todo
     /// </summary>
     public sealed class Unidux : MonoBehaviour
     {
-        public static Unidux Instance { get; private set; }
-
         private static global::Unidux.Store<State> _store;
 
         public static State State
@@ -30,11 +28,6 @@ namespace Unidux.Example.Todo
             {
                 return _store ?? (_store = new global::Unidux.Store<State>(new State(), new TodoDuck.Reducer(), new TodoVisibilityDuck.Reducer()));
             }
-        }
-
-        private void Awake()
-        {
-            Instance = this;
         }
 
         private void Update()
