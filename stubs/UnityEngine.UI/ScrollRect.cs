@@ -91,7 +91,7 @@ namespace UnityEngine.UI
                 m_Velocity = new Vector2(Decay(m_Velocity.x * k), Decay(m_Velocity.y * k));
                 SetContentAnchoredPosition(new Vector2(pos.x + m_Velocity.x * dt, pos.y + m_Velocity.y * dt));
             }
-            if (m_Dragging)
+            else
             {
                 Vector2 now = m_Content.anchoredPosition;
                 float t = Math.Min(1f, dt * 10f);
