@@ -1,6 +1,6 @@
 // Stand-in for ByteDance.Union.FullScreenVideoAd (Pangle ad SDK), no network. API:
 //   static void Load(string slotId, Action<FullScreenVideoAd> done) - done(ad) on a later frame; done(null) when
-//                                                                      the env var GAME_NO_AD=1.
+//                                                                      the env var GAME_NO_AD=1 or with no network.
 //   void ShowFullScreenVideoAd(Action onVideoComplete, Action onClose) - on a later frame calls onVideoComplete
 //                                                                      (played through), then onClose.
 //   void Dispose()

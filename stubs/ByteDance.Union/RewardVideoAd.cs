@@ -1,6 +1,6 @@
 // Stand-in for ByteDance.Union.RewardVideoAd (Pangle ad SDK), no network. API:
 //   static void Load(string slotId, Action<RewardVideoAd> done)  - done(ad) on a later frame; done(null) when the
-//                                                                   env var GAME_NO_AD=1 (no ad to show).
+//                                                                   env var GAME_NO_AD=1 or with no network (no ad to show).
 //   void ShowRewardVideoAd(Action onRewardVerified, Action onClose) - "plays" it: on a later frame calls
 //                                                                   onRewardVerified, then onClose.
 //   void Dispose()
