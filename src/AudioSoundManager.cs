@@ -214,11 +214,11 @@ public class AudioSoundManager : MonoBehaviour
     /// 设置特效声音大小
     /// </summary>
     /// <param name="value"></param>
-    public void FnSetEffectVolume(int value, bool tween = false)
+    public void FnSetEffectVolume(float value, bool tween = false)
     {
         foreach (KeyValuePair<string, AudioSource> item in Dic_EffectClip)
         {
-            if (tween)
+            if (!tween)
             {
                 item.Value.DOKill();
 
@@ -227,8 +227,6 @@ public class AudioSoundManager : MonoBehaviour
             else
             {
                 item.Value.DOFade(value, 1f);
-
-                item.Value.volume = value;
             }
 
         }

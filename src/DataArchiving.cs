@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -27,8 +28,8 @@ public class BinaryCache : ICache
     {
         if (File.Exists(path))
         {
-            BinaryFormatter formatter = new BinaryFormatter();
-            FileStream file = File.Open(path, FileMode.Open);
+            BinaryFormatter formatter = new BinaryFormatter { Binder = new SaveBinder() };
+            using FileStream file = File.Open(path, FileMode.Open);
             T obj = (T)formatter.Deserialize(file);
             file.Dispose();
             file.Close();
@@ -51,13 +52,12 @@ public class BinaryCache : ICache
         FileStream file = null;
         try
         {
-            if (File.Exists(path))
-            {
-                File.Delete(path);
-            }
+            //先写入临时文件，写完再替换旧存档，失败时旧存档仍在
             BinaryFormatter formatter = new BinaryFormatter();
-            file = new FileStream(path, FileMode.Create);
+            file = new FileStream(path + ".tmp", FileMode.Create);
             formatter.Serialize(file, obj);
+            file.Dispose();
+            File.Move(path + ".tmp", path, true);
         }
         catch (Exception e)
         {
@@ -70,6 +70,35 @@ public class BinaryCache : ICache
                 file.Dispose();
                 file.Close();
             }
+        }
+    }
+
+    /// <summary>
+    /// 读档时只允许本工程的类型、基础类型、字符串，以及由它们组成的数组和泛型集合
+    /// </summary>
+    private sealed class SaveBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            if (type == null || !IsSaveType(type))
+            {
+                throw new SerializationException("存档中有不允许的类型 " + typeName);
+            }
+            return type;
+        }
+
+        private static bool IsSaveType(Type type)
+        {
+            if (type.IsArray)
+            {
+                return IsSaveType(type.GetElementType());
+            }
+            if (type.IsGenericType && type.Namespace == "System.Collections.Generic")
+            {
+                return Array.TrueForAll(type.GetGenericArguments(), IsSaveType);
+            }
+            return type.IsPrimitive || type == typeof(string) || type.Assembly == typeof(BinaryCache).Assembly;
         }
     }
 }
@@ -120,10 +149,12 @@ public class JsonCache : ICache
             {
             }
         }
-        using (StreamWriter writer = new StreamWriter(path, false))
+        //同二进制存档，写完临时文件再替换旧存档
+        using (StreamWriter writer = new StreamWriter(path + ".tmp", false))
         {
             writer.Write(JsonConvert.SerializeObject(obj, Formatting.Indented));
         }
+        File.Move(path + ".tmp", path, true);
     }
 }
 /// <summary>

@@ -21,10 +21,11 @@ public class DownLoadFile
             Directory.CreateDirectory(filepath);
         }
 
+        OnDownloadProgressEvent -= Debuglog;
         OnDownloadProgressEvent += Debuglog;
         long fileLength;
         //创建读取流
-        FileStream fs = new FileStream(desFileName, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+        using FileStream fs = new FileStream(desFileName, FileMode.OpenOrCreate, FileAccess.ReadWrite);
 
         //创建网络流,这里采用的是UnityWebRequest
         Stream netStream;
@@ -32,7 +33,7 @@ public class DownLoadFile
 
         //通过Head的方式向服务器请求文件的总长度,获取到长度之后,我们就可以知道文件大小
         //从而判断出该文件是否已经下载完毕
-        UnityWebRequest HeadWr = UnityWebRequest.Head(downloadfileName);
+        using UnityWebRequest HeadWr = UnityWebRequest.Head(downloadfileName);
         yield return HeadWr.SendWebRequest();
         if (!HeadWr.isNetworkError && !HeadWr.isHttpError)
         {
@@ -66,8 +67,13 @@ public class DownLoadFile
             //这个设置将会让http请求头上附带一个Range字段,内容为  byte=x-[y]
             wr.SetRequestHeader("Range", "bytes=" + fs.Length + "-");
             yield return wr.SendWebRequest();
-            if (wr != null && wr.isDone)
+            if (!wr.isNetworkError && !wr.isHttpError)
             {
+                //服务器没有按Range返回部分内容时,返回的是整个文件,从头写入
+                if (wr.responseCode == 200)
+                {
+                    fs.SetLength(0);
+                }
                 int packLength = 1024 * 20;
                 byte[] data = wr.downloadHandler.data;
                 int nReadSize = 0;
@@ -92,6 +98,12 @@ public class DownLoadFile
                 fs.Close();
                 netStream.Close();
             }
+            else
+            {
+                UnityEngine.Debug.Log("网络错误!！");
+                OnUnZipCompletedEvent?.Invoke();
+                yield break;
+            }
         }
         if (OnDownloadCompleteEvent != null)
         {
@@ -105,15 +117,16 @@ public class DownLoadFile
 
     public static IEnumerator DownLoadUnity(string url,string desFileName)
     {
-        OnDownloadProgressEvent = Debuglog;
+        OnDownloadProgressEvent -= Debuglog;
+        OnDownloadProgressEvent += Debuglog;
         var download_url = url;
 
 
         if (!File.Exists(desFileName))
         {
-            UnityWebRequest request = UnityWebRequest.Get(download_url);
+            using UnityWebRequest request = UnityWebRequest.Get(download_url);
             yield return request.SendWebRequest();
-            if (request.isDone)
+            if (!request.isNetworkError && !request.isHttpError)
             {
                 int packLength = 1024 * 20;
                 byte[] data = request.downloadHandler.data;
@@ -140,6 +153,12 @@ public class DownLoadFile
                         }
                     }
                }
+            }
+            else
+            {
+                UnityEngine.Debug.Log("网络错误!！");
+                OnUnZipCompletedEvent?.Invoke();
+                yield break;
             }
         }
         if (OnDownloadCompleteEvent != null)

@@ -98,9 +98,6 @@ public class NotchCheck : MonoBehaviour
     //处理所有已经记录的位置对象
     void DoAllFit(Rect safeArea, float width, float height)
     {
-        if (safeArea.width == width && safeArea.height == height) {
-            return ;
-        }
         List<ScreenFit> tempScreenFitList = screenFitList;
         screenFitList = new List<ScreenFit>();
         float top = CalcDeltaTop(safeArea, width, height);

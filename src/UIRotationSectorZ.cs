@@ -51,7 +51,7 @@ public class UIRotationSectorZ : MonoBehaviour
             deltaAngle = mSpeed * Time.unscaledDeltaTime;
             RectTransform rectTransform = mSelfRect;
             rectTransform.localEulerAngles += new Vector3(0f, 0f, deltaAngle);
-            if (Mathf.Abs(mSelfRect.localEulerAngles.z - mStartAngle) > mAngle)
+            if (Mathf.Repeat((mSelfRect.localEulerAngles.z - mStartAngle) * Mathf.Sign(mSpeed), 360f) > mAngle)
             {
                 float num2 = mStartAngle;
                 mStartAngle = mEndAngle;

@@ -234,9 +234,8 @@ public class XPageScrollRect : ScrollRect
         CurPage = curPage;
         PageWidth = pageWidth;
         PageMoveTime = moveTime;
-        // Integer division of the screen width in pixels, which matches pointer positions. For
-        // example, 1080 gives 360 and 1000 gives 333.
-        MinPageMoveDis = Screen.width / 3;
+        // In screen pixels, which matches pointer positions.
+        MinPageMoveDis = minPageMoveDis;
         // Snaps to curPage at once, tweened over moveTime.
         TurningPage();
     }

@@ -60,6 +60,17 @@ public class ComponentTests
         Assert.Equal(90f, go.transform.eulerAngles.z, 1);
         Near(Vector3.zero, go.transform.Find("Up").eulerAngles);
         Object.Destroy(go);
+
+        var sector = new GameObject("Sector", typeof(RectTransform));
+        sector.SetActive(false);
+        var swing = sector.AddComponent<UIRotationSectorZ>();
+        swing.Angle1 = -30; swing.Angle2 = 30; // across zero, 2° a frame
+        sector.SetActive(true);
+        EngineHost.Step(20);
+        Assert.Equal(10f, sector.transform.localEulerAngles.z, 1);
+        EngineHost.Step(20); // to 30 and back
+        Assert.InRange(sector.transform.localEulerAngles.z, 9.9f, 12.1f);
+        Object.Destroy(sector);
     }
 
     [Fact]
@@ -82,6 +93,9 @@ public class ComponentTests
             NotchCheck.Instance.AddScreenFit(R("Top").GetComponent<NotchFitBind>(), v => again = v, NotchCheck.ScreenFitPos.Top);
             NotchCheck.Instance.AddScreenFit(new object(), v => got = v, NotchCheck.ScreenFitPos.TopLeft);
             Assert.Equal(((Vector2?)null, new Vector2(-44, 40)), (again, got.Value)); // a second registration is refused
+            Screen.ResetSafeArea(); // back to the full screen: no insets
+            EngineHost.Step(1);
+            Assert.Equal((new Vector2(0, -50), Vector2.zero), (R("Top").anchoredPosition, got.Value));
             Object.Destroy(go);
         }
         finally { Screen.ResetSafeArea(); Screen.SetResolution(1334, 750, true); EngineHost.Step(1); }
@@ -136,6 +150,15 @@ public class ComponentTests
         Assert.Equal((10f, 2f, 10f), (light.orthographicSize, light.aspect, light.farClipPlane));
         ShadowUtils.SetLightCamera(new Bounds(new Vector3(1, 2, 3), new Vector3(40, 20, 0)), light); // nothing behind: kept
         Near(new Vector3(1, 2, 3), light.transform.position);
+        // Looking along -(1,1,1), the first corner (max, max, max) alone is the nearest: back by √3, far 2√3.
+        light.transform.eulerAngles = new Vector3(35.2644f, 225f, 0);
+        ShadowUtils.SetLightCamera(new Bounds(new Vector3(1, 2, 3), new Vector3(2, 2, 2)), light);
+        Near(new Vector3(2, 3, 4), light.transform.position);
+        Assert.Equal(3.464f, light.farClipPlane, 3);
+        light.transform.eulerAngles = new Vector3(6, 6, 0); // turned so the first frustum corner alone is the nearest
+        ShadowUtils.SetLightCamera(main, light);
+        Near(new Vector3(-0.5329f, 0.5358f, 0.9302f), light.transform.position);
+        Assert.Equal(12.055f, light.farClipPlane, 2);
         Object.Destroy(main.gameObject); Object.Destroy(light.gameObject);
     }
 

@@ -80,8 +80,13 @@ public class LibraryTests
         Assert.False(File.Exists(dir + "I8Bad.txt"));
 
         var bin = new BinaryCache();
-        bin.Save(lv, dir + "I8Level.bin");
-        Assert.Equal(7, ((LevelCache)bin.Read<LevelCache>(dir + "I8Level.bin")).LevelId);
+        bin.Save(new Dictionary<int, List<LevelCache>> { [2] = new List<LevelCache> { lv } }, dir + "I8Level.bin");
+        int BinLevel() => ((Dictionary<int, List<LevelCache>>)bin.Read<Dictionary<int, List<LevelCache>>>(dir + "I8Level.bin"))[2][0].LevelId;
+        Assert.Equal(7, BinLevel());
+        Assert.Contains("保存失败", Logged(() => bin.Save(new MemoryStream(), dir + "I8Level.bin")));
+        Assert.Equal(7, BinLevel()); // a failed save keeps the old one
+        bin.Save(new System.Text.StringBuilder("x"), dir + "I8Other.bin");
+        Assert.Throws<System.Runtime.Serialization.SerializationException>(() => bin.Read<LevelCache>(dir + "I8Other.bin")); // not a save's type
         Assert.Contains("保存失败", Logged(() => bin.Save(lv, dir + "none/x.bin")));
         Assert.Contains("存档文件不存在", Logged(() => Assert.Null(bin.Read<LevelCache>(dir + "none.bin"))));
         Assert.Throws<NotSupportedException>(() => new PlayerPrefCache().Read<LevelCache>("x"));
@@ -141,6 +146,7 @@ public class LibraryTests
     public void SingletonsAndDataHoldersAreMadeOnce()
     {
         Assert.Equal(1, SingletonCreater.CreateSingleton<Hidden>().Inits);
+        Assert.Same(Hidden.Instance, Hidden.Instance);
         Assert.Contains("Non-Public Constructor() not found", Assert.Throws<Exception>(() => SingletonCreater.CreateSingleton<Open>()).Message);
         Assert.Same(LogicDataMgr.GetLogicData<Counted>(), LogicDataMgr.GetLogicData<Counted>());
         Assert.Equal(1, Counted.Creats);
@@ -270,6 +276,7 @@ public class LibraryTests
             Assert.Matches(@"已下载 0[.,]05M / 0[.,]05M", progress[4]);
             Mapped(server, () => RunFrames(DownLoadFile.DownLoad(url, file), () => done == 3));
             Assert.Equal(5, progress.Count);
+            File.Open(file, FileMode.Open).Dispose(); // released
             log = Mapped(server, () => RunFrames(DownLoadFile.DownLoad(url + ".gone", file + ".gone"), () => done == 103));
             Assert.Contains("网络错误", log);
             Assert.DoesNotContain("Exception", log);
@@ -279,8 +286,14 @@ public class LibraryTests
             File.WriteAllBytes(other, new byte[] { 1, 2, 3 });
             Mapped(server, () => RunFrames(DownLoadFile.DownLoadUnity(url, other), () => done == 105));
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(other));
+            Mapped(server, () => RunFrames(DownLoadFile.DownLoadUnity(url + ".gone", other + ".gone"), () => done == 205));
+            Assert.False(File.Exists(other + ".gone"));
+            File.WriteAllBytes(file, body.Take(10000).ToArray());
+            server.IgnoreRange = true; // answers 200 with the whole file
+            Mapped(server, () => RunFrames(DownLoadFile.DownLoad(url, file), () => done == 206));
+            Assert.Equal(body, File.ReadAllBytes(file));
             string h = "HEAD /HotFixAssetBandle/hotfix.dll", g = "GET /HotFixAssetBandle/hotfix.dll";
-            Assert.Equal(new[] { h, g + " bytes=0-", h, g + " bytes=10000-", h, h + ".gone", g }, server.Requests);
+            Assert.Equal(new[] { h, g + " bytes=0-", h, g + " bytes=10000-", h, h + ".gone", g, g + ".gone", h, g + " bytes=10000-" }, server.Requests);
         }
         finally { Hook("OnDownloadProgressEvent", null); Hook("OnDownloadCompleteEvent", null); Hook("OnUnZipCompletedEvent", null); }
     }

@@ -6,7 +6,7 @@ using System.Security.Cryptography;
 using System.Threading.Tasks;
 
 // A small local stand-in for the game's server (tests only), on 127.0.0.1 and a free port: serves the files it is
-// given by path, with Content-Length, an ETag, and "Range: bytes=N-" answered with 206. It records each request
+// given by path, with Content-Length, an ETag, and "Range: bytes=N-" answered with 206 (unless IgnoreRange). It records each request
 // as "METHOD path [range]".
 public sealed class LocalServer : IDisposable
 {
@@ -14,6 +14,7 @@ public sealed class LocalServer : IDisposable
     public readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
     public readonly List<string> Requests = new List<string>();
     public readonly int Port;
+    public bool IgnoreRange;
 
     public LocalServer()
     {
@@ -32,6 +33,7 @@ public sealed class LocalServer : IDisposable
     {
         string path = c.Request.Url.AbsolutePath, range = c.Request.Headers["Range"];
         lock (Requests) Requests.Add((c.Request.HttpMethod + " " + path + " " + range).Trim());
+        if (IgnoreRange) range = null;
         if (!Files.TryGetValue(path, out byte[] body)) { c.Response.StatusCode = 404; c.Response.Close(); return; }
         int from = range != null && range.StartsWith("bytes=") ? int.Parse(range.Substring(6).TrimEnd('-')) : 0;
         if (range != null) { c.Response.StatusCode = 206; c.Response.Headers["Content-Range"] = $"bytes {from}-{body.Length - 1}/{body.Length}"; }

@@ -134,16 +134,17 @@ public class MenuTests
         Assert.DoesNotContain("Tips(Clone)", s[3]);
     }
 
-    // XPageScrollRect: by distance (a third of the screen), else by speed (300), one page a drag, clamped to 0..2.
+    // XPageScrollRect: by the caller's distance, else by speed (300), one page a drag, clamped to 0..2.
     [Theory]
     [InlineData(0, -500, 0, 1)]
+    [InlineData(0, -500, 0, 0, 667)] // the game's half screen
     [InlineData(1, 500, 0, 0)]
     [InlineData(0, -100, -400, 1)]
     [InlineData(1, -100, -200, 1)]
     [InlineData(1, -500, 400, 2)]
     [InlineData(2, -500, -400, 2)]
     [InlineData(0, 500, 400, 0)]
-    public void PageTurnRule(int start, float dx, float speed, int page)
+    public void PageTurnRule(int start, float dx, float speed, int page, float minDis = 444)
     {
         var go = new GameObject("S");
         var scroll = go.AddComponent<XPageScrollRect>();
@@ -151,7 +152,7 @@ public class MenuTests
         scroll.content.SetParent(go.transform, false);
         int got = -1;
         scroll.OnPageChange = p => got = p;
-        scroll.SetTurningPage(1334, 0.3f, 3, 0, start);
+        scroll.SetTurningPage(1334, 0.3f, 3, minDis, start);
         var data = new PointerEventData(null) { position = Vector2.zero };
         scroll.OnBeginDrag(data);
         scroll.velocity = new Vector2(speed, 0);
@@ -182,6 +183,8 @@ public class MenuTests
             Assert.False(fxGo.GetComponents<AudioSource>()[1].isPlaying);
             audio.FnSetEffectOnOff(true);
             Assert.All(fxGo.GetComponents<AudioSource>(), a => Assert.Equal(0.8f, a.volume));
+            audio.FnSetEffectVolume(0.5f);
+            Assert.All(fxGo.GetComponents<AudioSource>(), a => Assert.Equal(0.5f, a.volume));
             audio.FnSetBgOnOff(false);
             Assert.False(bg.isPlaying);
             audio.FnPlayBg("Audio_BgMain");

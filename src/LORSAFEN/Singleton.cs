@@ -11,7 +11,7 @@ namespace LORSAFEN
     {
         private static T mIns;
 
-        private static T Instance
+        public static T Instance
         {
             get => mIns ?? (mIns = SingletonCreater.CreateSingleton<T>());
         }

@@ -39,6 +39,7 @@ namespace UnityEngine.Networking
         private Dictionary<string, string> m_ResponseHeaders;
         private Task<Outcome> m_Task;
         private bool m_Done, m_NetworkError, m_HttpError;
+        private long m_Code;
         private string m_Error;
 
         private sealed class Outcome
@@ -61,6 +62,7 @@ namespace UnityEngine.Networking
         public string error { get { Poll(); return m_Error; } }
         public bool isNetworkError { get { Poll(); return m_NetworkError; } }
         public bool isHttpError { get { Poll(); return m_HttpError; } }
+        public long responseCode { get { Poll(); return m_Code; } }
 
         public void SetRequestHeader(string name, string value)
         {
@@ -148,6 +150,7 @@ namespace UnityEngine.Networking
             if (m_Done || m_Task == null || !m_Task.IsCompleted) return;
             Outcome o = m_Task.Result;
             m_ResponseHeaders = o.Headers;
+            m_Code = o.Code;
             if (o.Error != null) { Finish(true, false, o.Error); return; }
             downloadHandler?.Complete(o.Body);
             if (o.Code >= 400) Finish(false, true, ("HTTP/1.1 " + o.Code + " " + o.Reason).TrimEnd());

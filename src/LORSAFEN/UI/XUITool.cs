@@ -23,10 +23,10 @@ namespace LORSAFEN.UI
         [Range(0f, 100f)]
         public float Radius = 5f;//半径
 
-        [Header("起始位置的角度"), Range(0, Mathf.PI * 2)]
+        [Header("起始位置的角度"), Range(0, 360)]
         public float StartDegree = 0;//起始位置的角度（设置偏移的）
 
-        [Header("总显示的角度范围"), Range(0, Mathf.PI * 2)]
+        [Header("总显示的角度范围"), Range(0, 360)]
         public float IntervalDegree = 360;//开始角度和截至角度之间的差
 
         [Header("虚线部分数量"), Range(1, 100)]

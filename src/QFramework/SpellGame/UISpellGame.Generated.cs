@@ -129,27 +129,27 @@ namespace QFramework.SpellGame
 
 			Input_Gravity.onValueChanged.AddListener(value =>
 			{
-				playerRigid.gravityScale = float.Parse(value);
+				if (float.TryParse(value, out float v)) playerRigid.gravityScale = v;
 			});
 			Input_LinerDrag.onValueChanged.AddListener(value =>
 			{
-				playerRigid.drag = float.Parse(value);
+				if (float.TryParse(value, out float v)) playerRigid.drag = v;
 			});
 			Input_MaxSpeed.onValueChanged.AddListener(value =>
 			{
-				mMaxSpeed = float.Parse(value);
+				if (float.TryParse(value, out float v)) mMaxSpeed = v;
 			});
 			Input_MinSpeed.onValueChanged.AddListener(value =>
 			{
-				mMinSpeed = float.Parse(value);
+				if (float.TryParse(value, out float v)) mMinSpeed = v;
 			});
 			Input_MaxPixel.onValueChanged.AddListener(value =>
 			{
-				mMaxDragPixel = float.Parse(value);
+				if (float.TryParse(value, out float v)) mMaxDragPixel = v;
 			});
 			Input_MinPixel.onValueChanged.AddListener(value =>
 			{
-				mMinDragPixel = float.Parse(value);
+				if (float.TryParse(value, out float v)) mMinDragPixel = v;
 			});
 		}
 		protected override void OnOpen(IUIData uiData)

@@ -710,7 +710,7 @@ namespace QFramework.SpellGame
                     item.isStopDrawTrack = true;
                 }
             });
-            if (mPlayerRigid.velocity.magnitude > 1.8f)
+            if (rigid.velocity.magnitude > 1.8f)
             {
                 GameLogic.Instance.Cls_AudioManager.FnPlayEffect("Audio_CollisionBarrier");
             }

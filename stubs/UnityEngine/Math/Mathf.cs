@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Mathf (Unity engine): float math helpers. PI, Deg2Rad and Rad2Deg are const
-// because the game uses them in attribute arguments.
+// Stand-in for UnityEngine.Mathf (Unity engine): float math helpers. PI, Deg2Rad and Rad2Deg are const,
+// as the engine's are.
 using System;
 
 namespace UnityEngine
@@ -24,5 +24,7 @@ namespace UnityEngine
 
         public static float Clamp(float value, float min, float max) => value < min ? min : (value > max ? max : value);
         public static float Clamp01(float value) => value < 0f ? 0f : (value > 1f ? 1f : value);
+        public static float Repeat(float t, float length) => Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
+        public static float Sign(float f) => f >= 0f ? 1f : -1f;
     }
 }

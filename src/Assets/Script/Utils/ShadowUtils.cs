@@ -104,7 +104,7 @@ namespace Assets.Script.Utils
                     zMax = m.z;
                 }
 
-                else if (m.z < zMin)
+                if (m.z < zMin)
                 {
                     zMin = m.z;
                 }
@@ -177,7 +177,7 @@ namespace Assets.Script.Utils
                     zMax = m.z;
                 }
 
-                else if (m.z < zMin)
+                if (m.z < zMin)
                 {
                     zMin = m.z;
                 }

@@ -55,7 +55,7 @@ namespace DorraRo.HotFix.UI
         }
         public IEnumerator FnDownLoadPicture(string url, string savepath)
         {
-            UnityWebRequest wr = new UnityWebRequest(url);
+            using UnityWebRequest wr = new UnityWebRequest(url);
             // true makes the downloaded texture readable.
             DownloadHandlerTexture texD1 = new DownloadHandlerTexture(true);
             wr.downloadHandler = texD1;
