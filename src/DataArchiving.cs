@@ -31,8 +31,6 @@ public class BinaryCache : ICache
             BinaryFormatter formatter = new BinaryFormatter { Binder = new SaveBinder() };
             using FileStream file = File.Open(path, FileMode.Open);
             T obj = (T)formatter.Deserialize(file);
-            file.Dispose();
-            file.Close();
             return obj;
         }
         else
@@ -143,12 +141,6 @@ public class JsonCache : ICache
 
     public void Save<T>(T obj, string path)
     {
-        if (!File.Exists(path))
-        {
-            using (FileStream fs = new FileStream(path, FileMode.Create))
-            {
-            }
-        }
         //同二进制存档，写完临时文件再替换旧存档
         using (StreamWriter writer = new StreamWriter(path + ".tmp", false))
         {
