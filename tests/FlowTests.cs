@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Issue 6: stamina, ads, hints, extra shots, revive, skip, forced ads, guides and analytics, driven through the start.
+// Stamina, ads, hints, extra shots, revive, skip, forced ads, guides and analytics, driven through the start.
 public class FlowTests
 {
     const string Chapters = "wait 0.5\nclick Toggle\nclick Btn_Start\nwait 1\n";

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-// Jobs 1 and 3 through the start; job 2 in the one in-process game.
+// Opening the box and its entries through the start; its arrow in the one in-process game.
 [Collection("Engine")]
 public class GameBoxTests
 {

@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Issue 4: the menus (main, chapters, level pages, heads-up, settings, tips) driven through the start.
+// The menus (main, chapters, level pages, heads-up, settings, tips) driven through the start.
 [Collection("Engine")]
 public class MenuTests
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// Issue 5: playing a level from the start, level 3 of chapter 1 unless said. Its shot "-200 -60" hits 冰块
+// Playing a level from the start, level 3 of chapter 1 unless said. Its shot "-200 -60" hits 冰块
 // in 0.7 s; "-300 0" flies under the barrier and off the screen.
 public class PlayTests
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using Unidux.Example.Todo;
 using Xunit;
 
-// Issue #10: the Unidux Todo example through the start's todo mode, and the reducers and filter it rests on.
+// The Unidux Todo example through the start's todo mode, and the reducers and filter it rests on.
 public class TodoTests
 {
     // The screens a run printed, in order.
