@@ -21,14 +21,14 @@ public class SpellGameModule : ModuleBase
         gControl = GameLogic.Instance.Cls_DataControlMgr.FnGetDataControl<GlobalDataControl>();
         mSpellLogicData = LogicDataMgr.GetLogicData<SpellLogicData>();
         mServerLogicData = LogicDataMgr.GetLogicData<ServerLogicData>();
-        // Order matters here. The level config must build LevelCchDic before FnReadLeveCache
-        // copies saved progress onto it. FnReadLeveCache must also load PlayerDataCache before
+        // Order matters here. The level config must build LevelCchDic before FnReadLevelCache
+        // copies saved progress onto it. FnReadLevelCache must also load PlayerDataCache before
         // FnSetUMengPlayerStatus reads it.
         FnReadGuideCache();
         IsCurLevelDetailIsGot = false;
         FnReadLevelDetailHint();
         FnReadLevelConfig();
-        FnReadLeveCache();
+        FnReadLevelCache();
         FnReadAudioCache();
         FnReadPowerCache();
         var tJsonStr  = MyTools.FnReadText("Path");
@@ -49,7 +49,7 @@ public class SpellGameModule : ModuleBase
 
         UIMgr.OpenPanel<UISpellMain>();
         FnActiveBannerAd(true);
-        FnSetUMengPlayerStatus("StartGame");
+        FnSetUMengPlayerStatus(GameConst.UM_StartGame);
     }
 
     public override void Update()
@@ -84,7 +84,7 @@ public class SpellGameModule : ModuleBase
     /// </summary>
     void FnReadGuideCache()
     {
-        var tCch = CacheMgr.Read<GuideCache>("GuideCache.txt");
+        var tCch = CacheMgr.Read<GuideCache>(GameConst.GuideCacheTxt);
         if (tCch == null || tCch.HadGuidedLevelIdLis == null)
         {
             tCch = new GuideCache()
@@ -99,7 +99,7 @@ public class SpellGameModule : ModuleBase
     /// <summary>
     /// 读取关卡详解提示数据
     /// </summary>
-    private Dictionary<int, string> mLevelDetailHinitDic;
+    private Dictionary<int, string> mLevelDetailHintDic;
 
     private void FnReadLevelDetailHint()
     {
@@ -107,7 +107,7 @@ public class SpellGameModule : ModuleBase
         // parsing, and an unparsable id becomes 0. Each id may appear only once, because Add
         // throws on a duplicate.
         var tDatas = MyTools.FnReadText("SpellDetailHint").Split('\n');
-        mLevelDetailHinitDic = new Dictionary<int, string>();
+        mLevelDetailHintDic = new Dictionary<int, string>();
         for (int i = 0; i < tDatas.Length; i++)
         {
             if (!string.IsNullOrEmpty(tDatas[i]))
@@ -118,7 +118,7 @@ public class SpellGameModule : ModuleBase
                 // not contain '|'.
                 if (tMessages.Length == 2)
                 {
-                    mLevelDetailHinitDic.Add(tMessages[0].Substring(1, tMessages[0].Length - 2).TryToIntOrZero(), tMessages[1]);
+                    mLevelDetailHintDic.Add(tMessages[0].Substring(1, tMessages[0].Length - 2).TryToIntOrZero(), tMessages[1]);
                 }
                 else
                 {
@@ -165,7 +165,7 @@ public class SpellGameModule : ModuleBase
                 mSpellLogicData.LevelCchDic.Add(tChapterId, tLvCchList);
             }
 
-            // Score -1 marks a level as never played. FnReadLeveCache overwrites these defaults
+            // Score -1 marks a level as never played. FnReadLevelCache overwrites these defaults
             // from the save.
             ILevel tCurLevel = new LevelCache()
             {
@@ -277,10 +277,10 @@ public class SpellGameModule : ModuleBase
             switch (tLevelId)
             {
                 case 10001:
-                    FnSetUMengPlayerStatus("InTheFirstPass");
+                    FnSetUMengPlayerStatus(GameConst.UM_InTheFirstPass);
                     break;
                 case 10002:
-                    FnSetUMengPlayerStatus("InTheSecondPass");
+                    FnSetUMengPlayerStatus(GameConst.UM_InTheSecondPass);
                     break;
             }
 
@@ -289,7 +289,7 @@ public class SpellGameModule : ModuleBase
             FnShowGameBox(false);
             // The count goes up on every entry, including the first play.
             levelCache.RetryTime++;
-            FnSaveLeveCache();
+            FnSaveLevelCache();
         }
         else
         {
@@ -328,7 +328,7 @@ public class SpellGameModule : ModuleBase
     /// <param name="gotCrown"></param>
     void FnGameSettlementEvent(int score, bool gotCrown, ILevel levelCache)
     {
-        FnSetUMengPlayerStatus("FinishFirstPass");
+        FnSetUMengPlayerStatus(GameConst.UM_FinishFirstPass);
         mSpellLogicData.GameStatus = SpellGameStatus.Settlement;
         // Only the best score is kept, and a crown once earned is never taken away.
         if (levelCache.Score < score)
@@ -351,7 +351,7 @@ public class SpellGameModule : ModuleBase
             mSpellLogicData.PlayerDataCache.TotalGameNum++;
         }
 
-        FnSaveLeveCache();
+        FnSaveLevelCache();
     }
 
     /// <summary>
@@ -406,17 +406,17 @@ public class SpellGameModule : ModuleBase
     /// <summary>
     /// 指引完成
     /// </summary>
-    /// <param name="leveId"></param>
-    void FnGuidedComplete(int leveId)
+    /// <param name="levelId"></param>
+    void FnGuidedComplete(int levelId)
     {
         // Duplicates are ignored so the list stays unique and the file is not rewritten.
-        if (mGuideCache.HadGuidedLevelIdLis.Contains(leveId))
+        if (mGuideCache.HadGuidedLevelIdLis.Contains(levelId))
         {
             return;
         }
 
-        mGuideCache.HadGuidedLevelIdLis.Add(leveId);
-        CacheMgr.Save(mGuideCache, "GuideCache.txt");
+        mGuideCache.HadGuidedLevelIdLis.Add(levelId);
+        CacheMgr.Save(mGuideCache, GameConst.GuideCacheTxt);
     }
 
     /// <summary>
@@ -572,7 +572,7 @@ public class SpellGameModule : ModuleBase
         // throws if the hint file lacks the level.
         if (mCurLevelCache != null)
         {
-            string tContent = mLevelDetailHinitDic[mCurLevelCache.ChapterId * 10000 + mCurLevelCache.LevelId];
+            string tContent = mLevelDetailHintDic[mCurLevelCache.ChapterId * 10000 + mCurLevelCache.LevelId];
             UIManager.Instance.OpenUI<UISpellDetailAnswer>(UILevel.Forward, data: new UISpellDetailAnswerData()
             {
                 DetailHint = tContent
@@ -602,7 +602,7 @@ public class SpellGameModule : ModuleBase
                 {
                     mSpellLogicData.CurLevelHasRecovery = true;
                     mSpellLogicData.GameStatus = SpellGameStatus.Play;
-                    FnSaveLeveCache();
+                    FnSaveLevelCache();
                     UIManager.Instance.SendEvent(QSpellGameEventId.FuHuo);
                 }
                 break;
@@ -619,7 +619,7 @@ public class SpellGameModule : ModuleBase
                     }
                     // ExitGame clears mCurLevelCache, so nothing after this line may use it.
                     EventCenter.BroadCast((int)SpellCallBackId.ExitGame);
-                    FnSaveLeveCache();
+                    FnSaveLevelCache();
                 }
                 break;
 
@@ -655,11 +655,11 @@ public class SpellGameModule : ModuleBase
     /// <summary>
     /// 读取关卡进度数据
     /// </summary>
-    void FnReadLeveCache()
+    void FnReadLevelCache()
     {
         // The save is created with an empty Umeng record list on first run.
-        mSpellLogicData.PlayerDataCache = CacheMgr.Read<PlayerDataCache>("PlayerData.txt") ?? new PlayerDataCache() {TotalGameNum = 0};
-        var tCchsDic = CacheMgr.Read<Dictionary<int, List<LevelCache>>>("LevelCache.txt");
+        mSpellLogicData.PlayerDataCache = CacheMgr.Read<PlayerDataCache>(GameConst.PlayerOtherDataTxt) ?? new PlayerDataCache() {TotalGameNum = 0};
+        var tCchsDic = CacheMgr.Read<Dictionary<int, List<LevelCache>>>(GameConst.LevelCacheTxt);
         if (tCchsDic != null)
         {
             // Only levels present in the current config are restored. Saved entries for removed
@@ -669,14 +669,14 @@ public class SpellGameModule : ModuleBase
                 List<LevelCache> tLvCchList = null;
                 if (tCchsDic.TryGetValue(tKt.Key, out tLvCchList))
                 {
-                    foreach (var VARIABLE in tKt.Value)
+                    foreach (var tLevel in tKt.Value)
                     {
-                        var tLvCch = tLvCchList.Find((x) => x.ChapterId == VARIABLE.ChapterId && x.LevelId == VARIABLE.LevelId);
+                        var tLvCch = tLvCchList.Find((x) => x.ChapterId == tLevel.ChapterId && x.LevelId == tLevel.LevelId);
                         if (tLvCch != null)
                         {
-                            VARIABLE.Score = tLvCch.Score;
-                            VARIABLE.GotCrown = tLvCch.GotCrown;
-                            VARIABLE.RetryTime = tLvCch.RetryTime;
+                            tLevel.Score = tLvCch.Score;
+                            tLevel.GotCrown = tLvCch.GotCrown;
+                            tLevel.RetryTime = tLvCch.RetryTime;
                         }
                     }
                 }
@@ -689,7 +689,7 @@ public class SpellGameModule : ModuleBase
     /// </summary>
     void FnReadAudioCache()
     {
-        mSpellLogicData.AudioCch = CacheMgr.Read<AudioCache>("AudioCache.txt");
+        mSpellLogicData.AudioCch = CacheMgr.Read<AudioCache>(GameConst.AudioCacheTxt);
         if (mSpellLogicData.AudioCch == null)
         {
             mSpellLogicData.AudioCch = new AudioCache();
@@ -710,7 +710,7 @@ public class SpellGameModule : ModuleBase
         mSpellLogicData.PowerCch = null;
         var tPowerMaxNum = gControl.GetValueById((int) GlobalDataType.AllPowerNumMax).TryToIntOrZero();
         var tPowerCD = gControl.GetValueById((int) GlobalDataType.PowerRecoveryCD).TryToIntOrZero();
-        var tStaminaCch = CacheMgr.Read<PowerCache>("PhysicalCache.txt");
+        var tStaminaCch = CacheMgr.Read<PowerCache>(GameConst.PowerCacheTxt);
         if (tStaminaCch != null)
         {
             // Offline recovery. Example: CD 100, 250 elapsed gives 2 points and a timer of 100 -
@@ -746,10 +746,10 @@ public class SpellGameModule : ModuleBase
     /// <summary>
     /// 存储游戏关卡进度
     /// </summary>
-    void FnSaveLeveCache()
+    void FnSaveLevelCache()
     {
-        CacheMgr.Save(mSpellLogicData.LevelCchDic, "LevelCache.txt");
-        CacheMgr.Save(mSpellLogicData.PlayerDataCache, "PlayerData.txt");
+        CacheMgr.Save(mSpellLogicData.LevelCchDic, GameConst.LevelCacheTxt);
+        CacheMgr.Save(mSpellLogicData.PlayerDataCache, GameConst.PlayerOtherDataTxt);
     }
 
     /// <summary>
@@ -757,7 +757,7 @@ public class SpellGameModule : ModuleBase
     /// </summary>
     void FnSaveAudioCache()
     {
-        CacheMgr.Save(mSpellLogicData.AudioCch, "AudioCache.txt");
+        CacheMgr.Save(mSpellLogicData.AudioCch, GameConst.AudioCacheTxt);
     }
 
     /// <summary>
@@ -765,7 +765,7 @@ public class SpellGameModule : ModuleBase
     /// </summary>
     void FnSavePowerCache()
     {
-        CacheMgr.Save(mSpellLogicData.PowerCch, "PhysicalCache.txt");
+        CacheMgr.Save(mSpellLogicData.PowerCch, GameConst.PowerCacheTxt);
     }
 
     #endregion
@@ -785,7 +785,7 @@ public class SpellGameModule : ModuleBase
             Umeng.Analytics.Event(umengStatus);
             MyDebug.Log("发送友盟数据 = " + umengStatus);
             mSpellLogicData.PlayerDataCache.UmRecordStrList.Add(umengStatus);
-            CacheMgr.Save<PlayerDataCache>(mSpellLogicData.PlayerDataCache,"PlayerData.txt");
+            CacheMgr.Save<PlayerDataCache>(mSpellLogicData.PlayerDataCache,GameConst.PlayerOtherDataTxt);
         }
     }
 
