@@ -8,7 +8,7 @@ public class ServerLogicData :LogicData
     {
         // These defaults apply only when no cache file exists. Nothing here writes the file.
         GlobalDataControl gControl = GameLogic.Instance.Cls_DataControlMgr.FnGetDataControl<GlobalDataControl>();
-        ServerCch = CacheMgr.Read<ServerCache>("ServerCache.txt");
+        ServerCch = CacheMgr.Read<ServerCache>(GameConst.ServerCacheTxt);
         if (ServerCch == null)
         {
             ServerCch = new ServerCache();
