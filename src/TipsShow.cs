@@ -33,12 +33,12 @@ public class TipsShow:MonoBehaviour
         {
             f_waitTime = 1.5f;
             b_ismove = true;
-            BegionClose();
+            BeginClose();
         }
 
     }
 
-    private void BegionClose(float time = 1.0f) {
+    private void BeginClose(float time = 1.0f) {
         ui_text.DOColor(new Color(1.0f,1.0f,1.0f,0.0f), time);
         ui_win.DOColor(new Color(1.0f, 1.0f, 1.0f, 0.0f), time).OnComplete(EndClose);
     }
