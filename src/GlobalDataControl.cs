@@ -57,19 +57,19 @@ public class GlobalDataControl : DataControlBase
     public bool GetFloatValueBySplit(int id, int index, char splitChar, List<float> outData, int count = 0)
     {
         string value = GetValueById(id);
-        string[] splitToIndex = value != null ? value.Split('|') : null;
+        string[] groups = value != null ? value.Split('|') : null;
 
-        if (splitToIndex != null)
+        if (groups != null)
         {
-            if (index < splitToIndex.Length)
+            if (index < groups.Length)
             {
-                string[] splitChars = splitToIndex[index].Split(splitChar);
+                string[] parts = groups[index].Split(splitChar);
 
-                if (splitChars.Length == count || count == 0)
+                if (parts.Length == count || count == 0)
                 {
-                    for (int i = 0; i < splitChars.Length; i++)
+                    for (int i = 0; i < parts.Length; i++)
                     {
-                        outData.Add(splitChars[i].TryToFloatOrZero());
+                        outData.Add(parts[i].TryToFloatOrZero());
                     }
 
                     return true;
