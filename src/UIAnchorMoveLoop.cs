@@ -15,7 +15,7 @@ public class UIAnchorMoveLoop : MonoBehaviour
 
     private Vector2 mDir;
 
-    private bool mIsToGread;
+    private bool mIsForward;
 
     private bool mIsClosedLoop;
 
@@ -29,26 +29,26 @@ public class UIAnchorMoveLoop : MonoBehaviour
         mTransitionPosList = new List<Vector2>();
         if (!string.IsNullOrEmpty(TransitionPosStr))
         {
-            string[] array = TransitionPosStr.Split(';');
-            for (int i = 0; i < array.Length; i++)
+            string[] points = TransitionPosStr.Split(';');
+            for (int i = 0; i < points.Length; i++)
             {
-                if (!string.IsNullOrEmpty(array[i]))
+                if (!string.IsNullOrEmpty(points[i]))
                 {
-                    string[] array2 = array[i].Split(',');
-                    mTransitionPosList.Add(new Vector2(array2[0].TryToFloatOrZero(), array2[1].TryToFloatOrZero()));
+                    string[] coords = points[i].Split(',');
+                    mTransitionPosList.Add(new Vector2(coords[0].TryToFloatOrZero(), coords[1].TryToFloatOrZero()));
                 }
             }
         }
-        float num = 0f;
+        float pathLength = 0f;
         for (int j = 1; j < mTransitionPosList.Count; j++)
         {
-            num += (mTransitionPosList[j] - mTransitionPosList[j - 1]).magnitude;
+            pathLength += (mTransitionPosList[j] - mTransitionPosList[j - 1]).magnitude;
         }
-        mSpeed = num * 2f / loopTimer;
+        mSpeed = pathLength * 2f / loopTimer;
         mDesIndex = 1;
         mSelfRect.anchoredPosition = mTransitionPosList[0];
         mDir = (mTransitionPosList[1] - mSelfRect.anchoredPosition).normalized;
-        mIsToGread = true;
+        mIsForward = true;
         mIsClosedLoop = mTransitionPosList[0] == mTransitionPosList[mTransitionPosList.Count - 1];
     }
 
@@ -69,12 +69,12 @@ public class UIAnchorMoveLoop : MonoBehaviour
                     mDesIndex++;
                 }
             }
-            else if (mIsToGread)
+            else if (mIsForward)
             {
                 if (mDesIndex >= mTransitionPosList.Count - 1)
                 {
                     mDesIndex--;
-                    mIsToGread = false;
+                    mIsForward = false;
                 }
                 else
                 {
@@ -84,7 +84,7 @@ public class UIAnchorMoveLoop : MonoBehaviour
             else if (mDesIndex == 0)
             {
                 mDesIndex++;
-                mIsToGread = true;
+                mIsForward = true;
             }
             else
             {
