@@ -12,7 +12,7 @@ public class UIAnchorMoveLoop2 : MonoBehaviour
 
     private float mSpeed;
 
-    private bool mIsCirle;
+    private bool mIsCircle;
 
     private float mMoveAngle;
 
@@ -23,42 +23,42 @@ public class UIAnchorMoveLoop2 : MonoBehaviour
 
     public void FnInit(float loopTimer, string configData)
     {
-        string[] array = configData.Split(';');
-        string[] array2 = array[0].Split(',');
-        Vector2 anchoredPosition = new Vector2(array2[0].TryToFloatOrZero(), array2[1].TryToFloatOrZero());
-        array2 = array[1].Split(',');
-        Vector2 centerOfCircle = new Vector2(array2[0].TryToFloatOrZero(), array2[1].TryToFloatOrZero());
-        float num = array[2].TryToIntOrZero();
+        string[] parts = configData.Split(';');
+        string[] coords = parts[0].Split(',');
+        Vector2 startPos = new Vector2(coords[0].TryToFloatOrZero(), coords[1].TryToFloatOrZero());
+        coords = parts[1].Split(',');
+        Vector2 centerOfCircle = new Vector2(coords[0].TryToFloatOrZero(), coords[1].TryToFloatOrZero());
+        float degrees = parts[2].TryToIntOrZero();
         mCenterOfCircle = centerOfCircle;
-        mAngle = num * ((float)Mathf.PI / 180f);
-        mSelfRect.anchoredPosition = anchoredPosition;
+        mAngle = degrees * (Mathf.PI / 180f);
+        mSelfRect.anchoredPosition = startPos;
         mSpeed = mAngle * 2f / loopTimer;
-        mIsCirle = Mathf.Abs(num) >= 360f;
+        mIsCircle = Mathf.Abs(degrees) >= 360f;
         mMoveAngle = 0f;
     }
 
     private void Update()
     {
-        if (mIsCirle)
+        if (mIsCircle)
         {
-            float num = Time.unscaledDeltaTime * mSpeed;
-            Vector2 anchoredPosition = mSelfRect.anchoredPosition;
-            float x = (anchoredPosition.x - mCenterOfCircle.x) * Mathf.Cos(num) - (anchoredPosition.y - mCenterOfCircle.y) * Mathf.Sin(num) + mCenterOfCircle.x;
-            anchoredPosition.y = (anchoredPosition.x - mCenterOfCircle.x) * Mathf.Sin(num) + (anchoredPosition.y - mCenterOfCircle.y) * Mathf.Cos(num) + mCenterOfCircle.y;
-            mSelfRect.anchoredPosition = new Vector2(x, anchoredPosition.y);
+            float step = Time.unscaledDeltaTime * mSpeed;
+            Vector2 pos = mSelfRect.anchoredPosition;
+            float newX = (pos.x - mCenterOfCircle.x) * Mathf.Cos(step) - (pos.y - mCenterOfCircle.y) * Mathf.Sin(step) + mCenterOfCircle.x;
+            pos.y = (pos.x - mCenterOfCircle.x) * Mathf.Sin(step) + (pos.y - mCenterOfCircle.y) * Mathf.Cos(step) + mCenterOfCircle.y;
+            mSelfRect.anchoredPosition = new Vector2(newX, pos.y);
         }
         else
         {
-            float num2 = Time.unscaledDeltaTime * mSpeed;
-            mMoveAngle += Mathf.Abs(num2);
-            Vector2 anchoredPosition2 = mSelfRect.anchoredPosition;
-            float x2 = (anchoredPosition2.x - mCenterOfCircle.x) * Mathf.Cos(num2) - (anchoredPosition2.y - mCenterOfCircle.y) * Mathf.Sin(num2) + mCenterOfCircle.x;
-            anchoredPosition2.y = (anchoredPosition2.x - mCenterOfCircle.x) * Mathf.Sin(num2) + (anchoredPosition2.y - mCenterOfCircle.y) * Mathf.Cos(num2) + mCenterOfCircle.y;
-            mSelfRect.anchoredPosition = new Vector2(x2, anchoredPosition2.y);
+            float step = Time.unscaledDeltaTime * mSpeed;
+            mMoveAngle += Mathf.Abs(step);
+            Vector2 pos = mSelfRect.anchoredPosition;
+            float newX = (pos.x - mCenterOfCircle.x) * Mathf.Cos(step) - (pos.y - mCenterOfCircle.y) * Mathf.Sin(step) + mCenterOfCircle.x;
+            pos.y = (pos.x - mCenterOfCircle.x) * Mathf.Sin(step) + (pos.y - mCenterOfCircle.y) * Mathf.Cos(step) + mCenterOfCircle.y;
+            mSelfRect.anchoredPosition = new Vector2(newX, pos.y);
             if (mMoveAngle >= Mathf.Abs(mAngle))
             {
                 mMoveAngle -= Mathf.Abs(mAngle);
-                mSpeed = 0f - mSpeed;
+                mSpeed = -mSpeed;
             }
         }
     }
