@@ -43,20 +43,18 @@ public class UIRotationSectorZ : MonoBehaviour
         if (Angle2 == Angle1)
         {
             deltaAngle = mSpeed * Time.unscaledDeltaTime;
-            RectTransform rectTransform = mSelfRect;
-            rectTransform.localEulerAngles += new Vector3(0f, 0f, deltaAngle);
+            mSelfRect.localEulerAngles += new Vector3(0f, 0f, deltaAngle);
         }
         else
         {
             deltaAngle = mSpeed * Time.unscaledDeltaTime;
-            RectTransform rectTransform = mSelfRect;
-            rectTransform.localEulerAngles += new Vector3(0f, 0f, deltaAngle);
+            mSelfRect.localEulerAngles += new Vector3(0f, 0f, deltaAngle);
             if (Mathf.Repeat((mSelfRect.localEulerAngles.z - mStartAngle) * Mathf.Sign(mSpeed), 360f) > mAngle)
             {
-                float num2 = mStartAngle;
+                float oldStartAngle = mStartAngle;
                 mStartAngle = mEndAngle;
-                mEndAngle = num2;
-                mSpeed = 0f - mSpeed;
+                mEndAngle = oldStartAngle;
+                mSpeed = -mSpeed;
                 mSelfRect.localEulerAngles = new Vector3(0f, 0f, mStartAngle);
             }
         }

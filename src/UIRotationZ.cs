@@ -14,7 +14,6 @@ public class UIRotationZ : MonoBehaviour
 
     private void Update()
     {
-        RectTransform rectTransform = selfRect;
-        rectTransform.localEulerAngles += new Vector3(0f, 0f, mSpeed * Time.unscaledDeltaTime);
+        selfRect.localEulerAngles += new Vector3(0f, 0f, mSpeed * Time.unscaledDeltaTime);
     }
 }

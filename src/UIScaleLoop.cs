@@ -34,10 +34,9 @@ public class UIScaleLoop : MonoBehaviour
 
     private void Update()
     {
-        if (!(mSpeed == Vector3.zero))
+        if (mSpeed != Vector3.zero)
         {
-            RectTransform rectTransform = mSelfRect;
-            rectTransform.localScale += mSpeed * Time.unscaledDeltaTime;
+            mSelfRect.localScale += mSpeed * Time.unscaledDeltaTime;
             if ((mSelfRect.localScale - StartScale).sqrMagnitude > Length.sqrMagnitude)
             {
                 Vector3 endScale = EndScale;
