@@ -59,7 +59,7 @@ public class DrawLineModel : MonoBehaviour
     public override string ToString()
     {
         StringBuilder stringBuilder = new StringBuilder();
-        stringBuilder.AppendLine(base.transform.name);
+        stringBuilder.AppendLine(transform.name);
         stringBuilder.AppendLine("周长 :" + FltPerimeter);
         stringBuilder.AppendLine("尺寸 :" + FltScale);
         stringBuilder.AppendLine("边长数据 :" + Flt_ReaLLenList[0] + ", " + Flt_ReaLLenList[1] + ", " + Flt_ReaLLenList[Flt_ReaLLenList.Length - 1]);

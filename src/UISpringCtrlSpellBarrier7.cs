@@ -18,9 +18,9 @@ public class UISpringCtrlSpellBarrier7 : MonoBehaviour
     {
         if (collision.gameObject.layer == LayerMask.NameToLayer("Player") && !mHadSpringList.Contains(collision.gameObject))
         {
-            Rigidbody2D component = collision.gameObject.GetComponent<Rigidbody2D>();
-            float magnitude = component.velocity.magnitude;
-            component.velocity = magnitude * base.transform.up * addBounciness;
+            Rigidbody2D ballRigid = collision.gameObject.GetComponent<Rigidbody2D>();
+            float speed = ballRigid.velocity.magnitude;
+            ballRigid.velocity = speed * transform.up * addBounciness;
             mHadSpringList.Add(collision.gameObject);
         }
     }

@@ -28,30 +28,29 @@ public class UIThroughCtrlSpellBarrier8 : MonoBehaviour
     {
         AllThoughBind.Add(this);
         mBindList = new List<ThroughtBind>();
-        TriigerEventHandler triigerEventHandler = base.transform.Find("Up").gameObject.AddComponent<TriigerEventHandler>();
-        triigerEventHandler.MyTriggerEnter2DCallback = MyTriggerEnter2DCallback_Up;
-        triigerEventHandler.MyTriggerExit2DCallback = MyTriggerExit2DCallback_Up;
-        TriigerEventHandler triigerEventHandler2 = base.transform.Find("Middle").gameObject.AddComponent<TriigerEventHandler>();
-        triigerEventHandler2.MyTriggerEnter2DCallback = MyTriggerEnter2DCallback_Middle;
-        TriigerEventHandler triigerEventHandler3 = base.transform.Find("Down").gameObject.AddComponent<TriigerEventHandler>();
-        triigerEventHandler3.MyTriggerEnter2DCallback = MyTriggerEnter2DCallback_Down;
-        triigerEventHandler3.MyTriggerExit2DCallback = MyTriggerExit2DCallback_Down;
+        TriigerEventHandler upHandler = transform.Find("Up").gameObject.AddComponent<TriigerEventHandler>();
+        upHandler.MyTriggerEnter2DCallback = MyTriggerEnter2DCallback_Up;
+        upHandler.MyTriggerExit2DCallback = MyTriggerExit2DCallback_Up;
+        transform.Find("Middle").gameObject.AddComponent<TriigerEventHandler>().MyTriggerEnter2DCallback = MyTriggerEnter2DCallback_Middle;
+        TriigerEventHandler downHandler = transform.Find("Down").gameObject.AddComponent<TriigerEventHandler>();
+        downHandler.MyTriggerEnter2DCallback = MyTriggerEnter2DCallback_Down;
+        downHandler.MyTriggerExit2DCallback = MyTriggerExit2DCallback_Down;
     }
 
     private void MyTriggerExit2DCallback_Down(Collider2D obj)
     {
         if (obj.gameObject.layer == LayerMask.NameToLayer("Player"))
         {
-            ThroughtBind throughtBind = mBindList.Find((ThroughtBind x) => x.ThroughObjBind == obj.gameObject);
-            if (throughtBind == null)
+            ThroughtBind bind = mBindList.Find(x => x.ThroughObjBind == obj.gameObject);
+            if (bind == null)
             {
-                throughtBind = new ThroughtBind
+                bind = new ThroughtBind
                 {
                     ThroughObjBind = obj.gameObject
                 };
-                mBindList.Add(throughtBind);
+                mBindList.Add(bind);
             }
-            throughtBind.IsStayTriggerRight = false;
+            bind.IsStayTriggerRight = false;
         }
     }
 
@@ -59,16 +58,16 @@ public class UIThroughCtrlSpellBarrier8 : MonoBehaviour
     {
         if (obj.gameObject.layer == LayerMask.NameToLayer("Player"))
         {
-            ThroughtBind throughtBind = mBindList.Find((ThroughtBind x) => x.ThroughObjBind == obj.gameObject);
-            if (throughtBind == null)
+            ThroughtBind bind = mBindList.Find(x => x.ThroughObjBind == obj.gameObject);
+            if (bind == null)
             {
-                throughtBind = new ThroughtBind
+                bind = new ThroughtBind
                 {
                     ThroughObjBind = obj.gameObject
                 };
-                mBindList.Add(throughtBind);
+                mBindList.Add(bind);
             }
-            throughtBind.IsStayTriggerRight = true;
+            bind.IsStayTriggerRight = true;
         }
     }
 
@@ -76,16 +75,16 @@ public class UIThroughCtrlSpellBarrier8 : MonoBehaviour
     {
         if (obj.gameObject.layer == LayerMask.NameToLayer("Player"))
         {
-            ThroughtBind throughtBind = mBindList.Find((ThroughtBind x) => x.ThroughObjBind == obj.gameObject);
-            if (throughtBind != null && (throughtBind.IsStayTriggerRight || throughtBind.IsStayTriggerLeft))
+            ThroughtBind bind = mBindList.Find(x => x.ThroughObjBind == obj.gameObject);
+            if (bind != null && (bind.IsStayTriggerRight || bind.IsStayTriggerLeft))
             {
-                UIThroughCtrlSpellBarrier8 uIThroughCtrlSpellBarrier = AllThoughBind.Find((UIThroughCtrlSpellBarrier8 x) => x.ThoughID == ThoughID && x != this);
-                if (uIThroughCtrlSpellBarrier != null)
+                UIThroughCtrlSpellBarrier8 exitBarrier = AllThoughBind.Find(x => x.ThoughID == ThoughID && x != this);
+                if (exitBarrier != null)
                 {
                     StartCoroutine("FnEnableTrigger");
-                    uIThroughCtrlSpellBarrier.FnHandleThrough(obj.transform as RectTransform, throughtBind.IsStayTriggerLeft);
-                    throughtBind.IsStayTriggerRight = false;
-                    throughtBind.IsStayTriggerLeft = false;
+                    exitBarrier.FnHandleThrough(obj.transform as RectTransform, bind.IsStayTriggerLeft);
+                    bind.IsStayTriggerRight = false;
+                    bind.IsStayTriggerLeft = false;
                 }
                 else
                 {
@@ -99,16 +98,16 @@ public class UIThroughCtrlSpellBarrier8 : MonoBehaviour
     {
         if (obj.gameObject.layer == LayerMask.NameToLayer("Player"))
         {
-            ThroughtBind throughtBind = mBindList.Find((ThroughtBind x) => x.ThroughObjBind == obj.gameObject);
-            if (throughtBind == null)
+            ThroughtBind bind = mBindList.Find(x => x.ThroughObjBind == obj.gameObject);
+            if (bind == null)
             {
-                throughtBind = new ThroughtBind
+                bind = new ThroughtBind
                 {
                     ThroughObjBind = obj.gameObject
                 };
-                mBindList.Add(throughtBind);
+                mBindList.Add(bind);
             }
-            throughtBind.IsStayTriggerLeft = false;
+            bind.IsStayTriggerLeft = false;
         }
     }
 
@@ -116,40 +115,38 @@ public class UIThroughCtrlSpellBarrier8 : MonoBehaviour
     {
         if (obj.gameObject.layer == LayerMask.NameToLayer("Player"))
         {
-            ThroughtBind throughtBind = mBindList.Find((ThroughtBind x) => x.ThroughObjBind == obj.gameObject);
-            if (throughtBind == null)
+            ThroughtBind bind = mBindList.Find(x => x.ThroughObjBind == obj.gameObject);
+            if (bind == null)
             {
-                throughtBind = new ThroughtBind
+                bind = new ThroughtBind
                 {
                     ThroughObjBind = obj.gameObject
                 };
-                mBindList.Add(throughtBind);
+                mBindList.Add(bind);
             }
-            throughtBind.IsStayTriggerLeft = true;
+            bind.IsStayTriggerLeft = true;
         }
     }
 
     private void FnHandleThrough(RectTransform playerRt, bool isLeft)
     {
         StartCoroutine("FnEnableTrigger");
-        playerRt.position = base.transform.position;
-        Rigidbody2D component = playerRt.GetComponent<Rigidbody2D>();
-        component.velocity = -component.velocity.magnitude * base.transform.right * ((!isLeft) ? 1 : (-1));
+        playerRt.position = transform.position;
+        Rigidbody2D rigid = playerRt.GetComponent<Rigidbody2D>();
+        rigid.velocity = -rigid.velocity.magnitude * transform.right * (isLeft ? -1 : 1);
     }
 
     private IEnumerator FnEnableTrigger()
     {
         Collider2D[] colliders = GetComponentsInChildren<Collider2D>();
-        Collider2D[] array = colliders;
-        foreach (Collider2D collider2D in array)
+        foreach (Collider2D collider in colliders)
         {
-            collider2D.enabled = false;
+            collider.enabled = false;
         }
         yield return new WaitForSeconds(3f);
-        array = colliders;
-        foreach (Collider2D collider2D2 in array)
+        foreach (Collider2D collider in colliders)
         {
-            collider2D2.enabled = true;
+            collider.enabled = true;
         }
     }
 }
