@@ -22,28 +22,28 @@ public class UIAuxiliaryLine : MonoBehaviour
         Transform Img_Dian = transform.Find("Rt_Dian/Img_Dian");
         mSpellLogicData = LogicDataMgr.GetLogicData<SpellLogicData>();
         mSubLineList = mSpellLogicData.SubLineList;
-        ResLoader rl = ResLoader.Allocate();
-        GlobalDataControl mGlobalDataControl = GameLogic.Instance.Cls_DataControlMgr.FnGetDataControl<GlobalDataControl>();
-        mMinTrackNum = mGlobalDataControl.GetValueById(1019).TryToIntOrZero();
-        mMaxTrackNum = mGlobalDataControl.GetValueById(1020).TryToIntOrZero();
-        RtSimulationOfBall = Instantiate(rl.LoadSync<GameObject>("ShootBall"), Rt_Root).GetComponent<RectTransform>();
+        ResLoader loader = ResLoader.Allocate();
+        GlobalDataControl globalData = GameLogic.Instance.Cls_DataControlMgr.FnGetDataControl<GlobalDataControl>();
+        mMinTrackNum = globalData.GetValueById(1019).TryToIntOrZero();
+        mMaxTrackNum = globalData.GetValueById(1020).TryToIntOrZero();
+        RtSimulationOfBall = Instantiate(loader.LoadSync<GameObject>("ShootBall"), Rt_Root).GetComponent<RectTransform>();
         RtSimulationOfBall.gameObject.layer = LayerMask.NameToLayer("AuxiliaryLine");
-        rl.Recycle2Cache();
+        loader.Recycle2Cache();
         Destroy(RtSimulationOfBall.Find("Icon").gameObject);
         Destroy(RtSimulationOfBall.Find("ArtFont").gameObject);
         Destroy(RtSimulationOfBall.Find("Text").gameObject);
         mPointList = new List<RectTransform>();
         float ScaleDifference = (1 - mMinScale) / mMaxTrackNum;
         Vector3 OriginColor = new Vector3(236, 74, 40);
-        Vector3 ColorDifference = new Vector3(255, 247, 113);
-        Vector3 targetColor = (OriginColor - ColorDifference) / mMaxTrackNum;
+        Vector3 EndColor = new Vector3(255, 247, 113);
+        Vector3 ColorStep = (OriginColor - EndColor) / mMaxTrackNum;
         Img_Dian.GetComponent<Image>().color = new Color32((byte)OriginColor.x, (byte)OriginColor.y, (byte)OriginColor.z, 255);
         mPointList.Add(Img_Dian.GetComponent<RectTransform>());
         for (int i = 1; i < mMaxTrackNum; i++)
         {
             RectTransform rt = Instantiate(Img_Dian.gameObject, Img_Dian.transform.parent).GetComponent<RectTransform>();
             rt.localScale = new Vector3(1 - ScaleDifference * i, 1 - ScaleDifference * i, 1);
-            Vector3 TargetColor = OriginColor - targetColor * i;
+            Vector3 TargetColor = OriginColor - ColorStep * i;
             rt.GetComponent<Image>().color = new Color32((byte)TargetColor.x, (byte)TargetColor.y, (byte)TargetColor.z, 255);
             mPointList.Add(rt);
         }
