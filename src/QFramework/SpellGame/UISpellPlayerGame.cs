@@ -67,8 +67,7 @@ namespace QFramework.SpellGame
         protected override void ProcessMsg(int eventId, QMsg msg)
         {
             var ex_msg = msg as QMsgSpellGame;
-            QSpellGameEventId iern = (QSpellGameEventId)eventId;
-            switch (iern)
+            switch ((QSpellGameEventId)eventId)
             {
                 case QSpellGameEventId.OnBeginDraging:
                     OnBeginDragCallback(ex_msg.EventData);
@@ -147,7 +146,7 @@ namespace QFramework.SpellGame
         private GlobalDataControl gControl;
         UIAuxiliaryLine mAuxiliaryLine; //射击辅助线
 
-        private string mSpeekAsset;
+        private string mSpeakAsset;
 
         private float mMinSpeed;
         private Vector2 mDaPaoScreenPos;
@@ -169,7 +168,7 @@ namespace QFramework.SpellGame
             mLastPointTrackList = new List<RectTransform>();
 
             int levelId = mData.CurLevelCache.ChapterId * 10000 + mData.CurLevelCache.LevelId;
-            mSpeekAsset = global::GameLogic.Instance.Cls_DataControlMgr.FnGetDataControl<FBDataControl>().FnGetDataById(levelId).SpeakAsset;
+            mSpeakAsset = global::GameLogic.Instance.Cls_DataControlMgr.FnGetDataControl<FBDataControl>().FnGetDataById(levelId).SpeakAsset;
             mSpellLogicData = LogicDataMgr.GetLogicData<SpellLogicData>();
             gControl = global::GameLogic.Instance.Cls_DataControlMgr.FnGetDataControl<GlobalDataControl>();
             loader = ResLoader.Allocate();
@@ -354,7 +353,7 @@ namespace QFramework.SpellGame
             CorrectBallTransList = new List<RectTransform>();
             //不需要分为移动对象和静止对象
             RectTransform tempTr;
-            SpellObject tSpellObcjParent = null;
+            SpellObject tShootBallObj = null;
             GameObject tempGo;
             foreach (var item in mData.ObjList)
             {
@@ -393,7 +392,7 @@ namespace QFramework.SpellGame
                         }       
                         break;
                     case SepllObjectType.ShootBall:
-                        tSpellObcjParent = item;
+                        tShootBallObj = item;
                         break;
                 }
             }
@@ -410,10 +409,10 @@ namespace QFramework.SpellGame
                     }
                 }
             }
-            tempGo = loader.LoadSync<GameObject>(tSpellObcjParent.AssetName);
+            tempGo = loader.LoadSync<GameObject>(tShootBallObj.AssetName);
             mPlayerRigid = Instantiate(tempGo, Rt_Objects).GetComponent<Rigidbody2D>();
             mPlayerRigid.GetComponentInChildren<Text>().SetActive(false);
-            mPlayerRigid.GetComponentInChildren<UICharArtFontBind>().FnShowArtFont(tSpellObcjParent.text);
+            mPlayerRigid.GetComponentInChildren<UICharArtFontBind>().FnShowArtFont(tShootBallObj.text);
 
 
             //初始化子弹
@@ -506,8 +505,8 @@ namespace QFramework.SpellGame
         {
             if (mNumShootCount > 0 && mSpellLogicData.GameStatus == SpellGameStatus.Play) //允许发射
             {
-                var param = mPlayerShootingList.Find(x => x.rigid != null && x.rigid.gameObject.activeInHierarchy && x.isStopDrawTrack == false);
-                if (param != null)
+                var tDrawingBind = mPlayerShootingList.Find(x => x.rigid != null && x.rigid.gameObject.activeInHierarchy && x.isStopDrawTrack == false);
+                if (tDrawingBind != null)
                 {
                     Debug.LogError("需要等所有已发射对象的辅助线都绘制结束后，才可以发射");
                     return;
@@ -532,8 +531,8 @@ namespace QFramework.SpellGame
                 StartCoroutine("FnShowPaoTouAnim");
                 StartCoroutine("FnNextShootWait");
 
-                var tempTEH = mPlayerRigid.transform.Find("TriggerPosition").gameObject.AddComponent<TriigerEventHandler>();
-                tempTEH.MyTriggerEnter2DCallback = OnTriggerEnter2DCallback;
+                var tTriggerHandler = mPlayerRigid.transform.Find("TriggerPosition").gameObject.AddComponent<TriigerEventHandler>();
+                tTriggerHandler.MyTriggerEnter2DCallback = OnTriggerEnter2DCallback;
                 var tRigid = mPlayerRigid;
                 mPlayerRigid.gameObject.AddComponent<CollisionEventHandler>().MyCollisionEnter2DCallback = (pointEvent) =>
                 {
@@ -638,16 +637,16 @@ namespace QFramework.SpellGame
             }
             else
             {
-                Vector2 v2 = eventData.position - eventData.pressPosition;
-                float angle = Vector2.SignedAngle(-v2, Vector2.right);
+                Vector2 dragVec = eventData.position - eventData.pressPosition;
+                float angle = Vector2.SignedAngle(-dragVec, Vector2.right);
                 angle = Mathf.Min(30, angle);
                 angle = Mathf.Max(angle, -90);
                 Tr_DaPao.SetLocalRotationZ(-angle);
-                rate = (FnGetMiddleValue(Mathf.Abs(v2.magnitude), mMinDragPixel, mMaxDragPixel) - mMinDragPixel) / (mMaxDragPixel - mMinDragPixel);
+                rate = (FnGetMiddleValue(Mathf.Abs(dragVec.magnitude), mMinDragPixel, mMaxDragPixel) - mMinDragPixel) / (mMaxDragPixel - mMinDragPixel);
                 rate = Mathf.Max(0, rate);
                 tSpeed = rate * (mMaxSpeed - mMinSpeed) + mMinSpeed;
-                float p = rate * (OpObjMaxLength - OpObjMinLength) + OpObjMinLength;
-                Tr_PaoGan.sizeDelta = new Vector2(p, Tr_PaoGan.sizeDelta.y);
+                float barrelLength = rate * (OpObjMaxLength - OpObjMinLength) + OpObjMinLength;
+                Tr_PaoGan.sizeDelta = new Vector2(barrelLength, Tr_PaoGan.sizeDelta.y);
             }
             if (IsInShooting == false && mSpellLogicData.GameStatus == SpellGameStatus.Play)
             {
@@ -668,9 +667,9 @@ namespace QFramework.SpellGame
                 return;
             if (IsInShooting == false)
             {
-                Vector2 v2 = eventData.position - eventData.pressPosition;
-                float dis = FnGetMiddleValue(Mathf.Abs(v2.magnitude), mMinDragPixel, mMaxDragPixel);
-                MyDebug.Log.Invoke("射击方向 = " + v2);
+                Vector2 dragVec = eventData.position - eventData.pressPosition;
+                float dis = FnGetMiddleValue(Mathf.Abs(dragVec.magnitude), mMinDragPixel, mMaxDragPixel);
+                MyDebug.Log.Invoke("射击方向 = " + dragVec);
                 if (dis > 0)
                 {
                     float r = (dis - mMinDragPixel) / (mMaxDragPixel - mMinDragPixel);
@@ -684,12 +683,12 @@ namespace QFramework.SpellGame
 
         private void OnTriggerEnter2DCallback(Collider2D collider)
         {
-            var ft = collider.GetComponent<RectTransform>();
-            if (CorrectBallTransList.Contains(ft))
+            var ballTr = collider.GetComponent<RectTransform>();
+            if (CorrectBallTransList.Contains(ballTr))
             {
-                CorrectBallTransList.Remove(ft);
-                ft.gameObject.SetActive(false);
-                Instantiate(loader.LoadSync<GameObject>("BOOM"), ft.transform.position,Quaternion.identity, ft.parent);
+                CorrectBallTransList.Remove(ballTr);
+                ballTr.gameObject.SetActive(false);
+                Instantiate(loader.LoadSync<GameObject>("BOOM"), ballTr.transform.position,Quaternion.identity, ballTr.parent);
 
                 if (CorrectBallTransList.Count <= 0)
                 {
@@ -697,7 +696,7 @@ namespace QFramework.SpellGame
                     StartCoroutine(FnSettlement(delay));
                 }
 
-                GameLogic.Instance.Cls_AudioManager.FnPlayEffect(mSpeekAsset);
+                GameLogic.Instance.Cls_AudioManager.FnPlayEffect(mSpeakAsset);
                 GameLogic.Instance.Cls_AudioManager.FnPlayEffect("Audio_CollisionBall");
             }
         }
@@ -725,7 +724,7 @@ namespace QFramework.SpellGame
                 tResultScore = FnGetScore();
                 tGotCrown = FnGetCrown(tResultScore);
             }
-            EventCenter.BroadCast(3, tResultScore, tGotCrown, mData.CurLevelCache);
+            EventCenter.BroadCast((int)SpellCallBackId.GameSettlement, tResultScore, tGotCrown, mData.CurLevelCache);
             yield return new WaitForSeconds(delay);
             while (UIManager.Instance.GetUI<UISpellGameGuide>() != null)
             {
@@ -744,10 +743,10 @@ namespace QFramework.SpellGame
 
         int FnGetScore()
         {
-            var temStr = gControl.GetValueById(GlobalDataChildKey.newspellkarmavalue_1015).Split('|');
-            if (mNumShootCount >= temStr[0].TryToIntOrZero())
+            var thresholds = gControl.GetValueById(GlobalDataChildKey.newspellkarmavalue_1015).Split('|');
+            if (mNumShootCount >= thresholds[0].TryToIntOrZero())
                 return 3;
-            else if (mNumShootCount > temStr[1].TryToIntOrZero())
+            else if (mNumShootCount > thresholds[1].TryToIntOrZero())
                 return 2;
             else
                 return 1;
