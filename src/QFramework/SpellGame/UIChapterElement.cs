@@ -58,37 +58,37 @@ namespace QFramework.SpellGame
 
 			FnRefreshChapter();
 			Destroy(Tr_Chapter.gameObject);
-			StartCoroutine(nameof(FnChapterIconAimi));
+			StartCoroutine(nameof(FnChapterIconAnim));
 		}
         private void OnEnable()
         {
 			if(mIsRunStart)
             {
-				StopCoroutine(nameof(FnChapterIconAimi));
-				StartCoroutine(nameof(FnChapterIconAimi));
+				StopCoroutine(nameof(FnChapterIconAnim));
+				StartCoroutine(nameof(FnChapterIconAnim));
 			}
 			FnRefreshChapter();
 		}
 
-        private IEnumerator FnChapterIconAimi()
+        private IEnumerator FnChapterIconAnim()
 		{
-			float timer = 0.08f;
+			float shakeTime = 0.08f;
 			while (true)
 			{
-				float size = -Random.Range(10, 20);
+				float angle = -Random.Range(10, 20);
 				for (int i = 0; i < mChapterIconList.Count; i++)
 				{
 					yield return new WaitForSeconds(2);
 					RectTransform item = mChapterIconList[i];
-					item.DOLocalRotate(new Vector3(0, 0, size), timer);
-					yield return new WaitForSeconds(timer);
-					item.DOLocalRotate(new Vector3(0, 0, -size), timer);
-					yield return new WaitForSeconds(timer);
-					item.DOLocalRotate(new Vector3(0, 0, size), timer);
-					yield return new WaitForSeconds(timer);
-					item.DOLocalRotate(new Vector3(0, 0, -size), timer);
-					yield return new WaitForSeconds(timer);
-					item.DOLocalRotate(new Vector3(0, 0, 0), timer);
+					item.DOLocalRotate(new Vector3(0, 0, angle), shakeTime);
+					yield return new WaitForSeconds(shakeTime);
+					item.DOLocalRotate(new Vector3(0, 0, -angle), shakeTime);
+					yield return new WaitForSeconds(shakeTime);
+					item.DOLocalRotate(new Vector3(0, 0, angle), shakeTime);
+					yield return new WaitForSeconds(shakeTime);
+					item.DOLocalRotate(new Vector3(0, 0, -angle), shakeTime);
+					yield return new WaitForSeconds(shakeTime);
+					item.DOLocalRotate(new Vector3(0, 0, 0), shakeTime);
 					if (mChapterIconList.Count - 1 == i || FnGetUnLockCondition(i + 2))
 					{
 						continue;
@@ -116,19 +116,19 @@ namespace QFramework.SpellGame
 		}
 		private bool FnRefreshStarCount(ChapterData chapterData, out int gotScore, out int totalScore)
 		{
-			bool IsNeedPass = true;
+			bool isAllPassed = true;
 			totalScore = 0;
 			gotScore = 0;
 			foreach (var item in mSpellLogicData.LevelCchDic[chapterData.ChapterId])
 			{
 				gotScore += (item.Score > -1 ? item.Score : 0);
 				totalScore += 3;
-				if (IsNeedPass && item.Score == -1)
+				if (isAllPassed && item.Score == -1)
 				{
-					IsNeedPass = false;
+					isAllPassed = false;
 				}
 			}
-			return IsNeedPass;
+			return isAllPassed;
 		}
 		private void FnSetChapterLockStatus(ChapterData chapterData, bool isUnlock)
         {
