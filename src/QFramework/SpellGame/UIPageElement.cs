@@ -15,7 +15,7 @@ namespace QFramework.SpellGame
 		Dictionary<ILevel,Transform> mLevelTrDic = new Dictionary<ILevel, Transform>();
 		int mChapter = -1;
 
-		private float uiWidth{get {return ((750*1.0f) / Screen.height) * Screen.width;}}
+		private float uiWidth{get {return (750f / Screen.height) * Screen.width;}}
 
 		public void FnRefreshAll(){
 			foreach (var item in mLevelTrDic) {
@@ -57,11 +57,11 @@ namespace QFramework.SpellGame
 				rtPage.anchoredPosition = new Vector2(i*uiWidth+uiWidth/2,0);
 				rtPage.SetActive(true);
 
-				int tmpCount =  count>15?15:count ;
-				FnCreatPageLevelInfo(rtPage,levelList.GetRange(i*15,tmpCount));
+				int pageLevelCount =  count>15?15:count ;
+				FnCreatePageLevelInfo(rtPage,levelList.GetRange(i*15,pageLevelCount));
 				mPageList.Add(rtPage);
 				
-				count -= tmpCount;
+				count -= pageLevelCount;
 
 				if (i > 1) {
 					mPagePoint.Add(Instantiate(Tr_Fanye2.gameObject,Tr_Fanye2.parent));
@@ -80,23 +80,23 @@ namespace QFramework.SpellGame
 			FnAutoTuning();
 		}
 
-		 void FnCreatPageLevelInfo(RectTransform rtPage,List<ILevel> listLeveInfo)
+		 void FnCreatePageLevelInfo(RectTransform rtPage,List<ILevel> listLevelInfo)
 		{
 			Transform tr = rtPage.GetChild(0);
-			if(listLeveInfo.Count == 0){
+			if(listLevelInfo.Count == 0){
 				tr.SetActive(false);
 				MyDebug.LogError("当前页"+rtPage+"子对象未空，请检查！");
 				return;
 			}
 			
-			 mLevelTrDic.Add(listLeveInfo[0],tr);
-			FnInitLevelInfon(tr,listLeveInfo[0]);
+			 mLevelTrDic.Add(listLevelInfo[0],tr);
+			FnInitLevelInfo(tr,listLevelInfo[0]);
 			for (int i = 1; i < 15; i++) { // 每页15关
-				if(i < listLeveInfo.Count)
+				if(i < listLevelInfo.Count)
 				{
 					Transform cloneTr = GameObject.Instantiate(tr.gameObject,rtPage).transform;
-					mLevelTrDic.Add(listLeveInfo[i],cloneTr);
-					FnInitLevelInfon(cloneTr,listLeveInfo[i]);
+					mLevelTrDic.Add(listLevelInfo[i],cloneTr);
+					FnInitLevelInfo(cloneTr,listLevelInfo[i]);
 				}
 				else{
 					new GameObject().AddComponent<RectTransform>().SetParent(rtPage);
@@ -105,19 +105,18 @@ namespace QFramework.SpellGame
 			}
 		}
 
-		private  void FnInitLevelInfon(Transform levelTr,ILevel levelInfo)
+		private  void FnInitLevelInfo(Transform levelTr,ILevel levelInfo)
 		{
 		
-			var tmpLevel = levelInfo;
 			levelTr.Find("Btn_Icon").AddOnClick((go)=>{
 					if(levelInfo.Score > -1 || levelInfo.lastLevel == null || levelInfo.lastLevel.Score >-1){
-						EventCenter.BroadCast<ILevel>(EventType.StartLevel,tmpLevel);
+						EventCenter.BroadCast<ILevel>(EventType.StartLevel,levelInfo);
 					}else{
 						UIMgr.GetPanel<UITips>().FnPopupTips("当前关卡未解锁!");
 					}
 				},true);
-			levelTr.Find("Btn_Icon/Txt_LevelId").GetComponent<Text>().text = tmpLevel.LevelId.ToString();
-			FnRefreshLevelInfo(tmpLevel,levelTr);
+			levelTr.Find("Btn_Icon/Txt_LevelId").GetComponent<Text>().text = levelInfo.LevelId.ToString();
+			FnRefreshLevelInfo(levelInfo,levelTr);
 		}
 
 		 void FnRefreshLevelInfo(ILevel levelInfo,Transform levelTr)
@@ -159,20 +158,20 @@ namespace QFramework.SpellGame
 
 		public void FnAutoTuning(){
 			var dstPage = mPageList.Count;
-			ILevel tmpLevelInfo = null;
+			ILevel firstOpenLevel = null;
 
 			foreach (var item in mLevelTrDic.Keys)
 			{
 				if(item.Score == -1 ){
 					if(item.lastLevel == null || item.lastLevel.Score >-1){
-						tmpLevelInfo = item;
+						firstOpenLevel = item;
 						break;
 					}
 				}
 			}
 
-			if(tmpLevelInfo!= null){
-				dstPage = (tmpLevelInfo.LevelId-1)/15;
+			if(firstOpenLevel!= null){
+				dstPage = (firstOpenLevel.LevelId-1)/15;
 			}
 		
 			ScrollViewPage.SetTurningPage(uiWidth,0.3f,mPageList.Count,Screen.width/2f,dstPage);	
@@ -180,18 +179,18 @@ namespace QFramework.SpellGame
 		}
 
 		void FnAllLevelPass(int chapter){
-			string tmpKey = "UIPageElement"+chapter.ToString();
+			string passedKey = "UIPageElement"+chapter.ToString();
 
-			List<ILevel> listLeveInfo = LogicDataMgr.GetLogicData<SpellLogicData>().LevelCchDic[chapter];
+			List<ILevel> listLevelInfo = LogicDataMgr.GetLogicData<SpellLogicData>().LevelCchDic[chapter];
 
-			if(listLeveInfo[listLeveInfo.Count-1].Score > -1 ){
-				if(!PlayerPrefs.HasKey(tmpKey))
+			if(listLevelInfo[listLevelInfo.Count-1].Score > -1 ){
+				if(!PlayerPrefs.HasKey(passedKey))
 				{
-						PlayerPrefs.SetString(tmpKey,tmpKey);
+						PlayerPrefs.SetString(passedKey,passedKey);
 						UIManager.Instance.OpenUI<UIAllLevelPassed>();
 				}
 			}else{
-				PlayerPrefs.DeleteKey(tmpKey);
+				PlayerPrefs.DeleteKey(passedKey);
 			}
 		}
 
