@@ -54,7 +54,7 @@ namespace QFramework.SpellGame
 			AllwayBack.overrideSorting = true;
 
 			gControl = GameLogic.Instance.Cls_DataControlMgr.FnGetDataControl<GlobalDataControl>();
-			mMaxPower = gControl.GetValueById(1001).TryToIntOrZero();
+			mMaxPower = gControl.GetValueById((int)GlobalDataType.AllPowerNumMax).TryToIntOrZero();
 			mSpellLogicData = LogicDataMgr.GetLogicData<SpellLogicData>();
 			mSettingTweener = null;
 			mCurUIElement = null;
@@ -115,12 +115,12 @@ namespace QFramework.SpellGame
 			FnCloudAnim();
 		}
 
-		private Vector3 deltaV;
+		private Vector3 mCloudStep;
 		private void FnCloudAnim()
 		{
-			deltaV = Time.deltaTime * Vector3.left * 0.8f;
-			Rt_Yun1.position += deltaV;
-			Rt_Yun2.position += deltaV;
+			mCloudStep = Time.deltaTime * Vector3.left * 0.8f;
+			Rt_Yun1.position += mCloudStep;
+			Rt_Yun2.position += mCloudStep;
 			if (Rt_Yun1.position.x <= Rt_YunPos1.position.x)
 			{
 				Rt_Yun1.position = new Vector3(Rt_YunPos2.position.x, Rt_Yun1.position.y, Rt_Yun1.position.z);
