@@ -31,7 +31,7 @@ namespace QFramework.SpellGame
 			mSpellLogicData = LogicDataMgr.GetLogicData<SpellLogicData>();
 			gControl = GameLogic.Instance.Cls_DataControlMgr.FnGetDataControl<GlobalDataControl>();
 
-			Txt_PowerCount.text = "X" + gControl.GetValueById(1004).TryToIntOrZero();
+			Txt_PowerCount.text = "X" + gControl.GetValueById((int)GlobalDataType.PowerRecoveryNum).TryToIntOrZero();
 			CountDownTimer = (int)mSpellLogicData.PowerCDTimer;
 			FnSetPower();
 
@@ -67,13 +67,13 @@ namespace QFramework.SpellGame
 		//====================================================
 		private void FnSetPower()
 		{
-			int mTotalSeconds = CountDownTimer;
-			int mTimerMin= mTotalSeconds / 60;
-			int mTimerSec = mTotalSeconds %60;
+			int totalSeconds = CountDownTimer;
+			int minutes= totalSeconds / 60;
+			int seconds = totalSeconds %60;
 
-            Txt_CountDown.text = (mTimerMin /10).ToString()+ (mTimerMin % 10).ToString() + ":" + (mTimerSec / 10).ToString() + (mTimerSec % 10).ToString();
+            Txt_CountDown.text = (minutes /10).ToString()+ (minutes % 10).ToString() + ":" + (seconds / 10).ToString() + (seconds % 10).ToString();
 
-            Txt_Power.text = mSpellLogicData.PowerCch.ResidualPower.ToString() + "/" + gControl.GetValueById(1001).TryToIntOrZero();
+            Txt_Power.text = mSpellLogicData.PowerCch.ResidualPower.ToString() + "/" + gControl.GetValueById((int)GlobalDataType.AllPowerNumMax).TryToIntOrZero();
         }
 
 		protected override void OnOpen(IUIData uiData)
