@@ -31,7 +31,7 @@ namespace QFramework.SpellGame
             mSpData = LogicDataMgr.GetLogicData<SpellLogicData>();
 
             //基本结算情况
-            StartCoroutine(FnCrownAimi(mData.HasCrown));
+            StartCoroutine(FnCrownAnim(mData.HasCrown));
            Btn_Next.transform.parent.SetActive(mData.Score > 0 && mData.CurLevelCache.nextLevel != null);
             FnSetScoreDisplay(mData.Score,mData.HasCrown, "");
 
@@ -102,7 +102,7 @@ namespace QFramework.SpellGame
                     Btn_JumpLevel.transform.parent.SetActive(false);
                     Btn_Recovery.transform.parent.SetActive(true);
                     Txt_Recovery.SetActive(true);
-                    Txt_Recovery.text = string.Format("观看广告可额外获得{0}次挑战机会",GameLogic.Instance.Cls_DataControlMgr.FnGetDataControl<GlobalDataControl>().GetValueById(1027));
+                    Txt_Recovery.text = string.Format("观看广告可额外获得{0}次挑战机会",GameLogic.Instance.Cls_DataControlMgr.FnGetDataControl<GlobalDataControl>().GetValueById(GlobalDataChildKey.spellballresurgence_1027));
                 }
             }
             else
@@ -122,7 +122,7 @@ namespace QFramework.SpellGame
                         Btn_JumpLevel.transform.parent.SetActive(false);
                         Btn_Recovery.transform.parent.SetActive(true);
                         Txt_Recovery.SetActive(true);
-                        Txt_Recovery.text = string.Format("观看广告可额外获得{0}次挑战机会", GameLogic.Instance.Cls_DataControlMgr.FnGetDataControl<GlobalDataControl>().GetValueById(1027));
+                        Txt_Recovery.text = string.Format("观看广告可额外获得{0}次挑战机会", GameLogic.Instance.Cls_DataControlMgr.FnGetDataControl<GlobalDataControl>().GetValueById(GlobalDataChildKey.spellballresurgence_1027));
                     }
                     else
                     {
@@ -145,14 +145,14 @@ namespace QFramework.SpellGame
             Txt_Recovery.transform.parent.SetActive(false);
 
             ResLoader loader = ResLoader.Allocate();
-            GameObject mSuccessEffect = Object.Instantiate(loader.LoadSync<GameObject>("SuccessEffect"), Vector3.zero, Quaternion.identity, Tr_SuccEffect);
-            mSuccessEffect.transform.localPosition = Vector3.zero;
+            GameObject successEffect = Object.Instantiate(loader.LoadSync<GameObject>("SuccessEffect"), Vector3.zero, Quaternion.identity, Tr_SuccEffect);
+            successEffect.transform.localPosition = Vector3.zero;
             loader.Recycle2Cache();
 
             Tr_Failure.SetActive(false);
             Tr_Success.SetActive(true);
 
-            StartCoroutine(FnCrownAimi(hasCrown));
+            StartCoroutine(FnCrownAnim(hasCrown));
 
             GameLogic.Instance.Cls_AudioManager.FnPlayEffect("Audio_Victory",false);
 
@@ -162,13 +162,12 @@ namespace QFramework.SpellGame
 
         private void FnRandomActivePet(Transform petRoot)
         {
-            int mChildCount = petRoot.childCount;
-            int mRandomIndex = Random.Range(0, mChildCount);
+            int randomIndex = Random.Range(0, petRoot.childCount);
 
-            petRoot.GetChild(mRandomIndex).SetActive(true);
+            petRoot.GetChild(randomIndex).SetActive(true);
         }
 
-        IEnumerator FnCrownAimi(bool hasCrown)
+        IEnumerator FnCrownAnim(bool hasCrown)
         {
             if (hasCrown)
             {
