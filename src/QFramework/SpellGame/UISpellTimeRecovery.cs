@@ -34,19 +34,19 @@ namespace QFramework.SpellGame
                 CloseSelf();
             });
 
-            string mUseTime = "10";
-            string[] mChapterUseInfo = GameLogic.Instance.Cls_DataControlMgr.FnGetDataControl<GlobalDataControl>().GetValueById(1025).Split('|');
-            foreach (var item in mChapterUseInfo)
+            string chanceCount = "10";
+            string[] chapterRanges = GameLogic.Instance.Cls_DataControlMgr.FnGetDataControl<GlobalDataControl>().GetValueById(GlobalDataChildKey.newspellballrecovery_1025).Split('|');
+            foreach (var item in chapterRanges)
             {
-                string[] mCch = item.Split('_');
-                if (int.Parse(mCch[0]) == mData.CurLevel.ChapterId && mData.CurLevel.LevelId >= int.Parse(mCch[1]) && mData.CurLevel.LevelId <= int.Parse(mCch[2]))
+                string[] range = item.Split('_');
+                if (int.Parse(range[0]) == mData.CurLevel.ChapterId && mData.CurLevel.LevelId >= int.Parse(range[1]) && mData.CurLevel.LevelId <= int.Parse(range[2]))
                 {
-                    mUseTime = mCch[3];
+                    chanceCount = range[3];
                     break;
                 }
             }
 
-            Txt_Content.text = string.Format("观看广告可增加{0}次挑战机会", mUseTime);
+            Txt_Content.text = string.Format("观看广告可增加{0}次挑战机会", chanceCount);
         }
 		//====================================================
 		//================		UI逻辑定义	==================
