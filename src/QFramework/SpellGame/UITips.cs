@@ -98,10 +98,10 @@ namespace QFramework.SpellGame
         /// </summary>
         public void InitCreatTips()
         {
-            GameObject old = loader.LoadSync<GameObject>(Str_Res);
+            GameObject prefab = loader.LoadSync<GameObject>(Str_Res);
             for (int i = 0; i < 5; i++)
             {
-                GameObject obj = GameObject.Instantiate(old) as GameObject;
+                GameObject obj = GameObject.Instantiate(prefab);
                 TipsShow tips = obj.GetComponent<TipsShow>();
                 obj.transform.SetParent(this.transform);
                 tips.n_id = i;
