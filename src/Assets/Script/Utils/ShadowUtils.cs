@@ -20,28 +20,28 @@ namespace Assets.Script.Utils
         {
             // Converts the vertical field of view from degrees to radians. For example, 60° gives
             // PI/3, so the near half-height is tan(PI/6) * near, about 0.577 * near.
-            float temp = (mainCamera.fieldOfView / 180f) * Mathf.PI;
+            float fovRadians = (mainCamera.fieldOfView / 180f) * Mathf.PI;
             //包围盒八个点的左边求取
-            var v1 = new Vector4(-mainCamera.aspect * Mathf.Tan(temp / 2) * mainCamera.nearClipPlane,
-                Mathf.Tan(temp / 2) * mainCamera.nearClipPlane, mainCamera.nearClipPlane, 1);
+            var v1 = new Vector4(-mainCamera.aspect * Mathf.Tan(fovRadians / 2) * mainCamera.nearClipPlane,
+                Mathf.Tan(fovRadians / 2) * mainCamera.nearClipPlane, mainCamera.nearClipPlane, 1);
             // The corners are in the main camera's local space, where z points forward. Half-width
             // is aspect times half-height. w = 1 so the matrix also applies translation.
-            var v2 = new Vector4(mainCamera.aspect * Mathf.Tan(temp / 2) * mainCamera.nearClipPlane,
-                Mathf.Tan(temp / 2) * mainCamera.nearClipPlane, mainCamera.nearClipPlane, 1);
-            var v3 = new Vector4(-mainCamera.aspect * Mathf.Tan(temp / 2) * mainCamera.nearClipPlane,
-                -Mathf.Tan(temp / 2) * mainCamera.nearClipPlane, mainCamera.nearClipPlane, 1);
-            var v4 = new Vector4(mainCamera.aspect * Mathf.Tan(temp / 2) * mainCamera.nearClipPlane,
-                -Mathf.Tan(temp / 2) * mainCamera.nearClipPlane, mainCamera.nearClipPlane, 1);
+            var v2 = new Vector4(mainCamera.aspect * Mathf.Tan(fovRadians / 2) * mainCamera.nearClipPlane,
+                Mathf.Tan(fovRadians / 2) * mainCamera.nearClipPlane, mainCamera.nearClipPlane, 1);
+            var v3 = new Vector4(-mainCamera.aspect * Mathf.Tan(fovRadians / 2) * mainCamera.nearClipPlane,
+                -Mathf.Tan(fovRadians / 2) * mainCamera.nearClipPlane, mainCamera.nearClipPlane, 1);
+            var v4 = new Vector4(mainCamera.aspect * Mathf.Tan(fovRadians / 2) * mainCamera.nearClipPlane,
+                -Mathf.Tan(fovRadians / 2) * mainCamera.nearClipPlane, mainCamera.nearClipPlane, 1);
 
             // The far corners use the same formula at farClipPlane.
-            var v5 = new Vector4(-mainCamera.aspect * Mathf.Tan(temp / 2) * mainCamera.farClipPlane,
-                Mathf.Tan(temp / 2) * mainCamera.farClipPlane, mainCamera.farClipPlane, 1);
-            var v6 = new Vector4(mainCamera.aspect * Mathf.Tan(temp / 2) * mainCamera.farClipPlane,
-                Mathf.Tan(temp / 2) * mainCamera.farClipPlane, mainCamera.farClipPlane, 1);
-            var v7 = new Vector4(-mainCamera.aspect * Mathf.Tan(temp / 2) * mainCamera.farClipPlane,
-                -Mathf.Tan(temp / 2) * mainCamera.farClipPlane, mainCamera.farClipPlane, 1);
-            var v8 = new Vector4(mainCamera.aspect * Mathf.Tan(temp / 2) * mainCamera.farClipPlane,
-                -Mathf.Tan(temp / 2) * mainCamera.farClipPlane, mainCamera.farClipPlane, 1);
+            var v5 = new Vector4(-mainCamera.aspect * Mathf.Tan(fovRadians / 2) * mainCamera.farClipPlane,
+                Mathf.Tan(fovRadians / 2) * mainCamera.farClipPlane, mainCamera.farClipPlane, 1);
+            var v6 = new Vector4(mainCamera.aspect * Mathf.Tan(fovRadians / 2) * mainCamera.farClipPlane,
+                Mathf.Tan(fovRadians / 2) * mainCamera.farClipPlane, mainCamera.farClipPlane, 1);
+            var v7 = new Vector4(-mainCamera.aspect * Mathf.Tan(fovRadians / 2) * mainCamera.farClipPlane,
+                -Mathf.Tan(fovRadians / 2) * mainCamera.farClipPlane, mainCamera.farClipPlane, 1);
+            var v8 = new Vector4(mainCamera.aspect * Mathf.Tan(fovRadians / 2) * mainCamera.farClipPlane,
+                -Mathf.Tan(fovRadians / 2) * mainCamera.farClipPlane, mainCamera.farClipPlane, 1);
             //求取相机的转换矩阵
             var m4_1 = mainCamera.transform.localToWorldMatrix;
             //将八个顶点转化为世界坐标。
@@ -89,24 +89,24 @@ namespace Assets.Script.Utils
             float zMin = float.MaxValue;
             for (int i = 0; i < _vList.Count; i++)
             {
-                var m = _vList[i];
-                if (Mathf.Abs(m.x) > xMax)
+                var corner = _vList[i];
+                if (Mathf.Abs(corner.x) > xMax)
                 {
-                    xMax = Mathf.Abs(m.x);
+                    xMax = Mathf.Abs(corner.x);
                 }
-                if (Mathf.Abs(m.y) > yMax)
+                if (Mathf.Abs(corner.y) > yMax)
                 {
-                    yMax = Mathf.Abs(m.y);
-                }
-
-                if (m.z > zMax)
-                {
-                    zMax = m.z;
+                    yMax = Mathf.Abs(corner.y);
                 }
 
-                if (m.z < zMin)
+                if (corner.z > zMax)
                 {
-                    zMin = m.z;
+                    zMax = corner.z;
+                }
+
+                if (corner.z < zMin)
+                {
+                    zMin = corner.z;
                 }
             }
             //判断一下灯光的近平面是否和物体有相交！
@@ -162,24 +162,24 @@ namespace Assets.Script.Utils
             float zMin = float.MaxValue;
             for (int i = 0; i < _vList.Count; i++)
             {
-                var m = _vList[i];
-                if (Mathf.Abs(m.x) > xMax)
+                var corner = _vList[i];
+                if (Mathf.Abs(corner.x) > xMax)
                 {
-                    xMax = Mathf.Abs(m.x);
+                    xMax = Mathf.Abs(corner.x);
                 }
-                if (Mathf.Abs(m.y) > yMax)
+                if (Mathf.Abs(corner.y) > yMax)
                 {
-                    yMax = Mathf.Abs(m.y);
-                }
-
-                if (m.z > zMax)
-                {
-                    zMax = m.z;
+                    yMax = Mathf.Abs(corner.y);
                 }
 
-                if (m.z < zMin)
+                if (corner.z > zMax)
                 {
-                    zMin = m.z;
+                    zMax = corner.z;
+                }
+
+                if (corner.z < zMin)
+                {
+                    zMin = corner.z;
                 }
             }
             //判断一下灯光的近平面是否和物体有相交！
