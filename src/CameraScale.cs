@@ -28,7 +28,7 @@ public class CameraScale : MonoBehaviour
 
         Camera cam = GetComponent<Camera>();
 
-        float scale = System.Convert.ToSingle(referenceHeight / (float)standardHeight);
+        float scale = referenceHeight / (float)standardHeight;
         cam.fieldOfView = (cam.fieldOfView * scale);
     }
 }
