@@ -69,7 +69,7 @@ public class GameNamingScheme : MonoBehaviour
 
     public AudioSource AudioSource_GameSound;
 
-    Camera cam_UICamer;
+    Camera cam_UICamera;
 
     GameObject obj_Somthing;
 
@@ -94,7 +94,7 @@ public class GameNamingScheme : MonoBehaviour
 
     public TempDataClass Cls_TempData;
 
-    TempDataClass cls_TmepData;
+    TempDataClass cls_TempData;
 
 
     public string Str_Name
