@@ -42,10 +42,10 @@ namespace DorraRo.HotFix.UI
         void Init()
         {
             gameObject.SetActive(true);
-            string[] strInfo = appInfo.Split('|');
-            name = strInfo[0];
-            icon = strInfo[1];
-            url = strInfo[2];
+            string[] parts = appInfo.Split('|');
+            name = parts[0];
+            icon = parts[1];
+            url = parts[2];
             text_name.text = name;
             // Assigning onClick replaces any handler already set on this object.
             TouchEventTrigger.Get(img_icon.gameObject).onClick = OnClick;
@@ -55,28 +55,28 @@ namespace DorraRo.HotFix.UI
         }
         public IEnumerator FnDownLoadPicture(string url, string savepath)
         {
-            using UnityWebRequest wr = new UnityWebRequest(url);
+            using UnityWebRequest request = new UnityWebRequest(url);
             // true makes the downloaded texture readable.
-            DownloadHandlerTexture texD1 = new DownloadHandlerTexture(true);
-            wr.downloadHandler = texD1;
+            DownloadHandlerTexture textureHandler = new DownloadHandlerTexture(true);
+            request.downloadHandler = textureHandler;
 
-            yield return wr.SendWebRequest();
+            yield return request.SendWebRequest();
             int width = 1024;
             int height = 1024;
-            if (wr.isHttpError || wr.isNetworkError)
+            if (request.isHttpError || request.isNetworkError)
             {
-                MyDebug.Log("下载游戏盒子推广APP图标错误" + wr.error);
+                MyDebug.Log("下载游戏盒子推广APP图标错误" + request.error);
             }
             else
             {
 
-                Texture2D tex2d = new Texture2D(width, height);
+                Texture2D texture = new Texture2D(width, height);
 
-                tex2d = texD1.texture;
-                tex2d.EncodeToPNG();
+                texture = textureHandler.texture;
+                texture.EncodeToPNG();
                 // Uses the whole texture with a centered pivot.
-                Sprite s = Sprite.Create(tex2d, new Rect(0, 0, tex2d.width, tex2d.height), new Vector2(0.5f, 0.5f));
-                img_icon.sprite = s;
+                Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+                img_icon.sprite = sprite;
             }
         }
         public void OnClick(GameObject obj)
@@ -91,8 +91,8 @@ namespace DorraRo.HotFix.UI
     {
         Transform transform;
         UIDefaultPanel uiDefaultPanel;
-        RectTransform tr_panle;//收起展开的面板
-        bool b_isArrow;
+        RectTransform tr_panel;//收起展开的面板
+        bool b_isExpanded;
         List<ItemIcon> List_AppInfo;//应用信息，点击跳转等
         Text text_tips;
         Image btn_arrow;//箭头按钮
@@ -120,7 +120,7 @@ namespace DorraRo.HotFix.UI
             text_tips = uiDefaultPanel.GetBind("Text_tips").GetComponent<Text>();
             btn_arrow = uiDefaultPanel.GetBind("Btn_arrow").GetComponent<Image>();
             obj_btnGame = uiDefaultPanel.GetBind("obj_game").gameObject;
-            tr_panle = uiDefaultPanel.GetBind("Plane").GetComponent<RectTransform>();
+            tr_panel = uiDefaultPanel.GetBind("Plane").GetComponent<RectTransform>();
             rectTr_Content = uiDefaultPanel.GetBind("Content").GetComponent<RectTransform>();
             rectTr_beginPos = uiDefaultPanel.GetBind("tr_beginpos").GetComponent<RectTransform>();
             rectTr_endPos = uiDefaultPanel.GetBind("tr_endpos").GetComponent<RectTransform>();
@@ -138,14 +138,14 @@ namespace DorraRo.HotFix.UI
             text_tips.text = "游戏盒子";
             // The template stays hidden; each copy is activated by ItemIcon.
             obj_btnGame.SetActive(false);
-            FnCreatAppInfo();
+            FnCreateAppInfo();
             // The panel always starts collapsed, with the arrow at the begin position and the
             // panel at the in position.
             btn_arrow.rectTransform.anchoredPosition = rectTr_beginPos.anchoredPosition;
-            tr_panle.anchoredPosition = rectTr_inPos.anchoredPosition;
+            tr_panel.anchoredPosition = rectTr_inPos.anchoredPosition;
         }
         //生成应用信息
-        void FnCreatAppInfo()
+        void FnCreateAppInfo()
         {
             if (List_AppInfo == null)
             {
@@ -156,10 +156,9 @@ namespace DorraRo.HotFix.UI
                 for (int i = 0; i < Const.list_postAppInfo.Count; i++)
                 {
                     // Copies are named "0_apk", "1_apk" and so on. A null list creates no items.
-                    GameObject obj = obj_btnGame.Instantiate().Name(i + "_apk");
-                    obj.transform.SetParentAndRes(rectTr_Content);
-                    ItemIcon itemIcon = new ItemIcon(obj, Const.list_postAppInfo[i]);
-                    List_AppInfo.Add(itemIcon);
+                    GameObject itemObj = obj_btnGame.Instantiate().Name(i + "_apk");
+                    itemObj.transform.SetParentAndRes(rectTr_Content);
+                    List_AppInfo.Add(new ItemIcon(itemObj, Const.list_postAppInfo[i]));
                 }
             }
         }
@@ -172,16 +171,16 @@ namespace DorraRo.HotFix.UI
         {
             // Toggles first. true slides the panel out over 0.3 s with the arrow hidden until the
             // tween ends; false slides it back in.
-            b_isArrow = !b_isArrow;
-            if (b_isArrow)
+            b_isExpanded = !b_isExpanded;
+            if (b_isExpanded)
             {
                 btn_arrow.gameObject.SetActive(false);
-                tr_panle.DOAnchorPos(rectTr_outPos.anchoredPosition, 0.3f).SetEase(Ease.Linear).OnComplete(FnGoOutOver);
+                tr_panel.DOAnchorPos(rectTr_outPos.anchoredPosition, 0.3f).SetEase(Ease.Linear).OnComplete(FnGoOutOver);
             }
             else
             {
                 btn_arrow.gameObject.SetActive(true);
-                tr_panle.DOAnchorPos(rectTr_inPos.anchoredPosition, 0.3f).SetEase(Ease.Linear).OnComplete(FnGoInOver);
+                tr_panel.DOAnchorPos(rectTr_inPos.anchoredPosition, 0.3f).SetEase(Ease.Linear).OnComplete(FnGoInOver);
             }
         }
         /// <summary>
