@@ -33,14 +33,14 @@ public class DownLoadFile
 
         //通过Head的方式向服务器请求文件的总长度,获取到长度之后,我们就可以知道文件大小
         //从而判断出该文件是否已经下载完毕
-        using UnityWebRequest HeadWr = UnityWebRequest.Head(downloadfileName);
-        yield return HeadWr.SendWebRequest();
-        if (!HeadWr.isNetworkError && !HeadWr.isHttpError)
+        using UnityWebRequest headRequest = UnityWebRequest.Head(downloadfileName);
+        yield return headRequest.SendWebRequest();
+        if (!headRequest.isNetworkError && !headRequest.isHttpError)
         {
-            fileLength = long.Parse(HeadWr.GetResponseHeader("Content-Length"));
+            fileLength = long.Parse(headRequest.GetResponseHeader("Content-Length"));
             double filesize = fileLength * 1d / (1024 * 1000);
             Debuglog("云端资源Size:" + filesize);
-            Debuglog("云端资源hash:" + HeadWr.GetResponseHeader("ETag"));
+            Debuglog("云端资源hash:" + headRequest.GetResponseHeader("ETag"));
             //如果文件大小一致,则下载完成
             if (fs.Length == fileLength)
             {
@@ -61,35 +61,35 @@ public class DownLoadFile
             OnUnZipCompletedEvent?.Invoke();
             yield break;
         }
-        using (var wr = UnityWebRequest.Get(downloadfileName))
+        using (var request = UnityWebRequest.Get(downloadfileName))
         {
             //设置服务器的资源读取流,从本地流长度的位置进行读取,多余的部分服务器不会返回
             //这个设置将会让http请求头上附带一个Range字段,内容为  byte=x-[y]
-            wr.SetRequestHeader("Range", "bytes=" + fs.Length + "-");
-            yield return wr.SendWebRequest();
-            if (!wr.isNetworkError && !wr.isHttpError)
+            request.SetRequestHeader("Range", "bytes=" + fs.Length + "-");
+            yield return request.SendWebRequest();
+            if (!request.isNetworkError && !request.isHttpError)
             {
                 //服务器没有按Range返回部分内容时,返回的是整个文件,从头写入
-                if (wr.responseCode == 200)
+                if (request.responseCode == 200)
                 {
                     fs.SetLength(0);
                 }
                 int packLength = 1024 * 20;
-                byte[] data = wr.downloadHandler.data;
-                int nReadSize = 0;
-                byte[] nbytes = new byte[packLength];
+                byte[] data = request.downloadHandler.data;
+                int readSize = 0;
+                byte[] buffer = new byte[packLength];
                 netStream = new MemoryStream(data);
 
                 //读取流下载、保存资源。每次读取可以是1k、10k等等
-                nReadSize = netStream.Read(nbytes, 0, packLength);
-                while (nReadSize > 0)
+                readSize = netStream.Read(buffer, 0, packLength);
+                while (readSize > 0)
                 {
 
-                    fs.Write(nbytes, 0, nReadSize);
-                    nReadSize = netStream.Read(nbytes, 0, packLength);
-                    double downlodedSize = fs.Length * 1d / (1024 * 1000);
+                    fs.Write(buffer, 0, readSize);
+                    readSize = netStream.Read(buffer, 0, packLength);
+                    double downloadedSize = fs.Length * 1d / (1024 * 1000);
                     double filesize = fileLength * 1d / (1024 * 1000);
-                    string progress = string.Format("已下载 {0:F}M / {1:F}M", downlodedSize, filesize);
+                    string progress = string.Format("已下载 {0:F}M / {1:F}M", downloadedSize, filesize);
 
                     OnDownloadProgressEvent?.Invoke(progress);
                     yield return null;
@@ -119,33 +119,32 @@ public class DownLoadFile
     {
         OnDownloadProgressEvent -= Debuglog;
         OnDownloadProgressEvent += Debuglog;
-        var download_url = url;
 
 
         if (!File.Exists(desFileName))
         {
-            using UnityWebRequest request = UnityWebRequest.Get(download_url);
+            using UnityWebRequest request = UnityWebRequest.Get(url);
             yield return request.SendWebRequest();
             if (!request.isNetworkError && !request.isHttpError)
             {
                 int packLength = 1024 * 20;
                 byte[] data = request.downloadHandler.data;
-                int nReadSize = 0;
-                byte[] nbytes = new byte[packLength];
+                int readSize = 0;
+                byte[] buffer = new byte[packLength];
                 using (FileStream fs = new FileStream(desFileName, FileMode.OpenOrCreate, FileAccess.ReadWrite))
                 {
                     using (Stream netStream = new MemoryStream(data))
                     {
                         //读取流下载、保存资源。每次读取可以是1k、10k等等
-                        nReadSize = netStream.Read(nbytes, 0, packLength);
-                        while (nReadSize > 0)
+                        readSize = netStream.Read(buffer, 0, packLength);
+                        while (readSize > 0)
                         {
 
-                            fs.Write(nbytes, 0, nReadSize);
-                            nReadSize = netStream.Read(nbytes, 0, packLength);
-                            double downlodedSize = fs.Length * 1d / (1024 * 1024);
+                            fs.Write(buffer, 0, readSize);
+                            readSize = netStream.Read(buffer, 0, packLength);
+                            double downloadedSize = fs.Length * 1d / (1024 * 1024);
                             double filesize = data.Length * 1d / (1024 * 1024);
-                            string progress = string.Format("已下载 {0:F}M / {1:F}M", downlodedSize, filesize);
+                            string progress = string.Format("已下载 {0:F}M / {1:F}M", downloadedSize, filesize);
 
                             OnDownloadProgressEvent?.Invoke(progress);
                             Debug.Log(progress);
