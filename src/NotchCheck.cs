@@ -35,18 +35,18 @@ public class NotchCheck : MonoBehaviour
         }
     }
 
-    Rect ScreenSaveRect;
+    Rect ScreenSafeRect;
     List<ScreenFit> screenFitList;
     void Init()
     {
         screenFitList = new List<ScreenFit>();
-        ScreenSaveRect = Screen.safeArea;
+        ScreenSafeRect = Screen.safeArea;
     }
 
     void Update()
     {
-        if (ScreenSaveRect.x != Screen.safeArea.x || ScreenSaveRect.y != Screen.safeArea.y || ScreenSaveRect.width != Screen.safeArea.width || ScreenSaveRect.height != Screen.safeArea.height) {
-            ScreenSaveRect = Screen.safeArea;
+        if (ScreenSafeRect.x != Screen.safeArea.x || ScreenSafeRect.y != Screen.safeArea.y || ScreenSafeRect.width != Screen.safeArea.width || ScreenSafeRect.height != Screen.safeArea.height) {
+            ScreenSafeRect = Screen.safeArea;
             DoAllFit(Screen.safeArea, Screen.width, Screen.height);
         }
     }
