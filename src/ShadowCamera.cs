@@ -36,18 +36,18 @@ public class ShadowCamera : MonoBehaviour
         // Offset from the player that the shadow camera keeps each frame, in world axes.
         vec3_FollowForward = new Vector3(-5, 10, 8);
 
-        GameObject CameraObj = new GameObject("Shadow Camera");
-        CameraObj.transform.SetParent(transform);
-        CameraObj.transform.localPosition = Vector3.zero;
-        CameraObj.transform.localScale = Vector3.one;
-        CameraObj.transform.localRotation = Quaternion.identity;
-        tr_Camera = CameraObj.transform;
+        GameObject cameraObj = new GameObject("Shadow Camera");
+        cameraObj.transform.SetParent(transform);
+        cameraObj.transform.localPosition = Vector3.zero;
+        cameraObj.transform.localScale = Vector3.one;
+        cameraObj.transform.localRotation = Quaternion.identity;
+        tr_Camera = cameraObj.transform;
 
         // The render target is sized to the screen at start and has no depth buffer (0 bits).
         rt_Depth = new RenderTexture(Screen.width, Screen.height, 0, RenderTextureFormat.ARGB32);
         rt_Depth.filterMode = FilterMode.Bilinear;
 
-        ca_Shadow = CameraObj.AddComponent<Camera>();
+        ca_Shadow = cameraObj.AddComponent<Camera>();
 
         ca_Shadow.orthographic = true;
         ca_Shadow.orthographicSize = 12;
@@ -70,7 +70,7 @@ public class ShadowCamera : MonoBehaviour
         ca_Shadow.Render();
 
 
-        projector = CameraObj.AddComponent<Projector>();
+        projector = cameraObj.AddComponent<Projector>();
 
         // The projector copies the camera's frustum, so the texture lands where the camera saw it.
         projector.nearClipPlane = ca_Shadow.nearClipPlane;
@@ -110,7 +110,7 @@ public class ShadowCamera : MonoBehaviour
     void SetShader()
     {
 
-        Matrix4x4 WorlToClail_Matrix = GL.GetGPUProjectionMatrix(ca_Shadow.projectionMatrix, false) * ca_Shadow.worldToCameraMatrix;
+        Matrix4x4 worldToClipMatrix = GL.GetGPUProjectionMatrix(ca_Shadow.projectionMatrix, false) * ca_Shadow.worldToCameraMatrix;
         projector.material.SetMatrix("_ProjCamera_Matrix", GL.GetGPUProjectionMatrix(ca_Shadow.projectionMatrix, false));
 
         projector.material.SetMatrix("_Wrold2Camera_Matrix", ca_Shadow.worldToCameraMatrix);
