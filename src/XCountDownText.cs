@@ -64,7 +64,7 @@ public class XCountDownText : Text
     /// <param name="callback"></param>
     public void StartCountDown(int secondTime, System.Action callback = null)
     {
-        mTimer = (float)secondTime;
+        mTimer = secondTime;
         mNextTimeUpdate = secondTime - 1;
         // For example, 125 seconds shows "02:05". Minutes are not capped, so 6000 seconds shows
         // "100:00".
