@@ -111,9 +111,9 @@ public class XPageScrollRect : ScrollRect
         EndPoint = eventData.position;
         // Distance is checked before speed. A long slow drag turns the page, and a short drag
         // turns it only if the release velocity passes the threshold.
-        if (!PageTuningByDistance())
+        if (!PageTurningByDistance())
         {
-            PageTuningBySpeed();
+            PageTurningBySpeed();
         }
         // End listeners already see the new page index, before the snap tween starts.
         DelOnEndDrag?.Invoke(eventData, CurPage);
@@ -131,18 +131,18 @@ public class XPageScrollRect : ScrollRect
     /// <summary>
     /// 根据坐标距离修正
     /// </summary>
-    private bool PageTuningByDistance()
+    private bool PageTurningByDistance()
     {
         // A leftward drag (negative x) goes to the next page, because the content moves left to
         // show it. With a threshold of 360, a 400-pixel leftward drag moves page 2 to page 3.
-        Vector2 dir = EndPoint - StartPoint;
-        if (dir.x < -MinPageMoveDis)
+        Vector2 drag = EndPoint - StartPoint;
+        if (drag.x < -MinPageMoveDis)
         {
             CurPage = Mathf.Min(CurPage + 1, PageCount - 1);
             return true;
             //Right
         }
-        if (dir.x > MinPageMoveDis)
+        if (drag.x > MinPageMoveDis)
         {
             CurPage = Mathf.Max(0, CurPage - 1);
             return true;
@@ -154,7 +154,7 @@ public class XPageScrollRect : ScrollRect
     /// <summary>
     /// 根据坐标速度修正
     /// </summary>
-    private void PageTuningBySpeed()
+    private void PageTurningBySpeed()
     {
         if (velocity.x < -MinSpeedToTurningPage)
         {
