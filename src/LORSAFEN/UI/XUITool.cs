@@ -46,21 +46,21 @@ namespace LORSAFEN.UI
             StartPos = StartPos.RotationZ(StartDegree * Mathf.Deg2Rad);
 
             IntervalDegree = Mathf.Max(0, IntervalDegree);
-            int copynum = Mathf.Max(1, CopyNum);
+            int count = Mathf.Max(1, CopyNum);
             base.OnPopulateMesh(toFill);
-            List<UIVertex> resouceVertexList = new List<UIVertex>();
+            List<UIVertex> sourceVertexList = new List<UIVertex>();
             // This is a triangle list, six vertices for a simple quad. CopyCycleVertex needs at
             // least two vertices.
-            toFill.GetUIVertexStream(resouceVertexList);
+            toFill.GetUIVertexStream(sourceVertexList);
             toFill.Clear();
 
             List<UIVertex> outputVertexList = new List<UIVertex>();
-            OffsetData dataResouce = new OffsetData();
-            for (int i = 0; i <= copynum; i++)
+            OffsetData offsetData = new OffsetData();
+            for (int i = 0; i <= count; i++)
             {
-                if(GetVectorDistributeInCycle(dataResouce,copynum,i))
+                if(GetVectorDistributeInCycle(offsetData,count,i))
                 {
-                    CopyCycleVertex(resouceVertexList, outputVertexList, dataResouce);
+                    CopyCycleVertex(sourceVertexList, outputVertexList, offsetData);
                 }
                 
             }
@@ -72,42 +72,42 @@ namespace LORSAFEN.UI
         /// <summary>
         /// 复制圆环上的顶点
         /// </summary>
-        /// <param name="resouce">顶点数据资源</param>
+        /// <param name="source">顶点数据资源</param>
         /// <param name="outVertexList">复制后返回的顶点信息</param>
-        private void CopyCycleVertex(List<UIVertex> resouce, List<UIVertex> outVertexList, OffsetData offset)
+        private void CopyCycleVertex(List<UIVertex> source, List<UIVertex> outVertexList, OffsetData offset)
         {
             // The first edge gives the source mesh's heading. Each copy is turned so that edge
             // lines up with its offset direction, keeping every dash at the same angle to the
             // centre.
-            Vector3 first_Forward = resouce[1].position - resouce[0].position;
+            Vector3 firstEdge = source[1].position - source[0].position;
             // Vector3.Angle is unsigned (0 to 180), so the sign of the cross product's z picks the
             // turn direction.
-            int SignOfZ =
-                Vector3.Cross(first_Forward, offset.towards).z > 0 ?
+            int signOfZ =
+                Vector3.Cross(firstEdge, offset.towards).z > 0 ?
                 1 : -1;
-            float offsetRadin = Vector3.Angle(first_Forward, offset.towards) * Mathf.Deg2Rad * SignOfZ;
+            float offsetRadian = Vector3.Angle(firstEdge, offset.towards) * Mathf.Deg2Rad * signOfZ;
 
 
-            List<Vector3> tempData = new List<Vector3>();
-            for (int i = 0; i < resouce.Count; i++)
+            List<Vector3> rotated = new List<Vector3>();
+            for (int i = 0; i < source.Count; i++)
             {
-                Vector3 data = resouce[i].position;
-                data = data.RotationZ(offsetRadin);
-                tempData.Add(data);
+                Vector3 data = source[i].position;
+                data = data.RotationZ(offsetRadian);
+                rotated.Add(data);
             }
 
-            for (int i = 0; i < resouce.Count; i++)
+            for (int i = 0; i < source.Count; i++)
             {
                 outVertexList.Add(new UIVertex()
                 {
-                    position = new Vector3(tempData[i].x + offset.towards.x, tempData[i].y + offset.towards.y, tempData[i].z),
-                    normal = resouce[i].normal,
-                    tangent = resouce[i].tangent,
-                    color = resouce[i].color,
-                    uv0 = resouce[i].uv0,
-                    uv1 = resouce[i].uv1,
-                    uv2 = resouce[i].uv2,
-                    uv3 = resouce[i].uv3
+                    position = new Vector3(rotated[i].x + offset.towards.x, rotated[i].y + offset.towards.y, rotated[i].z),
+                    normal = source[i].normal,
+                    tangent = source[i].tangent,
+                    color = source[i].color,
+                    uv0 = source[i].uv0,
+                    uv1 = source[i].uv1,
+                    uv2 = source[i].uv2,
+                    uv3 = source[i].uv3
                 });
             }
         }
@@ -117,12 +117,12 @@ namespace LORSAFEN.UI
             index = Mathf.Max(1, index);
             // Angular step in radians is a full circle divided by segment. With 10 copies the step
             // is 36°, so index 3 sits 108° from the start.
-            float fractor = (Mathf.PI*2 / segment) * index;
-            offsetData.towards = StartPos.RotationZ(fractor);
-            offsetData.offsetRadian = fractor;
+            float radian = (Mathf.PI*2 / segment) * index;
+            offsetData.towards = StartPos.RotationZ(radian);
+            offsetData.offsetRadian = radian;
             // Copies beyond IntervalDegree, which is in degrees, are dropped. For example, an
             // interval of 180 with 10 copies keeps indexes 1 to 5.
-            if(fractor*Mathf.Rad2Deg<= IntervalDegree)
+            if(radian*Mathf.Rad2Deg<= IntervalDegree)
             {
                 return true;
             }
@@ -150,16 +150,16 @@ namespace LORSAFEN.UI
 
             RadianX = Mathf.Deg2Rad * RotateAngle;
             // At least one copy is always drawn.
-            int copynum = Mathf.Max(1, copyNum);
+            int count = Mathf.Max(1, copyNum);
             base.OnPopulateMesh(toFill);
-            List<UIVertex> resouceVertexList = new List<UIVertex>();
-            toFill.GetUIVertexStream(resouceVertexList);
+            List<UIVertex> sourceVertexList = new List<UIVertex>();
+            toFill.GetUIVertexStream(sourceVertexList);
             toFill.Clear();
 
             List<UIVertex> outputVertexList = new List<UIVertex>();
-            for (int i = 0; i < copynum; i++)
+            for (int i = 0; i < count; i++)
             {
-                CopyLineVertex(resouceVertexList, outputVertexList, OffsetX * i);
+                CopyLineVertex(sourceVertexList, outputVertexList, OffsetX * i);
             }
 
             toFill.AddUIVertexTriangleStream(outputVertexList);
@@ -169,32 +169,32 @@ namespace LORSAFEN.UI
         /// <summary>
         /// 复制直线上的顶点
         /// </summary>
-        /// <param name="resouce">顶点数据资源</param>
+        /// <param name="source">顶点数据资源</param>
         /// <param name="outVertexList">复制后返回的顶点信息</param>
-        private void CopyLineVertex(List<UIVertex> resouce, List<UIVertex> outVertexList, float offsetX)
+        private void CopyLineVertex(List<UIVertex> source, List<UIVertex> outVertexList, float offsetX)
         {
-            List<Vector3> tempData = new List<Vector3>();
-            for (int i = 0; i < resouce.Count; i++)
+            List<Vector3> rotated = new List<Vector3>();
+            for (int i = 0; i < source.Count; i++)
             {
                 // The shift is applied before the rotation, so the spacing follows the rotated
                 // direction. With OffsetX 30 and 10 copies, the offsets run from 0 to 270.
-                Vector3 data = new Vector3(resouce[i].position.x + offsetX, resouce[i].position.y, resouce[i].position.z);
+                Vector3 data = new Vector3(source[i].position.x + offsetX, source[i].position.y, source[i].position.z);
                 data = data.RotationZ(RadianX);
-                tempData.Add(data);
+                rotated.Add(data);
             }
 
-            for (int i = 0; i < resouce.Count; i++)
+            for (int i = 0; i < source.Count; i++)
             {
                 outVertexList.Add(new UIVertex()
                 {
-                    position = tempData[i],
-                    normal = resouce[i].normal,
-                    tangent = resouce[i].tangent,
-                    color = resouce[i].color,
-                    uv0 = resouce[i].uv0,
-                    uv1 = resouce[i].uv1,
-                    uv2 = resouce[i].uv2,
-                    uv3 = resouce[i].uv3
+                    position = rotated[i],
+                    normal = source[i].normal,
+                    tangent = source[i].tangent,
+                    color = source[i].color,
+                    uv0 = source[i].uv0,
+                    uv1 = source[i].uv1,
+                    uv2 = source[i].uv2,
+                    uv3 = source[i].uv3
                 });
             }
         }
