@@ -52,10 +52,10 @@ public class ImageAnimation : MonoBehaviour
         // sets the order, so "a_3_7" sorts as 3. Any other name makes int.Parse throw.
         lSprites.Sort(delegate(Sprite x, Sprite y)
         {
-            int xData = int.Parse(x.name.Split('_')[1]);
-            int yData = int.Parse(y.name.Split('_')[1]);
-            if (xData != yData)
-                return xData.CompareTo(yData);
+            int xIndex = int.Parse(x.name.Split('_')[1]);
+            int yIndex = int.Parse(y.name.Split('_')[1]);
+            if (xIndex != yIndex)
+                return xIndex.CompareTo(yIndex);
             else
                 return 0;
         }); //使用lamda表达式，排序的另一种表示方法
