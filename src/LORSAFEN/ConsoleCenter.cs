@@ -30,11 +30,11 @@ namespace LORSAFEN
             }
 
             // One entry per key and owner is kept. Registering again replaces the old action.
-            ConsoleType type = data.Find(x => x.FnIsSameMsg(key, obj));
-            if (type != null)
+            ConsoleType entry = data.Find(x => x.FnIsSameMsg(key, obj));
+            if (entry != null)
             {
                 MyDebug.LogError(string.Format("消息类型{0}重复添加,已经移除消息", key));
-                data.Remove(type);
+                data.Remove(entry);
             }
             data.Add(new ConsoleType(key, obj, act));
         }
@@ -57,23 +57,23 @@ namespace LORSAFEN
 
             // An entry with a null owner also matches, so it may be removed in place of the given
             // owner's entry if it is found first.
-            ConsoleType type = data.Find(x => x.mMsgKey == key && (x.mMsgObj == obj || x.mMsgObj == null));
-            if (type != null)
+            ConsoleType entry = data.Find(x => x.mMsgKey == key && (x.mMsgObj == obj || x.mMsgObj == null));
+            if (entry != null)
             {
-                data.Remove(type);
+                data.Remove(entry);
             }
         }
 
         public static void UnRigisterMsg(System.Object obj)
         {
-            foreach (var item in mMsgBufferDic.Keys)
+            foreach (var segment in mMsgBufferDic.Keys)
             {
                 // Besides obj's own entries, this also sweeps every entry whose owner or action is
                 // null, across all segments.
-                List<ConsoleType> types = mMsgBufferDic[item].FindAll(x => obj == x.mMsgObj || x.mMsgObj == null || x.mMsgAction == null);
+                List<ConsoleType> types = mMsgBufferDic[segment].FindAll(x => obj == x.mMsgObj || x.mMsgObj == null || x.mMsgAction == null);
                 for (int i = 0; i < types.Count; i++)
                 {
-                    mMsgBufferDic[item].Remove(types[i]);
+                    mMsgBufferDic[segment].Remove(types[i]);
                 }
             }
         }

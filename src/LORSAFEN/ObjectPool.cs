@@ -57,20 +57,20 @@ namespace LORSAFEN
         {
             for (int i = 0; i < mUsedList.Count; i++)
             {
-                T temp = mUsedList[i];
-                if (temp != null)
+                T item = mUsedList[i];
+                if (item != null)
                 {
                     // Destroyed Unity objects compare equal to null and are skipped.
-                    GameObject.Destroy(temp.gameObject);
+                    GameObject.Destroy(item.gameObject);
                 }
             }
             mUsedList.Clear();
             while (mCacheStack.Count > 0)
             {
-                T temp = mCacheStack.Pop();
-                if (temp != null)
+                T item = mCacheStack.Pop();
+                if (item != null)
                 {
-                    GameObject.Destroy(temp.gameObject);
+                    GameObject.Destroy(item.gameObject);
                 }
             }
             mCacheStack.Clear();

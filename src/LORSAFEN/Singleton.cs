@@ -35,11 +35,11 @@ namespace LORSAFEN
                 throw new Exception("Non-Public Constructor() not found! in " + typeof(T));
             }
 
-            var ret = ctor.Invoke(null) as T;
+            var instance = ctor.Invoke(null) as T;
             // Runs once, right after construction and before the instance is stored.
-            ret.OnSingletonInit();
+            instance.OnSingletonInit();
 
-            return ret;
+            return instance;
         }
     }
 }
