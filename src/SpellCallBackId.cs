@@ -8,9 +8,6 @@ public enum SpellCallBackId
     EnterGame = 0,          //ILevel
     StopGame = 1,           //bool, true = stop
     ExitGame = 2,
-    /// <summary>
-    /// UISpellPlayerGame broadcasts the settlement with the literal 3, so this must stay 3.
-    /// </summary>
     GameSettlement = 3,     //int score, bool gotCrown, ILevel
     ChangeAudios = 4,       //bool
     ChangeMusics = 5,       //bool

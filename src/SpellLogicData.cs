@@ -5,10 +5,6 @@ using System.Collections.Generic;
 /// </summary>
 public class SpellLogicData : LogicData
 {
-    /// <summary>
-    /// Creat only sets placeholders. SpellGameModule.Creat replaces the audio, power, level and
-    /// config data from files.
-    /// </summary>
     public SpellGameStatus GameStatus; //游戏状态
     public AudioCache AudioCch; //音效数据缓存
     public PowerCache PowerCch; //体力数据缓存
@@ -26,6 +22,10 @@ public class SpellLogicData : LogicData
     /// </summary>
     public bool CurLevelHasRecovery; //当前关卡是否已经回退过
 
+    /// <summary>
+    /// Creat only sets placeholders. SpellGameModule.Creat replaces the audio, power, level and
+    /// config data from files.
+    /// </summary>
     public override void Creat()
     {
         GameStatus = SpellGameStatus.Wait;
